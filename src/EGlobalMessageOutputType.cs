@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum EGlobalMessageOutputType
+{
+	/// <summary>
+	/// Directions for a global message; MAX counts the values and is not a real type.
+	/// </summary>
+	IN,
+	OUT,
+	INOUT,
+	MAX
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Firing patterns of a gun.
+/// </summary>
+public enum GunFireType
+{
+	BURST_SHOT,
+	ONE_SHOT,
+};

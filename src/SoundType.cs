@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum SoundType
+{
+	/// <summary>
+	/// Categories of sound.
+	/// </summary>
+	EFFECT,
+	BGM,
+};
