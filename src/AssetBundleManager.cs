@@ -4,12 +4,6 @@ using System.Collections.Generic;
 using System.Net;
 using System;
 using System.Text;
-using StringTable;
-using AIRC;
-using Utils;
-using Protocols;
-using Protocols.AIRC;
-using Protocols.BotService;
 using LitJson;
 
 public class AssetBundleManager : MonoBehaviour {

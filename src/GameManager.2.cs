@@ -1,4 +1,3 @@
-using sdEventNC;
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using KakaoLitJson;
 using System.Collections.Generic;
 using System;
 

@@ -7,8 +7,6 @@ using System.Security;
 
 using ICSharpCode.SharpZipLib.Zip;
 using LitJson;
-using PN;
-using Proud;
 
 public partial class GameManager : GameEventDelegate
 {

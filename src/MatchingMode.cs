@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using MatchingUI;
+using static MatchingUI;
 
 
 /// <summary>

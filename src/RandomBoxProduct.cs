@@ -1,4 +1,3 @@
-using RandomboxStructs;
 using UnityEngine;
 using System.Collections;
 

@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using UnityEngine;
-using Proud;
 using LitJson;
 
 public partial class ServerManager : MonoBehaviour

@@ -8,7 +8,6 @@ using System.Threading;
 using Nettention.Proud;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Collections.Generic;
-using vietlabs;
 public partial class ServerManager : MonoBehaviour
 {
 	#region Misc

@@ -1,5 +1,5 @@
 using EvriZa.JSON;
-using WmCore;
+using static WmCore;
 
 
 
