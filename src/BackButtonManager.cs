@@ -88,6 +88,12 @@ public class BackButtonManager
 		LogManager.ShowLog("************ RegisterAt : " + id.ToString() + "  Freeze:" + ms_freezeCount.ToString() + "  Count:" + ms_steps.Count.ToString());
 	}
 
+	// Without a place: just above the steps frozen by FreezeCount.
+	public static void RegisterAt(int id, object obj)
+	{
+		RegisterAt(id, obj, ms_freezeCount);
+	}
+
 	/// <summary>
 	/// Also resets both freeze states, so a stale freeze can't survive a clear.
 	/// </summary>
@@ -436,6 +442,11 @@ public class BackButtonManager
 		}
 		}
 	}
+
+	// Ids of the screens that register by name; each is the case of Back that closes it.
+	public static class Match { public const int Boss = 21; }
+	public static class TYPE { public const int RandomBoxBuyPopup = 24; }
+	public static class WindowType { public const int MissionStageUI = 9; public const int MissionStagePopup = 10; }
 
 	private class Step
 	{

@@ -1359,7 +1359,7 @@ public class BattleUI : MonoBehaviour
 		DeleteDamageDisplayList.Clear();
 	}
 	
-	public void AddDamageDisplay(Vector3 damagePosition, int damageAmount, bool isBodyDamage, bool isCriticalDamage, bool isMissileDamage, float scatteringScale)
+	public void AddDamageDisplay(Vector3 damagePosition, int damageAmount, bool isBodyDamage, bool isCriticalDamage, bool isMissileDamage, float scatteringScale = 1.0f)
 	{
 		// Lifetime is 0.5 s for bullets and 3 s for missiles, and a critical hit doubles it.
 		// Example: a critical missile lasts 6 s.

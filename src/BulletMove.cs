@@ -8,6 +8,8 @@ public class BulletMove : MonoBehaviour {
 	private Rotator _rotator;
 	private Vector3 InitialVelocity_ = Vector3.zero;
 	public BulletType BulletType;
+	// The name BulletManager reads the kinds of bullet by.
+	public static class Type { public const global::BulletType Normal = global::BulletType.NORMAL; }
 	private bool HasProcessedDamage_;
 	private float Speed_ = 500f;
 	private int MaxGrenadeDotCount_ = 6;

@@ -8,5 +8,7 @@ public enum EGlobalMessageOutputType
 	IN,
 	OUT,
 	INOUT,
-	MAX
+	MAX,
+	Global = INOUT,
+	GMMSG_ALARM = INOUT,
 }

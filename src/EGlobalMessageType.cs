@@ -5,6 +5,7 @@ public enum EGlobalMessageType
 	/// <summary>
 	/// Kinds of global message; MAX must stay the last value.
 	/// </summary>
+	NONE = -1,
 	LEVEL,
 	VICTORY,
 	AIRCRAFTE,
@@ -12,4 +13,5 @@ public enum EGlobalMessageType
 	SKIN,
 	PILOTCARD,
 	MAX,
+	GMT_SHOW_BOSS = AIRCRAFTE,
 }

@@ -7,4 +7,6 @@ public enum GunFireType
 {
 	BURST_SHOT,
 	ONE_SHOT,
+	MACHINEGUN = BURST_SHOT,
+	Bullet = BURST_SHOT,
 };

@@ -909,9 +909,9 @@ public partial class ServerManager : MonoBehaviour
 
     /// <summary>
     /// UTF8형식으로 처리,
-    /// IsgZip이면 받은 데이터를 CreateZipFile로 넘김
+    /// IsgZip이면, 또는 post 없이 받는 테이블 파일이면, 받은 데이터를 CreateZipFile로 넘김
     /// </summary>
-    private string HttpRequest(string URL, string sPostMsg, bool IsgZip = false)
+    private string HttpRequest(string URL, string sPostMsg = null, bool IsgZip = false)
     {
         //비동기 방식으로 데이터를 받을때 IOS크리티컬 섹션 보호차원
         while (WClientSync.IsBusy)
@@ -966,7 +966,7 @@ public partial class ServerManager : MonoBehaviour
         }
 
         if (response1 == null) return null;
-        if (IsgZip)
+        if (IsgZip || string.IsNullOrEmpty(sPostMsg))
         {
             if (CreateZipFile(response1))
             {

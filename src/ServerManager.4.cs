@@ -235,7 +235,7 @@ public partial class ServerManager : MonoBehaviour {
     /// Splits on every character of sToken, with "&amp;" as the default. Empty entries are kept, so
     /// "a=1&amp;&amp;b=2" gives three entries.
     /// </summary>
-    private void ConvertResultString(string strResult, ref string[] arResult, string sToken)
+    private void ConvertResultString(string strResult, ref string[] arResult, string sToken = null)
     {
         if (string.IsNullOrEmpty(sToken))
         { sToken = "&"; }

@@ -401,14 +401,14 @@ public class ShopUI : MonoBehaviour {
 		if (PlayerInfomation.Instance.Inven.ContainsKey(itemBase.Index))
 		{
 			string itemName = StringDictionary.GetString(itemBase.NameID);
-			if(PlayerInfomation.Instance.Inven[itemBase.Index].Amount >= itemBase.MaxAmount)
+			if(PlayerInfomation.Instance.Inven[itemBase.Index].Amount >= (int)itemBase.MaxAmount)
 			{
 				GameManager.Instance.MainUI.StartSmallopupUI(string.Empty, string.Format(StringDictionary.GetString("상품의최대보유량을초과하여구매가불가능합니다"), itemName), false, null, null);
 				return;
 			}
 			// Rejects a bundle that would push the holding past MaxAmount. Example: holding 995
 			// with a bundle of 10 against a maximum of 999 is refused.
-			if (PlayerInfomation.Instance.Inven[itemBase.Index].Amount + BundleItemnAmount > itemBase.MaxAmount)
+			if (PlayerInfomation.Instance.Inven[itemBase.Index].Amount + BundleItemnAmount > (int)itemBase.MaxAmount)
 			{
 				GameManager.Instance.MainUI.StartSmallopupUI(string.Empty, string.Format(StringDictionary.GetString("상품의최대보유량은999개입니다"), itemName), false, null, null);
 				return;

@@ -5,6 +5,6 @@ public enum SoundType
 	/// <summary>
 	/// Categories of sound.
 	/// </summary>
-	EFFECT,
+	Effect,
 	BGM,
 };

@@ -1,0 +1,25 @@
+// The game tables: GET /automake/NAME answers a table's gzip'd text, the bytes whose MD5 the
+// login info reply gives as the table's hash (ServerManager.OnGetInfo downloads each table to
+// TempTable.cache and checks it with CreateMd5Hash before reading it).
+using System.Net;
+using System.Text;
+
+namespace GameServer
+{
+	public partial class WebServer
+	{
+		void ServeTable(HttpListenerContext context, string name)
+		{
+			Log.Line("web", "<- GET /automake/" + name);
+			TableFile table;
+			if (!data.TablesByFile.TryGetValue(name, out table))
+			{
+				Log.Line("web", "-> no table " + name);
+				Send(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
+				return;
+			}
+			Log.Line("web", "-> table " + name + ", " + table.Gzip.Length + " bytes gzip, md5 " + table.Hash);
+			Send(context, 200, "application/octet-stream", table.Gzip);
+		}
+	}
+}

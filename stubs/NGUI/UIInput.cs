@@ -1,0 +1,21 @@
+// Stand-in for NGUI's UIInput: an editable text field. It keeps the text and shows it on its
+// label when it has one.
+using UnityEngine;
+
+public class UIInput : MonoBehaviour
+{
+	public UILabel label;
+
+	string mText = "";
+
+	public string text
+	{
+		get { return mText; }
+		set
+		{
+			mText = (value != null) ? value : "";
+			if (label != null)
+				label.text = mText;
+		}
+	}
+}

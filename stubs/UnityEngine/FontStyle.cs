@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine's FontStyle.
+namespace UnityEngine
+{
+	public enum FontStyle
+	{
+		Normal = 0,
+		Bold = 1,
+		Italic = 2,
+		BoldAndItalic = 3
+	}
+}
