@@ -729,6 +729,9 @@ public partial class GameManager : GameEventDelegate
 				DestroyObject(missile);
 			}
 			
+			IsPlayingBattleScene = false;
+			IsFightingOnBattle = false;
+
 			// 기본 UI로 돌아감
 			this.MainUI.BuildMainUI();
 			

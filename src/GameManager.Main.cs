@@ -464,6 +464,9 @@ public partial class GameManager : GameEventDelegate
 	{
 		StaticInstance = this;
 
+		// The menu column starts at the right edge and grows to the left, as the logo scene's does.
+		DevMenuBasePosX = Screen.width - 50 - 150;
+
 		TableDataPath_ = Application.persistentDataPath + "/Table";
 		UserInfoDataPath_ = Application.persistentDataPath + "/UserInfo";
 		if (!Directory.Exists(TableDataPath_))
@@ -536,6 +539,19 @@ public partial class GameManager : GameEventDelegate
 			WaitEnemyTime += Time.deltaTime;
 		}
 
+		// Matching: when no opponent comes in time, an NPC takes its place.
+		if (IsNeedAlternativeNPCmode && !IsGameStart && !AppointBattleFlag && !IsPlayingBattleScene
+			&& MainUI != null && MainUI.CurrentActiveUI == "MatchingUI" && WaitEnemyTime > WaitEnemyTimeLimit)
+		{
+			IsNeedAlternativeNPCmode = false;
+			if (NetworkManager)
+			{
+				NetworkManager.IsAlternativeNPCBattle = true;
+				NetworkManager.RequestRandomBattleCancel();
+			}
+			AlternativeNPCBattle();
+		}
+
 		UpdateMovingScene();
 
 		if (IsPlayingBattleScene)
@@ -549,7 +565,9 @@ public partial class GameManager : GameEventDelegate
 		if (CountdownTime > -1.0f)
 		{
 			CountdownTime -= Time.deltaTime;
-			if (CountdownTime <= 0.0f && IsActivatingWeapons == false && !IsGameOver_ && IsTutorial == false)
+			// The scripted first tutorial (TutorialUI) turns the weapons on by itself.
+			bool isScriptedTutorial = IsTutorial && InGameTutorialSceneFrame.Instance == null;
+			if (CountdownTime <= 0.0f && IsActivatingWeapons == false && !IsGameOver_ && !isScriptedTutorial)
 			{
 				ActivatePlayerWeapons();
 			}
@@ -1190,9 +1208,37 @@ public partial class GameManager : GameEventDelegate
 		m_EventResult.Clear();
 		recvPCardAniInfo = null;
 
-		if (MainUI != null && MainUI.MatchingUI != null)
+		// The web server's reply (OnGameStart) shows the opponent on the matching screen. A mission
+		// stage's request is sent, and resent, by the matching screen.
+		if (BattleType == BattleTypeTAG.MissionStage)
 		{
-			MainUI.MatchingUI.SetEnemyJoinUIByServerManager(true);
+			if (MainUI != null && MainUI.MatchingUI != null)
+			{
+				MainUI.MatchingUI.bSendMSGameStart = true;
+			}
+		}
+		else
+		{
+			SendToServerEquipItemList();
+			global::ServerManager.Instance.GameStart(GetGameTypeString(), EquipItemList,
+				CurrentEnemyUserID == null ? string.Empty : CurrentEnemyUserID, iStageIndex);
+		}
+	}
+
+	/// <summary>
+	/// The battle type as the web server's game start and game end requests name it.
+	/// </summary>
+	private string GetGameTypeString()
+	{
+		switch (BattleType)
+		{
+			case BattleTypeTAG.Topgun: return "TG";
+			case BattleTypeTAG.RegularLeague: return "RL";
+			case BattleTypeTAG.MissionStage: return "MS";
+			case BattleTypeTAG.Mission: return "MI";
+			case BattleTypeTAG.Tutorial: return "TU";
+			case BattleTypeTAG.Appoint: return "AB";
+			default: return IsSingleGameMode ? "NP" : "RB";
 		}
 	}
 
@@ -1207,6 +1253,11 @@ public partial class GameManager : GameEventDelegate
 		{
 			PlayerLockOnBoxScript.gameObject.SetActive(true);
 		}
+		// An NPC opens fire with the player; a PvP opponent's fire comes from the network.
+		if (IsSingleGameMode)
+		{
+			OnStartMachinegunFire();
+		}
 	}
 
 	public void DeactivatePlayerWeapons()
@@ -1217,6 +1268,10 @@ public partial class GameManager : GameEventDelegate
 			PlayerTurretScript.DeactivateGurFires();
 		}
 		EndMachinegunFire();
+		if (IsSingleGameMode)
+		{
+			OnEndMachinegunFire();
+		}
 	}
 
 	/// <summary>
@@ -1285,16 +1340,7 @@ public partial class GameManager : GameEventDelegate
 			return;
 		}
 
-		string gameType;
-		switch (BattleType)
-		{
-			case BattleTypeTAG.Topgun: gameType = "TG"; break;
-			case BattleTypeTAG.RegularLeague: gameType = "RL"; break;
-			case BattleTypeTAG.MissionStage: gameType = "MS"; break;
-			case BattleTypeTAG.Mission: gameType = "MI"; break;
-			case BattleTypeTAG.Appoint: gameType = "AB"; break;
-			default: gameType = IsSingleGameMode ? "NP" : "RB"; break;
-		}
+		string gameType = GetGameTypeString();
 
 		int playerHP = PlayerAircraftScript ? PlayerAircraftScript.AirCraftHP : 0;
 		int enemyHP = EnemyAircraftScript ? EnemyAircraftScript.AirCraftHP : 0;
@@ -1376,7 +1422,8 @@ public partial class GameManager : GameEventDelegate
 	}
 
 	/// <summary>
-	/// The player leaves the fight: the opponent is told and the battle counts as lost.
+	/// The player leaves the battle scene. A fight still going counts as lost and the opponent
+	/// is told.
 	/// </summary>
 	public void RetreatBattle()
 	{
@@ -1385,11 +1432,15 @@ public partial class GameManager : GameEventDelegate
 			return;
 		}
 		Unpause();
-		if (!IsSingleGameMode)
+		if (!IsGameOver_)
 		{
-			NetworkManager.NotifyRetreatBattle();
+			if (!IsSingleGameMode)
+			{
+				NetworkManager.NotifyRetreatBattle();
+			}
+			GameOver(false, true, true);
 		}
-		GameOver(false, true, true);
+		EndBattleScene();
 	}
 
 	/// <summary>
@@ -1407,12 +1458,7 @@ public partial class GameManager : GameEventDelegate
 
 	private void RetreatAndLeaveBattle()
 	{
-		Unpause();
-		if (IsPlayingBattleScene && !IsGameOver_)
-		{
-			RetreatBattle();
-		}
-		EndBattleScene();
+		RetreatBattle();
 		BattleFlagClear();
 	}
 
@@ -1572,6 +1618,9 @@ public partial class GameManager : GameEventDelegate
 		}
 		items.Add(PlayerInfomation.Instance.EquipItem4.ToString());
 		EquipItemList = string.Join(",", items.ToArray());
+
+		global::ServerManager.Instance.EquipItem(PlayerInfomation.Instance.EquipItem1, PlayerInfomation.Instance.EquipItem2, PlayerInfomation.Instance.EquipItem3,
+			PlayerInfomation.Instance.EquipItem4, 5000000, 5000000);
 	}
 	#endregion
 
