@@ -50,6 +50,7 @@ public class MainUI : MonoBehaviour
 	public PilotCardAnimationPopUpUI PilotCardAniUI;
 	public PurchaseAskPopup PurchaseAskPopup;
 	public introAnim IntroAnim;
+	public NoticeUI NoticeUI;
 
 	public string CurrentActiveUI = string.Empty;
 
@@ -339,6 +340,17 @@ public class MainUI : MonoBehaviour
 
 	IEnumerator ResetProcess()
 	{
+		// The notices of the login info; NoticeUI clears its own copy when its last page closes.
+		if (NoticeUI && DataTable.Instance.m_NoticeData.Count > 0)
+		{
+			NoticeUI.m_NoticeData = new Dictionary<int, NoticeData>(DataTable.Instance.m_NoticeData);
+			NoticeUI.Show();
+			while (NoticeUI && NoticeUI.GameObjectActivity)
+			{
+				yield return null;
+			}
+		}
+
 		if (Attendence > 0 && !string.IsNullOrEmpty(AttendenceItemType))
 		{
 			Attendence = 0;

@@ -5,9 +5,10 @@
 //                     client's player info, "Inven:" lines for the inventory, "Mail:" lines)
 //  - Tables/*.txt     the game tables, one record per line in the client's table format
 //                     ("key@Name:Value|Name:Value...*"); the text sent is the lines joined, as the
-//                     client's own plain reader joins them, gzip'd; its MD5 is the table's hash
+//                     client's own plain reader joins them, gzip'd when the setting TableGzip is 1;
+//                     the MD5 of what is sent is the table's hash
 //  - Notices.txt, Events.txt, Leagues.txt, RandomBattle.txt, Offers.txt, Slang.txt,
-//    AssetBundleInfo.txt  (see each file's comment lines)
+//    LeagueRewards.txt, Coupons.txt, RandomBoxes.txt, AssetBundleInfo.txt  (see each file's comment lines)
 // Lines starting with "//" are comments in every file but the tables.
 using System;
 using System.Collections.Generic;
@@ -26,9 +27,9 @@ namespace GameServer
 		public string HashKey;
 		/// <summary>Name under /automake/ ("ItemTable.gz").</summary>
 		public string FileName;
-		/// <summary>The table text, gzip'd.</summary>
-		public byte[] Gzip;
-		/// <summary>MD5 of Gzip as the client computes it: 32 lowercase hex digits.</summary>
+		/// <summary>What is sent: the table text, gzip'd when the setting TableGzip is 1.</summary>
+		public byte[] Bytes;
+		/// <summary>MD5 of Bytes as the client computes it: 32 lowercase hex digits.</summary>
 		public string Hash;
 	}
 
@@ -43,6 +44,9 @@ namespace GameServer
 		public readonly List<string> RandomBattle = new List<string>();
 		public readonly List<string> Offers = new List<string>();
 		public readonly List<string> Slang = new List<string>();
+		public readonly List<string> LeagueRewards = new List<string>();
+		public readonly List<string> Coupons = new List<string>();
+		public readonly List<string> RandomBoxes = new List<string>();
 		public string AssetBundleInfo = string.Empty;
 
 		/// <summary>Tables by download name.</summary>
@@ -51,6 +55,10 @@ namespace GameServer
 		public readonly Dictionary<string, List<TableFile>> TablesByLanguage = new Dictionary<string, List<TableFile>>(StringComparer.OrdinalIgnoreCase);
 		/// <summary>The item table's records by Index, for prices and types.</summary>
 		public readonly Dictionary<int, Dictionary<string, string>> Items = new Dictionary<int, Dictionary<string, string>>();
+		/// <summary>The reward table's records, for the prices of the win streak's rebirth.</summary>
+		public readonly List<Dictionary<string, string>> Rewards = new List<Dictionary<string, string>>();
+		/// <summary>The skin table's records (a skin's levels), for enchanting and selling skins.</summary>
+		public readonly List<Dictionary<string, string>> SkinLevels = new List<Dictionary<string, string>>();
 
 		public string DefaultLanguage = "en";
 
@@ -108,6 +116,9 @@ namespace GameServer
 			data.RandomBattle.AddRange(Lines(Path.Combine(dir, "RandomBattle.txt")));
 			data.Offers.AddRange(Lines(Path.Combine(dir, "Offers.txt")));
 			data.Slang.AddRange(Lines(Path.Combine(dir, "Slang.txt")));
+			data.LeagueRewards.AddRange(Lines(Path.Combine(dir, "LeagueRewards.txt")));
+			data.Coupons.AddRange(Lines(Path.Combine(dir, "Coupons.txt")));
+			data.RandomBoxes.AddRange(Lines(Path.Combine(dir, "RandomBoxes.txt")));
 			data.AssetBundleInfo = File.ReadAllText(Path.Combine(dir, "AssetBundleInfo.txt"));
 			if (data.Setting("DefaultLanguage").Length > 0)
 				data.DefaultLanguage = data.Setting("DefaultLanguage");
@@ -148,6 +159,8 @@ namespace GameServer
 				if (record.ContainsKey("Index") && int.TryParse(record["Index"], out index) && !data.Items.ContainsKey(index))
 					data.Items.Add(index, record);
 			}
+			data.Rewards.AddRange(Records(TableText(Path.Combine(tableDir, "RewardTable.txt"))));
+			data.SkinLevels.AddRange(Records(TableText(Path.Combine(tableDir, "SkinTable.txt"))));
 			return data;
 		}
 
@@ -157,8 +170,9 @@ namespace GameServer
 			table.NameKey = keys[0];
 			table.HashKey = keys[1];
 			table.FileName = fileName;
-			table.Gzip = Gzip(Encoding.UTF8.GetBytes(TableText(path)));
-			table.Hash = Md5Hex(table.Gzip);
+			byte[] text = Encoding.UTF8.GetBytes(TableText(path));
+			table.Bytes = SettingInt("TableGzip") == 1 ? Gzip(text) : text;
+			table.Hash = Md5Hex(table.Bytes);
 			TablesByFile[fileName] = table;
 			return table;
 		}

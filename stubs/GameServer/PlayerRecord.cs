@@ -21,7 +21,7 @@ namespace GameServer
 	{
 		public string SenderId;
 		public long SendTime;
-		/// <summary>What the mail gives: "G" gold, "M" medals, "O" fuel, or an item index.</summary>
+		/// <summary>What the mail gives: "Gold", "Medal", "Life" (fuel), or an item index.</summary>
 		public string Type;
 		public int Amount;
 		public string MsgType;

@@ -3,7 +3,7 @@
 //    AssetBundleManager.ConvertRequestString; plain text, the host turns IsUsingEncrypt off). The
 //    answer is the text "opc=N&errcode=200&key=value..." that ServerManager.ConvertResultString
 //    splits and OnResultCompleted routes by its "opc";
-//  - GET /automake/NAME: a game table, gzip'd (ServerManager.OnGetInfo's downloads);
+//  - GET /automake/NAME: a game table (ServerManager.OnGetInfo's downloads; see WebServer.Tables);
 //  - GET /assetbundle/NAME: the asset bundle info text (AssetBundleManager.DownloadAssetBundleInfoText).
 // The answers of each job's requests are in the other parts of this class, one file per job; each
 // registers its handlers by opc in its Register* method.
@@ -128,6 +128,10 @@ namespace GameServer
 			RegisterLobby();
 			RegisterShop();
 			RegisterHangar();
+			RegisterMail();
+			RegisterFriends();
+			RegisterRankings();
+			RegisterNotices();
 		}
 
 		void On(int opc, string name, Handler handler)

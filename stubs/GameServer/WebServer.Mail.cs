@@ -1,0 +1,119 @@
+// Mail and gifts: the mail list, receiving one mail or all of them, and the platform's gifts that
+// arrive for the player.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	public partial class WebServer
+	{
+		void RegisterMail()
+		{
+			On((int)Protocol.GetMsg, "MsgRefresh", MailList);
+			On((int)OPC.GPG_ERG, "GetGift", ReceiveMail);
+			On((int)Protocol.ReceiveGift, "ReceiveGift", PlatformGift);
+		}
+
+		/// <summary>
+		/// ServerManager.MsgRefresh / OnMsgRefresh read "lmcnt" and "lmsg", the mails as
+		/// "sender:time:type:amount:msgtype:text" joined by ','.
+		/// </summary>
+		void MailList(WebRequest request, WebReply reply)
+		{
+			WithPlayer(request, reply, record =>
+			{
+				reply.Add("lmcnt", record.Mails.Count);
+				reply.Add("lmsg", record.MailList());
+			});
+		}
+
+		/// <summary>
+		/// GetGift (no "rom": every mail) and IndividualGetGift ("rom": the one mail, in the list's
+		/// own six fields). Each mail received is given and removed. OnGetGift reads the player info
+		/// "pinf", "inven" and "Equip"; "cantrecv" only when a mail could not be received, which a
+		/// "rom" that names no mail in the box is.
+		/// </summary>
+		void ReceiveMail(WebRequest request, WebReply reply)
+		{
+			WithPlayer(request, reply, record =>
+			{
+				string rom = request.Get("rom");
+				List<Mail> received = new List<Mail>();
+				if (rom.Length == 0)
+				{
+					received.AddRange(record.Mails);
+				}
+				else
+				{
+					Mail mail = FindMail(record, rom);
+					if (mail != null)
+						received.Add(mail);
+					else
+						reply.Add("cantrecv", WebReply.Escape(rom));
+				}
+				foreach (Mail mail in received)
+				{
+					GiveMail(record, mail);
+					record.Mails.Remove(mail);
+				}
+				reply.Add("recvcnt", received.Count);
+				reply.Add("pinf", record.PlayerInfo());
+				reply.Add("inven", record.InvenList());
+				reply.Add("Equip", record.EquipList());
+			});
+		}
+
+		/// <summary>The mail whose six fields are the text rom ("sender:time:type:amount:msgtype:text").</summary>
+		static Mail FindMail(PlayerRecord record, string rom)
+		{
+			foreach (Mail mail in record.Mails)
+			{
+				string text = mail.SenderId + ":" + mail.SendTime + ":" + mail.Type + ":" + mail.Amount + ":" + mail.MsgType + ":" + mail.Text;
+				if (text == rom)
+					return mail;
+			}
+			return null;
+		}
+
+		/// <summary>Adds what a mail gives: "Gold", "Medal", "Life" (fuel) or an item index.</summary>
+		static void GiveMail(PlayerRecord record, Mail mail)
+		{
+			switch (mail.Type)
+			{
+				case "Gold": record.Gold += mail.Amount; return;
+				case "Medal": record.Medal += mail.Amount; return;
+				case "Life": record.Fuel += mail.Amount; return;
+			}
+			int index;
+			if (int.TryParse(mail.Type, out index) && index > 0)
+			{
+				InvenItem item = record.InvenOf(index);
+				int amount;
+				item.Values.TryGetValue("Item", out amount);
+				item.Values["Item"] = amount + mail.Amount;
+			}
+		}
+
+		/// <summary>
+		/// ReceiveGift: the platform reports a gift sent by "arg1" to this player; it waits in the
+		/// mailbox as one unit of fuel. The answer is not read (OnReceiveGift is empty).
+		/// </summary>
+		void PlatformGift(WebRequest request, WebReply reply)
+		{
+			WithPlayer(request, reply, record => AddMail(record, request.Get("arg1"), "Life", 1));
+		}
+
+		/// <summary>A gift from a player into the mailbox; "none" as its text lets the client name the sender.</summary>
+		static void AddMail(PlayerRecord record, string sender, string type, int amount)
+		{
+			Mail mail = new Mail();
+			mail.SenderId = sender;
+			mail.SendTime = Now();
+			mail.Type = type;
+			mail.Amount = amount;
+			mail.MsgType = "0";
+			mail.Text = "none";
+			record.Mails.Add(mail);
+		}
+	}
+}
