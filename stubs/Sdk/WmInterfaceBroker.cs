@@ -62,20 +62,21 @@ public class WmInterfaceBroker : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Delivers the answers queued before this frame; answers to requests made by their callbacks
+	/// wait for the next frame.
+	/// </summary>
 	void Update()
 	{
-		while (true)
+		KeyValuePair<Action<string>, string>[] answers;
+		lock (pendingAnswers)
 		{
-			KeyValuePair<Action<string>, string> answer;
-			lock (pendingAnswers)
-			{
-				if (pendingAnswers.Count == 0)
-				{
-					break;
-				}
-				answer = pendingAnswers.Dequeue();
-			}
+			answers = pendingAnswers.ToArray();
+			pendingAnswers.Clear();
+		}
 
+		foreach (KeyValuePair<Action<string>, string> answer in answers)
+		{
 			Debug.Log("WmInterfaceBroker answer: " + answer.Value);
 			answer.Key(answer.Value);
 		}
