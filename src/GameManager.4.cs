@@ -638,6 +638,9 @@ public partial class GameManager : GameEventDelegate
 					SetupPlayerAircraft(isPlayerChaser, PlayerInfomation.Instance.arEquipAircraft[CurPlayerFighterSlotIndex], PlayerInfomation.Instance.EquipTurret);
 				}
 
+				// The battle's mission (its achievement and reward) starts with the player's weapons known.
+				if (BattleUI.MissionUI) BattleUI.MissionUI.MissionStart(isTutorial);
+
 				if (IsSingleGameMode)
 				{
 					ApplyNPCBattleStats(IsAlternativeNPCGamemode);

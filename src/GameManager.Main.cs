@@ -516,6 +516,12 @@ public partial class GameManager : GameEventDelegate
 
 	void Update()
 	{
+		// The device's back key closes the window that registered last.
+		if (Input.GetKeyDown(KeyCode.Escape))
+		{
+			BackButtonManager.OnBackButton();
+		}
+
 		// The guest login result comes from the server reply; the login steps run from here.
 		if (bLoginAsGuestAccount)
 		{
@@ -1330,6 +1336,12 @@ public partial class GameManager : GameEventDelegate
 		IsGameOver_ = true;
 		IsPlayerWinOnBattle = isPlayerWin;
 		IsFightingOnBattle = false;
+
+		// The battle's mission is judged at its end; a success reports its achievement.
+		if (BattleUI && BattleUI.MissionUI)
+		{
+			BattleUI.MissionUI.FinalUpdate();
+		}
 
 		if (IsTutorial)
 		{

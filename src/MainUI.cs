@@ -470,17 +470,13 @@ public class MainUI : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Opens the stage screen on its default map: the map progress answer
+	/// (ServerManager.OnMissionStageMapProgress) fills the stage screen's map tabs.
+	/// </summary>
 	public void StartMissionStageUI()
 	{
-		if (MissionStageMapUI)
-		{
-			ChangeActiveUI("MissionStageMapUI");
-			MissionStageMapUI.Show();
-		}
-		else
-		{
-			OnSetMissionStageUI(0);
-		}
+		OnSetMissionStageUI(0);
 	}
 
 	/// <summary>

@@ -504,13 +504,18 @@ public partial class ServerManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// The hash is not checked in this mode. Lines are joined with no separator, so line breaks in
-    /// the table text are lost.
+    /// Returns null if the file is missing or its MD5 differs from strHash. Lines are joined with no
+    /// separator, so line breaks in the table text are lost.
     /// </summary>
     private string ReadDataTableFromFileNotUsingEncrypt(string strFilePath, string strHash)
     {
         FileInfo file = new FileInfo(strFilePath);
         if (file.Exists == false)
+        {
+            return null;
+        }
+        // A cache of another table than the server names (another language's) is not used.
+        if (CreateMd5Hash(File.ReadAllBytes(strFilePath)) != strHash)
         {
             return null;
         }

@@ -267,6 +267,14 @@ public partial class ServerManager : MonoBehaviour
 	void Update()
 	{
 		ClacClientTime();
+		// A request made while the async client was busy was kept (HttpRequestAsync); it goes
+		// once the client is free.
+		if (HttpRequestAsyncRetry && !WClientAsync.IsBusy)
+		{
+			HttpRequestAsyncRetry = false;
+			HttpRequestAsync(HttpRequestAsyncopc, HttpRequestAsyncURL, HttpRequestAsyncsPostMsg, HttpRequestAsyncShowCommunication,
+				HttpRequestAsyncIsgZip, HttpRequestAsyncState, HttpRequestAsyncItemIndex, HttpRequestAsyncUPgradestate);
+		}
 		// IsLatestProtocolVersion is volatile because it can be cleared off the main thread. The
 		// popup is shown only here, on the main thread, and HasNoticedWebProtocolMismatch keeps it
 		// to once per session.

@@ -95,7 +95,8 @@ public class SettingUI : MonoBehaviour
 	/// </summary>
 	void OnShowMyInfoCheck(bool bChecked)
 	{
-		if (bSetting) return;
+		// The popup's cancel puts the box back to the setting it restored: nothing to ask.
+		if (bSetting || bChecked == GameManager.Instance.EnableShowMyInfo) return;
 		GameManager.Instance.EnableShowMyInfo = bChecked;
 		GameManager.Instance.SaveSettings();
 		GameManager.Instance.MainUI.StartSmallopupUI(bChecked ? "ShowMyInfo" : "HideMyInfo", StringDictionary.GetString(bChecked ? "내정보를공개하시겠습니까" : "내정보를비공개하시겠습니까"), true);
@@ -118,12 +119,20 @@ public class SettingUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A language button sends its name, the language code.
+	/// A language button sends its name, the language code. The code is kept in the language file
+	/// that the next start reads (AssetBundleManager.SetLanguage); the server's reply brings that
+	/// language's string table.
 	/// </summary>
 	void SelectLanguage(GameObject button)
 	{
 		BackButtonManager.OnHideId(8);
 		CloseBBLanguage();
+
+		AssetBundleManager.PrivetorInfo.Language = button.name;
+		StringDictionary.LanguageCode = button.name;
+		if (AssetBundleManager.Instance)
+			AssetBundleManager.Instance.SaveLangauge();
+
 		ServerManager.Instance.ChangeLanguage(button.name);
 	}
 

@@ -59,6 +59,8 @@ namespace GameServer
 		public readonly List<Dictionary<string, string>> Rewards = new List<Dictionary<string, string>>();
 		/// <summary>The skin table's records (a skin's levels), for enchanting and selling skins.</summary>
 		public readonly List<Dictionary<string, string>> SkinLevels = new List<Dictionary<string, string>>();
+		/// <summary>The stage table's records (the mission stages), in table order.</summary>
+		public readonly List<Dictionary<string, string>> Stages = new List<Dictionary<string, string>>();
 
 		public string DefaultLanguage = "en";
 
@@ -161,6 +163,7 @@ namespace GameServer
 			}
 			data.Rewards.AddRange(Records(TableText(Path.Combine(tableDir, "RewardTable.txt"))));
 			data.SkinLevels.AddRange(Records(TableText(Path.Combine(tableDir, "SkinTable.txt"))));
+			data.Stages.AddRange(Records(TableText(Path.Combine(tableDir, "StageData.txt"))));
 			return data;
 		}
 

@@ -1,6 +1,8 @@
-// The game tables: GET /automake/NAME answers a table's gzip'd text, the bytes whose MD5 the
-// login info reply gives as the table's hash (ServerManager.OnGetInfo downloads each table to
-// TempTable.cache and checks it with CreateMd5Hash before reading it).
+// The game tables: GET /automake/NAME answers a table's text, the bytes whose MD5 the login info
+// reply gives as the table's hash (ServerManager.OnGetInfo downloads each table to
+// TempTable.cache). With its encryption switch on, the client checks the MD5 and gunzips the file;
+// with it off (the host's setting), it reads the file as plain text: the setting TableGzip of
+// Server.txt says which the server sends.
 using System.Net;
 using System.Text;
 
@@ -18,8 +20,8 @@ namespace GameServer
 				Send(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
 				return;
 			}
-			Log.Line("web", "-> table " + name + ", " + table.Gzip.Length + " bytes gzip, md5 " + table.Hash);
-			Send(context, 200, "application/octet-stream", table.Gzip);
+			Log.Line("web", "-> table " + name + ", " + table.Bytes.Length + " bytes, md5 " + table.Hash);
+			Send(context, 200, "application/octet-stream", table.Bytes);
 		}
 	}
 }

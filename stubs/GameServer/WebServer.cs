@@ -128,10 +128,13 @@ namespace GameServer
 			RegisterLobby();
 			RegisterShop();
 			RegisterHangar();
+			RegisterLanguage();
 			RegisterMail();
 			RegisterFriends();
 			RegisterRankings();
 			RegisterNotices();
+			RegisterBattle();
+			RegisterMission();
 		}
 
 		void On(int opc, string name, Handler handler)

@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Developer log menu job: GameManager's menu button opens the log menu, whose buttons (its own,
+// NetworkManager's) are drawn through GUI, and its "Game Log" button shows the game's messages.
+[Collection("Engine")]
+public class LogMenuTests
+{
+	[Fact]
+	public void LogMenuDrawsItsButtonsAndTheGameMessages()
+	{
+		using (GameWorld world = new GameWorld())
+		{
+			world.Start();
+			Assert.True(world.RunUntil(() => NextStart.InLobby() && GUI.Drawn.Contains("Button: Show Menu")), "no menu button in the lobby");
+
+			GUI.Press("Show Menu");
+			Assert.True(world.RunUntil(() => GUI.Drawn.Contains("Button: Hide Menu"), 2), "the menu did not open");
+			List<string> drawn = GUI.Drawn;
+			Assert.Contains("Button: Game Log", drawn);
+			Assert.Contains("Button: Network Log", drawn);
+			Assert.Contains("Button: Error Log", drawn);
+
+			GUI.Press("Game Log");
+			Assert.True(world.RunUntil(() => GUI.Drawn.Exists(text => text.StartsWith("Label: \n[Game Message]") && text.Contains("GetInfo()")), 2),
+				"the game's messages are not drawn");
+		}
+	}
+}

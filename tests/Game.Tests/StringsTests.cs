@@ -1,0 +1,66 @@
+using UnityEngine;
+using Xunit;
+
+// Strings and language job: the settings screen's language list switches the string table that
+// StringDictionary reads, and the choice is kept at the next start.
+[Collection("Engine")]
+public class StringsTests
+{
+	[Fact]
+	public void ChosenLanguageGivesItsTextsAndIsKeptAtTheNextStart()
+	{
+		try
+		{
+			using (GameWorld world = new GameWorld())
+			{
+				world.Start();
+				Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
+				Assert.Equal("Trainer", StringDictionary.GetString(100100));
+
+				// The lobby's settings button, then the language list's "ko" button.
+				MainUI mainUI = GameManager.Instance.MainUI;
+				mainUI.LobbyUI.gameObject.SendMessage("PushSettingButton");
+				mainUI.SettingUI.gameObject.SendMessage("SelectLanguage", new GameObject("ko"));
+				Assert.True(world.RunUntil(() => StringDictionary.GetString(100100) == "트레이너"), "the Korean table did not arrive");
+
+				NextStart.Restart(world);
+				Assert.True(world.RunUntil(() => NextStart.InLobby() && StringDictionary.IsContain(100100)), "no lobby at the next start");
+				Assert.Equal("ko", StringDictionary.LanguageCode);
+				Assert.Equal("트레이너", StringDictionary.GetString(100100));
+			}
+		}
+		finally
+		{
+			// The language is static: the next tests start in English.
+			StringDictionary.LanguageCode = "en";
+			AssetBundleManager.PrivetorInfo = new PrivetorInfoData();
+		}
+	}
+}
+
+/// <summary>The lobby, and a start of the game again on the same device.</summary>
+public static class NextStart
+{
+	/// <summary>The lobby is the screen shown.</summary>
+	public static bool InLobby()
+	{
+		return GameManager.Instance != null && GameManager.Instance.MainUI != null
+			&& GameManager.Instance.MainUI.CurrentActiveUI == "LobbyUI";
+	}
+
+	/// <summary>
+	/// Quits and starts the game again on the same device (persistent data folder and server):
+	/// the engine's objects go, and the game's static state is as a new process has it.
+	/// </summary>
+	public static void Restart(GameWorld world)
+	{
+		Engine.Reset();
+		StringDictionary.LanguageCode = "en";
+		StringDictionary.ClearDictionary();
+		AssetBundleManager.PrivetorInfo = new PrivetorInfoData();
+		BackButtonManager.Clear();
+		// The platform SDK starts once a process.
+		typeof(WmCore).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		world.Start();
+	}
+}
