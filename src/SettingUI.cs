@@ -24,6 +24,8 @@ public class SettingUI : MonoBehaviour
 
 	public void Show()
 	{
+		// Shown again (the language change refreshes it): its back button step is there already.
+		bool bShown = GameObjectActivity && gameObject.activeSelf;
 		GameObjectActivity = true;
 		gameObject.SetActive(true);
 
@@ -46,7 +48,8 @@ public class SettingUI : MonoBehaviour
 		if (PlatformObject_AOS)
 			PlatformObject_AOS.SetActive(false);
 
-		BackButtonManager.Register(7, this);
+		if (!bShown)
+			BackButtonManager.Register(7, this);
 	}
 
 	public void Hide()
