@@ -4,7 +4,9 @@
 // Facebook session would, by a message to the object that asked:
 //   javaGetDeviceUniqueId(OBJECT, CALLBACK)  ->  OBJECT.CALLBACK("Success:javaGetDeviceUniqueId/ID")
 //   fbInit()                                 ->  SocialManager.fbSessionCheckResult("closed")
-// ID is SystemInfo.deviceUniqueIdentifier (the same for every run on this machine and user).
+// ID is the setting GAME_DEVICE_ID, else SystemInfo.deviceUniqueIdentifier (the same for every run
+// on this machine and user): a second game on this machine needs its own GAME_DEVICE_ID.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,7 +25,7 @@ public static class Device
 			method = method.Substring(method.LastIndexOf('.') + 1);
 			string[] args = call.Substring(open + 1, call.Length - open - 2).Split(", ");
 			if (method == "javaGetDeviceUniqueId" && args.Length == 2)
-				Send(args[0], args[1], "Success:" + method + "/" + SystemInfo.deviceUniqueIdentifier);
+				Send(args[0], args[1], "Success:" + method + "/" + (Environment.GetEnvironmentVariable("GAME_DEVICE_ID") ?? SystemInfo.deviceUniqueIdentifier));
 			else if (method == "fbInit")
 				Send("SocialManager", "fbSessionCheckResult", "closed");
 		}
