@@ -467,6 +467,7 @@ public class MainUI : MonoBehaviour
 		if (MatchingUI)
 		{
 			MatchingUI.Show();
+			MatchingUI.ResetUI();
 		}
 	}
 

@@ -1,11 +1,11 @@
-extern alias server;
+using System;
 using UnityEngine;
 using Xunit;
 
 // Missions job: a stage entered from the stage screen, its battle started and ended, against the
 // servers stand-in. The screens' prefabs are not here: the stage screen gets the three airfields
-// its scene holds, a stage's list item is the object the list would make from its prefab, and the
-// fighter choice's confirm button is its request.
+// its scene holds and the matching screen its six modes; a stage's list item is the object the
+// list would make from its prefab, and the fighter choice's confirm button is its request.
 [Collection("Engine")]
 public class MissionTests
 {
@@ -21,7 +21,19 @@ public class MissionTests
 			MissionStageUI screen = GameManager.Instance.MainUI.MissionStageUI;
 			for (int i = 0; i < 3; i++)
 				screen.AirFieldsList.Add(new GameObject("AirField" + i));
-			GameManager.Instance.MainUI.OnSetMissionStageUI(1);
+			if (GameManager.Instance.MainUI.MatchingUI.MatchingInfoList.Count == 0)
+			{
+				foreach (MatchingUI.MatchingModeTag tag in Enum.GetValues(typeof(MatchingUI.MatchingModeTag)))
+				{
+					MatchingMode mode = new GameObject(tag.ToString()).AddComponent<MatchingMode>();
+					mode.MatchingIndex = tag;
+					GameManager.Instance.MainUI.MatchingUI.MatchingInfoList.Add(mode);
+				}
+			}
+			// The lobby's mission button, then the first map's tab (MissionStageTabUI.OnClick).
+			GameManager.Instance.MainUI.StartMissionStageUI();
+			world.RunUntil(() => false, 1);
+			screen.Active(1);
 			world.RunUntil(() => false, 1);
 
 			// The stage's enter button.
@@ -41,8 +53,10 @@ public class MissionTests
 			Assert.Equal(fuel - stage.iEntryOil, ShopTests.Record(world).Fuel);
 
 			GameManager.Instance.OnGameOver(true, true, true);
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Money == 1000 + stage.iFRValue[0], 10), "no reward");
-			Assert.Equal(1, GameManager.Instance.iPlayCount);
+			// The answer's stage clears count the first.
+			Assert.True(world.RunUntil(() => GameManager.Instance.iPlayCount == 1, 10), "no result");
+			Assert.Equal(1000 + stage.iFRValue[0], PlayerInfomation.Instance.Money);
+			Assert.Equal(1000 + stage.iFRValue[0], ShopTests.Record(world).Gold);
 		}
 	}
 
@@ -57,7 +71,7 @@ public class MissionTests
 			item.StageIndex = 1;
 			item.SendMessage("EntryStage");
 
-			// The low fuel popup, and no fighter choice.
+			// The low fuel popup instead of the fighter choice.
 			Assert.Equal(StringDictionary.GetString(2907), GameManager.Instance.MainUI.PopupUI.SmallDesc.text);
 			Assert.Equal(0, PlayerInfomation.Instance.Life);
 		}
