@@ -53,6 +53,23 @@ public static class Scenes
 		foreach (Type type in GameSceneObjects)
 			scene.Add(type);
 		scene.Wire();
+		// The matching screen's prefab holds one panel per matching mode.
+		MatchingUI matching = (MatchingUI)scene.Get(typeof(MatchingUI));
+		foreach (MatchingUI.MatchingModeTag tag in Enum.GetValues(typeof(MatchingUI.MatchingModeTag)))
+		{
+			MatchingMode mode = (MatchingMode)scene.AddChild(matching, typeof(MatchingMode), tag.ToString());
+			mode.MatchingIndex = tag;
+			matching.MatchingInfoList.Add(mode);
+		}
+		// The game mode screen's prefab holds one list item per game mode, named after it.
+		GameModeUI modes = (GameModeUI)scene.Get(typeof(GameModeUI));
+		for (GameMode gameMode = GameMode.GameMode_ConsecutiveVictoriesBattle; gameMode < GameMode.GameMode_Count; gameMode++)
+		{
+			GameModeListItem item = (GameModeListItem)scene.AddChild(modes, typeof(GameModeListItem), gameMode.ToString());
+			item.Mode = gameMode;
+			modes.GameModeList.Add(item);
+		}
+		scene.Wire();
 	}
 
 	// Sets up a scene's objects: one root object per script the scene holds, and for each script's
@@ -72,6 +89,18 @@ public static class Scenes
 			Component component = new GameObject(type.Name).AddComponent(type);
 			shared[type] = component;
 			toWire.Enqueue(new KeyValuePair<Component, int>(component, 0));
+			return component;
+		}
+
+		public Component Get(Type type)
+		{
+			return shared[type];
+		}
+
+		public Component AddChild(Component owner, Type type, string name)
+		{
+			Component component = Child(owner, name).gameObject.AddComponent(type);
+			toWire.Enqueue(new KeyValuePair<Component, int>(component, 1));
 			return component;
 		}
 
@@ -112,13 +141,19 @@ public static class Scenes
 			}
 		}
 
-		// A widget that takes taps has the collider through which NGUI finds it.
-		static Component Widget(Component owner, string name, Type type)
+		// A widget that takes taps has the collider through which NGUI finds it; a sprite or a
+		// label draws from the scene's one blank atlas or font (the art is not here).
+		Component Widget(Component owner, string name, Type type)
 		{
 			GameObject child = Child(owner, name).gameObject;
 			if (type.Name.Contains("Button") || type == typeof(UIInput) || type == typeof(UICheckbox) || type == typeof(UISlider) || type == typeof(UIScrollBar))
 				child.AddComponent<BoxCollider>();
-			return child.AddComponent(type);
+			Component widget = child.AddComponent(type);
+			if (widget is UISprite)
+				((UISprite)widget).atlas = (UIAtlas)Shared(owner, typeof(UIAtlas), MaxDepth);
+			else if (widget is UILabel)
+				((UILabel)widget).font = (UIFont)Shared(owner, typeof(UIFont), MaxDepth);
+			return widget;
 		}
 
 		Component Shared(Component owner, Type type, int depth)

@@ -364,6 +364,11 @@ public class MainUI : MonoBehaviour
 		if (StartLastWeekRankingPopup && WeeklyRewardUI)
 		{
 			StartLastWeekRankingPopup = false;
+			// It shows the player's row of the lobby ranking, which comes with the ranking's reply.
+			while (LobbyUI.LobbySocialUI.PlayerRankListViewItem.UserInfo == null)
+			{
+				yield return null;
+			}
 			WeeklyRewardUI.Show();
 			while (WeeklyRewardUI && WeeklyRewardUI.gameObject.activeInHierarchy)
 			{

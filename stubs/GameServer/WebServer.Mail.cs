@@ -31,7 +31,9 @@ namespace GameServer
 		/// GetGift (no "rom": every mail) and IndividualGetGift ("rom": the one mail, in the list's
 		/// own six fields). Each mail received is given and removed. OnGetGift reads the player info
 		/// "pinf", "inven" and "Equip"; "cantrecv" only when a mail could not be received, which a
-		/// "rom" that names no mail in the box is.
+		/// "rom" that names no mail in the box is. RandomBoxGetGift sends a random box's mail as
+		/// "rom" too, and OnGetGift reads its answer as a box opening (OnRandomBoxOpenInfo): a random
+		/// box received is opened, with "rbox_open_idx", "rbox_open_data" and "servertime".
 		/// </summary>
 		void ReceiveMail(WebRequest request, WebReply reply)
 		{
@@ -51,10 +53,29 @@ namespace GameServer
 					else
 						reply.Add("cantrecv", WebReply.Escape(rom));
 				}
+				List<string> opened = new List<string>();
+				string openedBox = null;
 				foreach (Mail mail in received)
 				{
-					GiveMail(record, mail);
+					Dictionary<string, string> box = RandomBoxOf(mail);
+					if (box != null)
+					{
+						for (int i = 0; i < mail.Amount; i++)
+							opened.Add(OpenRandomBox(record, box));
+						openedBox = GameData.Field(box, "Index");
+					}
+					else
+					{
+						GiveMail(record, mail);
+					}
 					record.Mails.Remove(mail);
+				}
+				if (openedBox != null)
+				{
+					reply.Add("rbox_open_idx", openedBox);
+					reply.Add("rbox_open_data", string.Join("|", opened));
+					reply.Add("servertime", Now());
+					reply.Add("serverweek", Week());
 				}
 				reply.Add("recvcnt", received.Count);
 				reply.Add("pinf", record.PlayerInfo());
@@ -75,8 +96,18 @@ namespace GameServer
 			return null;
 		}
 
-		/// <summary>Adds what a mail gives: "Gold", "Medal", "Life" (fuel) or an item index.</summary>
-		static void GiveMail(PlayerRecord record, Mail mail)
+		/// <summary>The random box of the item table that a mail gives, or null.</summary>
+		Dictionary<string, string> RandomBoxOf(Mail mail)
+		{
+			int index;
+			if (!int.TryParse(mail.Type, out index) || index <= 0)
+				return null;
+			Dictionary<string, string> item = data.Item(index);
+			return GameData.Field(item, "Type") == "Randombox" ? item : null;
+		}
+
+		/// <summary>Adds what a mail gives: "Gold", "Medal", "Life" (fuel) or an item index (as a purchase gives it).</summary>
+		void GiveMail(PlayerRecord record, Mail mail)
 		{
 			switch (mail.Type)
 			{
@@ -86,12 +117,7 @@ namespace GameServer
 			}
 			int index;
 			if (int.TryParse(mail.Type, out index) && index > 0)
-			{
-				InvenItem item = record.InvenOf(index);
-				int amount;
-				item.Values.TryGetValue("Item", out amount);
-				item.Values["Item"] = amount + mail.Amount;
-			}
+				Grant(record, index, mail.Amount);
 		}
 
 		/// <summary>

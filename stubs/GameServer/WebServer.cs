@@ -200,6 +200,13 @@ namespace GameServer
 					return;
 				}
 
+				// With ServerManager's encryption switch on, the client sends the whole request as one
+				// escaped text (its cipher's output: the text itself while AssetBundleManager's switch
+				// is off) and unescapes the whole answer.
+				bool wrapped = req.IndexOf('=') < 0 && req.IndexOf('%') >= 0;
+				if (wrapped)
+					req = WebUtility.UrlDecode(req);
+
 				WebRequest request = WebRequest.Parse(req);
 				request.BaseUrl = "http://" + http.Url.Authority;
 				int opc = request.Opc;
@@ -229,7 +236,7 @@ namespace GameServer
 
 				string answer = reply.ToString();
 				Log.Line("web", "-> " + opc + " " + (name ?? "?") + ": " + answer);
-				Send(context, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(answer));
+				Send(context, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(wrapped ? Uri.EscapeDataString(answer) : answer));
 			}
 			catch (Exception ex)
 			{
