@@ -59,7 +59,7 @@ public class SignInFlowTests
 
 			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Inven.ContainsKey(3000200), 10), "pilot not bought");
 			Assert.True(world.RunUntil(() => { lock (world.Players.Sync) return record.EquipOf("Pilot") == 3000200; }, 10), "pilot not equipped");
-			Assert.Equal(3000200, PlayerInfomation.Instance.EquipPilot);
+			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.EquipPilot == 3000200, 10), "equipped pilot not back");
 		}
 	}
 }

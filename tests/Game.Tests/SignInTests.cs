@@ -22,7 +22,8 @@ public class SignInTests
 			}
 			world.Start();
 
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance != null && PlayerInfomation.Instance.Nickname == "Maverick"), "no player info");
+			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
+			Assert.Equal("Maverick", PlayerInfomation.Instance.Nickname);
 			Assert.Equal(7, PlayerInfomation.Instance.Level);
 			Assert.Equal(12345, PlayerInfomation.Instance.Money);
 			Assert.Equal(3, PlayerInfomation.Instance.Life);
