@@ -153,6 +153,10 @@ public static class Scenes
 				((UISprite)widget).atlas = (UIAtlas)Shared(owner, typeof(UIAtlas), MaxDepth);
 			else if (widget is UILabel)
 				((UILabel)widget).font = (UIFont)Shared(owner, typeof(UIFont), MaxDepth);
+			// A scroll bar's or input's own sprites and label.
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+				if (typeof(UIWidget).IsAssignableFrom(field.FieldType) && field.GetValue(widget) == null)
+					field.SetValue(widget, Widget(widget, field.Name, field.FieldType));
 			return widget;
 		}
 
