@@ -40,6 +40,10 @@ public class SignInFlowTests
 			Assert.False(nicknameScreen.GameObjectActivity);
 			lock (world.Players.Sync)
 				Assert.Equal("Goose", record.Nickname);
+			// The login goes on to the lobby, whose arrival requests go first: the game's web client
+			// keeps only one request waiting while it is busy.
+			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
+			world.RunUntil(() => false, 1);
 
 			// The terms' agree button; the player info brings the consent back.
 			Assert.Equal(0, PlayerInfomation.Instance.TosRead);
