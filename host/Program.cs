@@ -26,7 +26,7 @@ public static class Scenes
 	{
 		typeof(GameManager), typeof(NetworkManager), typeof(ServerManager), typeof(SoundManager),
 		typeof(SocialManager), typeof(PlayerInfomation), typeof(MainUI), typeof(GlobalMsgMgr),
-		typeof(BillingServiceManager),
+		typeof(BillingServiceManager), typeof(MethodLogManager),
 	};
 
 	public static void Register()

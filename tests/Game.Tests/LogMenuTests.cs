@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -25,6 +26,21 @@ public class LogMenuTests
 			GUI.Press("Game Log");
 			Assert.True(world.RunUntil(() => GUI.Drawn.Exists(text => text.StartsWith("Label: \n[Game Message]") && text.Contains("GetInfo()")), 2),
 				"the game's messages are not drawn");
+		}
+	}
+
+	[Fact]
+	public void MethodLogWritesTheCallerAndMessageToFuncLog()
+	{
+		using (GameWorld world = new GameWorld())
+		{
+			world.Start();
+			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
+			GameObject.Find("MethodLogManager").GetComponent<MethodLogManager>().AddLog("menu opened");
+
+			string path = Application.persistentDataPath + "/FuncLog.txt";
+			Assert.True(world.RunUntil(() => File.Exists(path) && File.ReadAllText(path).Contains("\tmenu opened\t"), 5), "no FuncLog line");
+			Assert.StartsWith("MethodLogWritesTheCallerAndMessageToFuncLog\tLogMenuTests\tmenu opened\t", File.ReadAllText(path));
 		}
 	}
 }
