@@ -53,14 +53,6 @@ public class MatchingTests
 	/// <summary>The lobby's random battle button (GameModeUIScreen.OnPushBattleButton).</summary>
 	internal static void StartRandomBattle()
 	{
-		MatchingUI screen = GameManager.Instance.MainUI.MatchingUI;
-		foreach (MatchingUI.MatchingModeTag tag in Enum.GetValues(typeof(MatchingUI.MatchingModeTag)))
-		{
-			MatchingMode mode = new GameObject(tag.ToString()).AddComponent<MatchingMode>();
-			mode.MatchingIndex = tag;
-			mode.transform.parent = screen.transform;
-			screen.MatchingInfoList.Add(mode);
-		}
 		GameManager.Instance.StartRandomBattle();
 	}
 }

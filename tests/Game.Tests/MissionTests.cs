@@ -21,15 +21,6 @@ public class MissionTests
 			MissionStageUI screen = GameManager.Instance.MainUI.MissionStageUI;
 			for (int i = 0; i < 3; i++)
 				screen.AirFieldsList.Add(new GameObject("AirField" + i));
-			if (GameManager.Instance.MainUI.MatchingUI.MatchingInfoList.Count == 0)
-			{
-				foreach (MatchingUI.MatchingModeTag tag in Enum.GetValues(typeof(MatchingUI.MatchingModeTag)))
-				{
-					MatchingMode mode = new GameObject(tag.ToString()).AddComponent<MatchingMode>();
-					mode.MatchingIndex = tag;
-					GameManager.Instance.MainUI.MatchingUI.MatchingInfoList.Add(mode);
-				}
-			}
 			// The lobby's mission button, then the first map's tab (MissionStageTabUI.OnClick).
 			GameManager.Instance.MainUI.StartMissionStageUI();
 			world.RunUntil(() => false, 1);
