@@ -119,7 +119,10 @@ public class RankListViewItem : ListViewItem
 			return;
 		}
 		PopupUI.mRankItem = this;
-		GameManager.Instance.MainUI.StartSmallopupUI("SendFuel", string.Format(StringDictionary.GetString("님에게연료를선물하시겠습니까"), UserInfo.UserNickName), true, UserInfo.UserUniqueID, UserInfo.UserNickName, string.Empty);
+		// The platform's message goes to the friend's Facebook id (SocialManager.RequestSendMessage).
+		FriendData friend;
+		string friendId = DataTable.Instance.m_FriendsData.TryGetValue(UserInfo.UserUniqueID, out friend) ? friend.UserFaceBookID : UserInfo.UserUniqueID;
+		GameManager.Instance.MainUI.StartSmallopupUI("SendFuel", string.Format(StringDictionary.GetString("님에게연료를선물하시겠습니까"), UserInfo.UserNickName), true, friendId, UserInfo.UserNickName, string.Empty);
 	}
 
 	public override void OnClick()
