@@ -374,6 +374,8 @@ public class MainUI : MonoBehaviour
 			{
 				yield return null;
 			}
+			// Seen: it is not shown again until the next week.
+			ServerManager.Instance.ConfirmLastWeekScoreList();
 		}
 
 		bMainUIResetProcessComplete = true;
