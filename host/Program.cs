@@ -153,10 +153,15 @@ public static class Scenes
 				((UISprite)widget).atlas = (UIAtlas)Shared(owner, typeof(UIAtlas), MaxDepth);
 			else if (widget is UILabel)
 				((UILabel)widget).font = (UIFont)Shared(owner, typeof(UIFont), MaxDepth);
-			// A scroll bar's or input's own sprites and label.
+			// A scroll bar's or input's own sprites and label; a scroll bar's take drags.
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
 				if (typeof(UIWidget).IsAssignableFrom(field.FieldType) && field.GetValue(widget) == null)
-					field.SetValue(widget, Widget(widget, field.Name, field.FieldType));
+				{
+					Component part = Widget(widget, field.Name, field.FieldType);
+					if (widget is UIScrollBar)
+						part.gameObject.AddComponent<BoxCollider>();
+					field.SetValue(widget, part);
+				}
 			return widget;
 		}
 

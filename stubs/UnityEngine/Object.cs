@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Object: the base of every engine object. A destroyed object
-// compares equal to null; Instantiate clones a GameObject with its components and children;
+// (or a component made with new) compares equal to null; Instantiate clones a GameObject with its components and children;
 // Destroy takes effect at the end of the frame (see Engine).
 using System;
 using System.Collections.Generic;
@@ -50,9 +50,10 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return m_InstanceId; }
 
+		// As in the engine, a component made with new rather than AddComponent is no live object.
 		static bool IsAlive(Object o)
 		{
-			return (object)o != null && !o.m_Destroyed;
+			return (object)o != null && !o.m_Destroyed && !(o is Component && ((Component)o).m_GameObject == null);
 		}
 
 		public static bool operator ==(Object x, Object y)
