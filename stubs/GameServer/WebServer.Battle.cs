@@ -50,8 +50,7 @@ namespace GameServer
 				}
 				else if (IsRecordedBattle(gameType) && record.Fuel > 0)
 				{
-					record.Fuel--;
-					record.SetOther("LifeUseDateTime", Now().ToString());
+					UseFuel(record, 1);
 				}
 				reply.Add("servertime", Now());
 				reply.Add("serverweek", Week());

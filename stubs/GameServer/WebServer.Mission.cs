@@ -227,9 +227,8 @@ namespace GameServer
 					reply.Error(402, "not enough fuel for stage " + index);
 					return;
 				}
-				record.Fuel -= fuel;
+				UseFuel(record, fuel);
 				long now = Now();
-				record.SetOther("LifeUseDateTime", now.ToString());
 				if (GameData.FieldInt(stage, "StageType") == HiddenStageType)
 					record.SetOther("StageOpenTime" + index, (now + GameData.FieldInt(stage, "EntryWating")).ToString());
 				reply.Add("life", record.Fuel);

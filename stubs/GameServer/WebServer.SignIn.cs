@@ -132,8 +132,42 @@ namespace GameServer
 		/// <summary>Fuel's times: when it was last used and the seconds left to the next unit.</summary>
 		void AddFuelTimes(WebReply reply, PlayerRecord record)
 		{
-			reply.Add("lifeusetime", record.OtherValue("LifeUseDateTime").Length > 0 ? record.OtherValue("LifeUseDateTime") : "0");
-			reply.Add("lifechargelefttime", 0);
+			RechargeFuel(record);
+			long used;
+			long.TryParse(record.OtherValue("LifeUseDateTime"), out used);
+			reply.Add("lifeusetime", used);
+			reply.Add("lifechargelefttime", record.Fuel < MaxFuel() && used > 0 ? used + data.SettingInt("LifeRechargeSeconds") - Now() : 0);
+		}
+
+		/// <summary>
+		/// Below maxfuel a unit comes back every LifeRechargeSeconds from the use that started the
+		/// count, as the client counts it (ServerManager.ClacClientTime).
+		/// </summary>
+		void RechargeFuel(PlayerRecord record)
+		{
+			long used;
+			long.TryParse(record.OtherValue("LifeUseDateTime"), out used);
+			long interval = data.SettingInt("LifeRechargeSeconds");
+			if (used > 0 && interval > 0 && record.Fuel < MaxFuel())
+			{
+				long units = (Now() - used) / interval;
+				record.Fuel = (int)Math.Min(MaxFuel(), record.Fuel + units);
+				record.SetOther("LifeUseDateTime", (used + units * interval).ToString());
+			}
+		}
+
+		/// <summary>Takes fuel; the count to the next unit starts when it leaves maxfuel.</summary>
+		void UseFuel(PlayerRecord record, int amount)
+		{
+			RechargeFuel(record);
+			if (record.Fuel >= MaxFuel())
+				record.SetOther("LifeUseDateTime", Now().ToString());
+			record.Fuel -= amount;
+		}
+
+		int MaxFuel()
+		{
+			return int.Parse(data.ServiceFlags.Find(flag => flag.Key == "maxfuel").Value);
 		}
 
 		/// <summary>
