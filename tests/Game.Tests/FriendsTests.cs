@@ -62,7 +62,7 @@ public class FriendsTests
 			Assert.Equal("Goose", row.UserInfo.UserNickName);
 
 			SendFuel(row);
-			Assert.True(world.RunUntil(() => row.fSentTime > 0, 5), "the gift did not go");
+			Assert.True(world.RunUntil(() => row.fSentTime > 0 && PlayerInfomation.Instance.Friendship == 10, 5), "the gift did not go");
 			Assert.Equal(1, FuelMails(world));
 			Assert.Equal(10, PlayerInfomation.Instance.Friendship);
 		}

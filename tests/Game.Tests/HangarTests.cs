@@ -23,7 +23,7 @@ public class HangarTests
 
 			// The Trainer's HP from level 1: HPLvUpGold1 100.
 			ServerManager.Instance.UpgradeFighter("100", "HP", "1000000", "2", "0", PlayerInfomation.Instance.Inven[1000000].Type, 0);
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Inven[1000000].HPLevel == 2, 10), "no upgrade");
+			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Inven[1000000].HPLevel == 2 && PlayerInfomation.Instance.Money == 900, 10), "no upgrade");
 			Assert.Equal(900, PlayerInfomation.Instance.Money);
 
 			ServerManager.Instance.EquipBaseItem(2000100, 0, false);

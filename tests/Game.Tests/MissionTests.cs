@@ -45,7 +45,7 @@ public class MissionTests
 
 			GameManager.Instance.OnGameOver(true, true, true);
 			// The answer's stage clears count the first.
-			Assert.True(world.RunUntil(() => GameManager.Instance.iPlayCount == 1, 10), "no result");
+			Assert.True(world.RunUntil(() => GameManager.Instance.iPlayCount == 1 && PlayerInfomation.Instance.Money == 1000 + stage.iFRValue[0], 10), "no result");
 			Assert.Equal(1000 + stage.iFRValue[0], PlayerInfomation.Instance.Money);
 			Assert.Equal(1000 + stage.iFRValue[0], ShopTests.Record(world).Gold);
 		}

@@ -17,7 +17,7 @@ public class RandomBoxTests
 			// The Supply box: MPrice 20.
 			ServerManager.Instance.RandomBoxOpenInfo(4300000, string.Empty, 20);
 
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Inven.ContainsKey(4000100), 10), "nothing drawn");
+			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Inven.ContainsKey(4000100) && PlayerInfomation.Instance.Medal == 10, 10), "nothing drawn");
 			Assert.Equal(2, PlayerInfomation.Instance.Inven[4000100].Amount);
 			Assert.Equal(10, PlayerInfomation.Instance.Medal);
 		}

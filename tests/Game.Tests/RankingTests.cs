@@ -24,7 +24,8 @@ public class RankingTests
 
 			ServerManager.Instance.SetGlobalRankList(1, 100);
 
-			Assert.True(world.RunUntil(() => DataTable.Instance.m_GlobalRankList.Count == 2, 5), "no global ranking");
+			// The reply's handler (on the web client's thread) fills the list, then the player's rank.
+			Assert.True(world.RunUntil(() => DataTable.Instance.m_GlobalRankList.Count == 2 && !string.IsNullOrEmpty(PlayerInfomation.Instance.GlobalRank), 5), "no global ranking");
 			FriendData first = DataTable.Instance.m_GlobalRankList[0];
 			FriendData mine = DataTable.Instance.m_GlobalRankList[1];
 			Assert.Equal("Iceman", first.UserNickname);

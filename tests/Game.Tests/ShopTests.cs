@@ -42,7 +42,7 @@ public class ShopTests
 			// Shield: GPrice 150.
 			GameManager.Instance.MainUI.ShopUI.BuyItem(4000100);
 
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Inven.ContainsKey(4000100), 10), "no item");
+			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Inven.ContainsKey(4000100) && PlayerInfomation.Instance.Money == 850, 10), "no item");
 			Assert.Equal(1, PlayerInfomation.Instance.Inven[4000100].Amount);
 			Assert.Equal(850, PlayerInfomation.Instance.Money);
 			Assert.Equal(850, Record(world).Gold);

@@ -16,7 +16,7 @@ public class StartTests
 			string[] gate = Environment.GetEnvironmentVariable("GAME_GATE").Split(';');
 			world.Start();
 
-			Assert.True(world.RunUntil(() => NetworkManager.Instance != null && !string.IsNullOrEmpty(NetworkManager.Instance.P2PServerIP)), "no server addresses");
+			Assert.True(world.RunUntil(() => NetworkManager.Instance != null && !string.IsNullOrEmpty(NetworkManager.Instance.P2PServerIP) && !string.IsNullOrEmpty(NetworkManager.Instance.WebServerURL)), "no server addresses");
 			Assert.Equal(gate[1], AssetBundleManager.Instance.P2PServerURL);
 			Assert.Equal("http://" + gate[0], NetworkManager.Instance.WebServerURL);
 			Assert.Equal("127.0.0.1", NetworkManager.Instance.P2PServerIP);

@@ -22,7 +22,7 @@ public class TutorialTests
 
 			NextStart.Restart(world);
 			Assert.True(world.RunUntil(() => PlayerInfomation.Instance != null && PlayerInfomation.Instance.Nickname == "Maverick"
-				&& PlayerInfomation.Instance.nTutorialCategory != 0), "not signed in again");
+				&& PlayerInfomation.Instance.nTutorialCategory != 0 && PlayerInfomation.Instance.nTutorialSequence != 0), "not signed in again");
 			Assert.Equal(102, PlayerInfomation.Instance.nTutorialCategory);
 			Assert.Equal(1, PlayerInfomation.Instance.nTutorialSequence);
 		}
