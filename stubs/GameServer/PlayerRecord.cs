@@ -67,6 +67,18 @@ namespace GameServer
 		public long LoginTime;
 		public long LastLoginTime;
 
+		/// <summary>Takes the price in gold or in medals; false, taking nothing, when there is too little.</summary>
+		public bool Pay(bool gold, int price)
+		{
+			if ((gold ? Gold : Medal) < price)
+				return false;
+			if (gold)
+				Gold -= price;
+			else
+				Medal -= price;
+			return true;
+		}
+
 		public int EquipOf(string slot)
 		{
 			int value;

@@ -105,15 +105,8 @@ namespace GameServer
 					reply.Add("RemainFriendship", 0);
 					return;
 				}
-				string type = data.Setting("FriendshipRewardType");
-				int amount = data.SettingInt("FriendshipRewardAmount");
 				record.SetOther("Friendship", points - cost);
-				Mail reward = new Mail();
-				reward.Type = type == "G" ? "Gold" : type == "M" ? "Medal" : type;
-				reward.Amount = amount;
-				GiveMail(record, reward);
-				reply.Add("ItemType", type);
-				reply.Add("ItemAmount", amount);
+				GiveReward(record, "FriendshipReward", reply);
 				reply.Add("RemainFriendship", -cost);
 				reply.Add("RemainGold", record.Gold);
 				reply.Add("RemainMedal", record.Medal);
@@ -209,19 +202,28 @@ namespace GameServer
 			});
 		}
 
+		/// <summary>
+		/// Gives the reward of Server.txt's NAMEType ("G", "M" or an item index) and NAMEAmount, as
+		/// a received mail gives it, and answers "ItemType" and "ItemAmount".
+		/// </summary>
+		void GiveReward(PlayerRecord record, string name, WebReply reply)
+		{
+			string type = data.Setting(name + "Type");
+			int amount = data.SettingInt(name + "Amount");
+			Mail reward = new Mail();
+			reward.Type = type == "G" ? "Gold" : type == "M" ? "Medal" : type;
+			reward.Amount = amount;
+			GiveMail(record, reward);
+			reply.Add("ItemType", type);
+			reply.Add("ItemAmount", amount);
+		}
+
 		/// <summary>InvitedRewardCall: the invitation reward of Server.txt (InviteRewardType, InviteRewardAmount).</summary>
 		void InvitedReward(WebRequest request, WebReply reply)
 		{
 			WithPlayer(request, reply, record =>
 			{
-				string type = data.Setting("InviteRewardType");
-				int amount = data.SettingInt("InviteRewardAmount");
-				Mail reward = new Mail();
-				reward.Type = type == "G" ? "Gold" : type == "M" ? "Medal" : type;
-				reward.Amount = amount;
-				GiveMail(record, reward);
-				reply.Add("ItemType", type);
-				reply.Add("ItemAmount", amount);
+				GiveReward(record, "InviteReward", reply);
 				reply.Add("RemainGold", record.Gold);
 				reply.Add("RemainMedal", record.Medal);
 				reply.Add("Inven", record.InvenList());

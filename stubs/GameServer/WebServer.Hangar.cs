@@ -150,12 +150,11 @@ namespace GameServer
 				}
 				if (request.Int("utu") == 1)
 					price = 0;
-				if (record.Gold < price)
+				if (!record.Pay(true, price))
 				{
 					reply.Error(402, "not enough gold");
 					return;
 				}
-				record.Gold -= price;
 				entry.Values[levelKey] = level + 1;
 
 				reply.Add("RemainGold", record.Gold);

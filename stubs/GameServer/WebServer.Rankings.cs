@@ -163,15 +163,11 @@ namespace GameServer
 				}
 				bool gold = request.Get("rebirthtype") != "M";
 				int price = row == null ? 0 : GameData.FieldInt(row, gold ? "VicGPrice" : "VicMPrice");
-				if (row == null || GameData.FieldInt(row, "VicOnOff") != 1 || (gold ? record.Gold : record.Medal) < price)
+				if (row == null || GameData.FieldInt(row, "VicOnOff") != 1 || !record.Pay(gold, price))
 				{
 					reply.Add("response", 0);
 					return;
 				}
-				if (gold)
-					record.Gold -= price;
-				else
-					record.Medal -= price;
 				record.SetOther("PVPConsecutiveVictory", lost);
 				record.SetOther("PVPLastConsecutiveVictory", 0);
 				reply.Add("response", 1);

@@ -54,15 +54,11 @@ namespace GameServer
 			{
 				bool gold = method == "G";
 				int price = GameData.FieldInt(item, gold ? "GPrice" : "MPrice") * amount;
-				if ((gold ? record.Gold : record.Medal) < price)
+				if (!record.Pay(gold, price))
 				{
 					reply.Error(402, gold ? "not enough gold" : "not enough medals");
 					return;
 				}
-				if (gold)
-					record.Gold -= price;
-				else
-					record.Medal -= price;
 				Grant(record, index, amount);
 
 				reply.Add("Method", method);
@@ -265,15 +261,11 @@ namespace GameServer
 			WithPlayer(request, reply, record =>
 			{
 				bool gold = GameData.Field(box, "BuyType") == "G";
-				if ((gold ? record.Gold : record.Medal) < price)
+				if (!record.Pay(gold, price))
 				{
 					reply.Error(402, gold ? "not enough gold" : "not enough medals");
 					return;
 				}
-				if (gold)
-					record.Gold -= price;
-				else
-					record.Medal -= price;
 
 				reply.Add("rbox_open_idx", GameData.Field(box, "Index"));
 				reply.Add("rbox_open_data", OpenRandomBox(record, box));

@@ -277,13 +277,8 @@ namespace Nettention.Proud
 				Failed(conn, ErrorType.DisconnectFromRemote, "the server closed the connection before accepting it");
 				return;
 			}
-			lock (sync)
-			{
-				if (connection != conn)
-					return;
-				state = ConnectionState.Disconnected;
-				localHostID = 0;
-			}
+			if (!Disconnected(conn))
+				return;
 			Enqueue(conn, HostID.HostID_Server, () =>
 			{
 				if (LeaveServerHandler != null)
@@ -291,15 +286,23 @@ namespace Nettention.Proud
 			});
 		}
 
-		void Failed(Connection conn, ErrorType errorType, string comment)
+		// Marks the client disconnected, unless conn is no longer its connection.
+		bool Disconnected(Connection conn)
 		{
 			lock (sync)
 			{
 				if (connection != conn)
-					return;
+					return false;
 				state = ConnectionState.Disconnected;
 				localHostID = 0;
 			}
+			return true;
+		}
+
+		void Failed(Connection conn, ErrorType errorType, string comment)
+		{
+			if (!Disconnected(conn))
+				return;
 			Enqueue(conn, HostID.HostID_Server, () =>
 			{
 				if (JoinServerCompleteHandler != null)
