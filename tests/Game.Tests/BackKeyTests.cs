@@ -11,8 +11,6 @@ public class BackKeyTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
-			// The steps are static: a new process starts with none.
-			BackButtonManager.Clear();
 			world.Start();
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.MainUI.NoticeUI.GameObjectActivity), "no notice in the lobby");
 			MainUI mainUI = GameManager.Instance.MainUI;

@@ -52,10 +52,7 @@ public sealed class GameWorld : IDisposable
 		pump.Start();
 		Environment.SetEnvironmentVariable("GAME_GATE", "127.0.0.1:" + webPort + ";127.0.0.1:" + p2pPort);
 
-		Engine.Reset();
-		// A new start of the game, as in a new process: the platform SDK's instance, which lives as
-		// long as the process, is gone.
-		typeof(WmCore).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		NewProcess();
 		dataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dataPath);
 		Engine.PersistentDataPath = dataPath;
@@ -65,6 +62,27 @@ public sealed class GameWorld : IDisposable
 	public static string DeviceUid
 	{
 		get { return "A_" + SystemInfo.deviceUniqueIdentifier; }
+	}
+
+	/// <summary>
+	/// The engine's objects go, and the game's static state is as a new process has it (the platform
+	/// SDK starts once a process).
+	/// </summary>
+	static void NewProcess()
+	{
+		Engine.Reset();
+		StringDictionary.LanguageCode = "en";
+		StringDictionary.ClearDictionary();
+		AssetBundleManager.PrivetorInfo = new PrivetorInfoData();
+		BackButtonManager.Clear();
+		typeof(WmCore).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	}
+
+	/// <summary>Quits and starts the game again on the same device (persistent data folder and server).</summary>
+	public void Restart()
+	{
+		NewProcess();
+		Start();
 	}
 
 	/// <summary>Registers the host's scenes and loads the logo scene, as the host starts.</summary>

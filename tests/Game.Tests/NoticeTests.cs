@@ -26,7 +26,7 @@ public class NoticeTests
 			Assert.True(world.RunUntil(() => GameManager.Instance.MainUI.bMainUIResetProcessComplete, 5), "the lobby's start did not finish");
 
 			// The next start: after the notices, a returning player gets last week's ranking.
-			NextStart.Restart(world);
+			world.Restart();
 			MainUI mainUI = null;
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && (mainUI = GameManager.Instance.MainUI).NoticeUI != null
 				&& (mainUI.NoticeUI.GameObjectActivity || mainUI.WeeklyRewardUI.gameObject.activeSelf), 20), "not back in the lobby");

@@ -25,7 +25,7 @@ public class SoundTests
 			mainUI.SettingUI.gameObject.SendMessage("OnBGMSoundCheck", false);
 			Assert.True(world.RunUntil(() => !lobbyBGM.SoundSource.isPlaying, 2), "the music goes on");
 
-			NextStart.Restart(world);
+			world.Restart();
 			lobbyBGM = AddLobbyMusic(world);
 			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby at the next start");
 			Assert.False(GameManager.Instance.EnableBGMSound);

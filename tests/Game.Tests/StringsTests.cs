@@ -23,7 +23,7 @@ public class StringsTests
 				mainUI.SettingUI.gameObject.SendMessage("SelectLanguage", new GameObject("ko"));
 				Assert.True(world.RunUntil(() => StringDictionary.GetString(100100) == "트레이너"), "the Korean table did not arrive");
 
-				NextStart.Restart(world);
+				world.Restart();
 				Assert.True(world.RunUntil(() => NextStart.InLobby() && StringDictionary.IsContain(100100)), "no lobby at the next start");
 				Assert.Equal("ko", StringDictionary.LanguageCode);
 				Assert.Equal("트레이너", StringDictionary.GetString(100100));
@@ -38,7 +38,7 @@ public class StringsTests
 	}
 }
 
-/// <summary>The lobby, and a start of the game again on the same device.</summary>
+/// <summary>The lobby.</summary>
 public static class NextStart
 {
 	/// <summary>The lobby is the screen shown.</summary>
@@ -46,21 +46,5 @@ public static class NextStart
 	{
 		return GameManager.Instance != null && GameManager.Instance.MainUI != null
 			&& GameManager.Instance.MainUI.CurrentActiveUI == "LobbyUI";
-	}
-
-	/// <summary>
-	/// Quits and starts the game again on the same device (persistent data folder and server):
-	/// the engine's objects go, and the game's static state is as a new process has it.
-	/// </summary>
-	public static void Restart(GameWorld world)
-	{
-		Engine.Reset();
-		StringDictionary.LanguageCode = "en";
-		StringDictionary.ClearDictionary();
-		AssetBundleManager.PrivetorInfo = new PrivetorInfoData();
-		BackButtonManager.Clear();
-		// The platform SDK starts once a process.
-		typeof(WmCore).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		world.Start();
 	}
 }

@@ -20,7 +20,7 @@ public class TutorialTests
 			Assert.Equal("102", ShopTests.Record(world).OtherValue("TutorialStepCategory"));
 			Assert.Equal("1", ShopTests.Record(world).OtherValue("TutorialStepIndex"));
 
-			NextStart.Restart(world);
+			world.Restart();
 			Assert.True(world.RunUntil(() => PlayerInfomation.Instance != null && PlayerInfomation.Instance.Nickname == "Maverick"
 				&& PlayerInfomation.Instance.nTutorialCategory != 0 && PlayerInfomation.Instance.nTutorialSequence != 0), "not signed in again");
 			Assert.Equal(102, PlayerInfomation.Instance.nTutorialCategory);
