@@ -132,7 +132,6 @@ namespace GameServer
 		/// <summary>Fuel's times: when it was last used and the seconds left to the next unit.</summary>
 		void AddFuelTimes(WebReply reply, PlayerRecord record)
 		{
-			RechargeFuel(record);
 			long used;
 			long.TryParse(record.OtherValue("LifeUseDateTime"), out used);
 			reply.Add("lifeusetime", used);
@@ -141,7 +140,8 @@ namespace GameServer
 
 		/// <summary>
 		/// Below maxfuel a unit comes back every LifeRechargeSeconds from the use that started the
-		/// count, as the client counts it (ServerManager.ClacClientTime).
+		/// count, as the client counts it (ServerManager.ClacClientTime); done as each request takes
+		/// the player's record.
 		/// </summary>
 		void RechargeFuel(PlayerRecord record)
 		{
@@ -159,7 +159,6 @@ namespace GameServer
 		/// <summary>Takes fuel; the count to the next unit starts when it leaves maxfuel.</summary>
 		void UseFuel(PlayerRecord record, int amount)
 		{
-			RechargeFuel(record);
 			if (record.Fuel >= MaxFuel())
 				record.SetOther("LifeUseDateTime", Now().ToString());
 			record.Fuel -= amount;

@@ -320,6 +320,7 @@ namespace GameServer
 					reply.Error(401, "unknown player " + request.Get("uid"));
 					return;
 				}
+				RechargeFuel(record);
 				body(record);
 			}
 		}
