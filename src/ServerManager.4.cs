@@ -515,13 +515,14 @@ public partial class ServerManager : MonoBehaviour {
             return null;
         }
         // A cache of another table than the server names (another language's) is not used.
-        if (CreateMd5Hash(File.ReadAllBytes(strFilePath)) != strHash)
+        byte[] arBytes = File.ReadAllBytes(strFilePath);
+        if (CreateMd5Hash(arBytes) != strHash)
         {
             return null;
         }
 
         string str = string.Empty;
-        StreamReader SR = file.OpenText();
+        StreamReader SR = new StreamReader(new MemoryStream(arBytes));
         string s;
         while ((s = SR.ReadLine()) != null)
         {
