@@ -8,6 +8,7 @@
 //                               button's message (with ARG, a number or text, in place of the
 //                               button's object)
 //   gui TEXT                    a tap on the OnGUI button labelled TEXT
+//   screen                      prints what the visible screens show (Views.Screen)
 //   quit                        quits the game
 using System;
 using System.Collections.Concurrent;
@@ -33,6 +34,13 @@ public static class Scenes
 	{
 		Engine.RegisterScene(Logo, BuildLogo);
 		Engine.RegisterScene(Game, BuildGameScene);
+		Views.Register();
+	}
+
+	// The scene's managers and MainUI's screens, which a prefab can't refer to.
+	public static bool InScene(Type type)
+	{
+		return Array.IndexOf(GameSceneObjects, type) >= 0 || Array.Exists(typeof(MainUI).GetFields(), field => field.FieldType == type);
 	}
 
 	static void BuildLogo()
@@ -69,127 +77,8 @@ public static class Scenes
 			item.Mode = gameMode;
 			modes.GameModeList.Add(item);
 		}
+		Views.BuildGameScene(scene);
 		scene.Wire();
-	}
-
-	// Sets up a scene's objects: one root object per script the scene holds, and for each script's
-	// empty public field what the scene file would have put there: a serialized value is never null
-	// (an empty string, list or array, a new [Serializable] object); a reference to an object or
-	// component is a blank child object with that component. A screen or manager is one shared object of its
-	// type (screens start hidden), so the references between them meet; a widget or engine
-	// component is a child of its own per field.
-	sealed class SceneBuilder
-	{
-		const int MaxDepth = 3;
-		readonly Dictionary<Type, Component> shared = new Dictionary<Type, Component>();
-		readonly Queue<KeyValuePair<Component, int>> toWire = new Queue<KeyValuePair<Component, int>>();
-
-		public Component Add(Type type)
-		{
-			Component component = new GameObject(type.Name).AddComponent(type);
-			shared[type] = component;
-			toWire.Enqueue(new KeyValuePair<Component, int>(component, 0));
-			return component;
-		}
-
-		public Component Get(Type type)
-		{
-			return shared[type];
-		}
-
-		public Component AddChild(Component owner, Type type, string name)
-		{
-			Component component = Child(owner, name).gameObject.AddComponent(type);
-			toWire.Enqueue(new KeyValuePair<Component, int>(component, 1));
-			return component;
-		}
-
-		public void Wire()
-		{
-			while (toWire.Count > 0)
-			{
-				KeyValuePair<Component, int> next = toWire.Dequeue();
-				if (next.Value < MaxDepth)
-					WireFields(next.Key, next.Value);
-			}
-		}
-
-		void WireFields(Component owner, int depth)
-		{
-			foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-			{
-				Type type = field.FieldType;
-				if (field.IsInitOnly || field.DeclaringType.Assembly == typeof(GameObject).Assembly)
-					continue;
-				object value = field.GetValue(owner);
-				if (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null)
-					continue;
-				if (type == typeof(string))
-					field.SetValue(owner, string.Empty);
-				else if (type.IsArray)
-					field.SetValue(owner, Array.CreateInstance(type.GetElementType(), 0));
-				else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-					field.SetValue(owner, Activator.CreateInstance(type));
-				else if (!typeof(UnityEngine.Object).IsAssignableFrom(type) && (type.IsDefined(typeof(SerializableAttribute), false) || type == typeof(GUIStyle)) && type.IsClass && !type.IsAbstract)
-					field.SetValue(owner, Activator.CreateInstance(type, true));
-				else if (type == typeof(GameObject))
-					field.SetValue(owner, Child(owner, field.Name).gameObject);
-				else if (type == typeof(Transform))
-					field.SetValue(owner, Child(owner, field.Name));
-				else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
-					field.SetValue(owner, IsWidget(type) ? Widget(owner, field.Name, type) : Shared(owner, type, depth));
-			}
-		}
-
-		// A widget that takes taps has the collider through which NGUI finds it; a sprite or a
-		// label draws from the scene's one blank atlas or font (the art is not here).
-		Component Widget(Component owner, string name, Type type)
-		{
-			GameObject child = Child(owner, name).gameObject;
-			if (type.Name.Contains("Button") || type == typeof(UIInput) || type == typeof(UICheckbox) || type == typeof(UISlider) || type == typeof(UIScrollBar))
-				child.AddComponent<BoxCollider>();
-			Component widget = child.AddComponent(type);
-			if (widget is UISprite)
-				((UISprite)widget).atlas = (UIAtlas)Shared(owner, typeof(UIAtlas), MaxDepth);
-			else if (widget is UILabel)
-				((UILabel)widget).font = (UIFont)Shared(owner, typeof(UIFont), MaxDepth);
-			// A scroll bar's or input's own sprites and label; a scroll bar's take drags.
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
-				if (typeof(UIWidget).IsAssignableFrom(field.FieldType) && field.GetValue(widget) == null)
-				{
-					Component part = Widget(widget, field.Name, field.FieldType);
-					if (widget is UIScrollBar)
-						part.gameObject.AddComponent<BoxCollider>();
-					field.SetValue(widget, part);
-				}
-			return widget;
-		}
-
-		Component Shared(Component owner, Type type, int depth)
-		{
-			Component component;
-			if (shared.TryGetValue(type, out component))
-				return component;
-			Transform child = Child(owner, type.Name);
-			child.gameObject.SetActive(false);
-			component = child.gameObject.AddComponent(type);
-			shared[type] = component;
-			toWire.Enqueue(new KeyValuePair<Component, int>(component, depth + 1));
-			return component;
-		}
-
-		static Transform Child(Component owner, string name)
-		{
-			GameObject child = new GameObject(name);
-			child.transform.parent = owner.transform;
-			return child.transform;
-		}
-
-		// The engine's own components and NGUI's widgets, tweens and panels.
-		static bool IsWidget(Type type)
-		{
-			return type.Assembly == typeof(GameObject).Assembly || type.Name.StartsWith("UI") || type.Name.StartsWith("Tween") || type.Name.StartsWith("Spring");
-		}
 	}
 }
 
@@ -258,10 +147,13 @@ public static class Program
 			object value = words.Length < 4 ? (object)target : int.TryParse(words[3], out number) ? (object)number : words[3];
 			target.SendMessage(words[2], value, SendMessageOptions.DontRequireReceiver);
 			return;
+		case "screen":
+			Console.Write(Views.Screen());
+			return;
 		case "quit":
 			Application.Quit();
 			return;
 		}
-		Debug.Log("host: commands are: key NAME | send OBJECT FUNCTION [ARG] | gui TEXT | quit");
+		Debug.Log("host: commands are: key NAME | send OBJECT FUNCTION [ARG] | gui TEXT | screen | quit");
 	}
 }

@@ -35,6 +35,12 @@ public class MenuUI : MonoBehaviour
 		OnShow();
 	}
 
+	// The figures follow the player's record, whichever reply changed it.
+	void Update()
+	{
+		OnShow();
+	}
+
 	/// <summary>
 	/// Refreshes the player's figures.
 	/// </summary>

@@ -80,6 +80,7 @@ namespace UnityEngine
 		// ---- state ----
 
 		static readonly List<KeyValuePair<string, Action>> s_Scenes = new List<KeyValuePair<string, Action>>();
+		static readonly Dictionary<string, Func<Object>> s_Resources = new Dictionary<string, Func<Object>>(StringComparer.OrdinalIgnoreCase);
 		internal static string s_LoadedScene = "";
 		internal static string s_PendingScene;
 		static bool s_QuitRequested;
@@ -121,6 +122,48 @@ namespace UnityEngine
 				}
 			}
 			s_Scenes.Add(new KeyValuePair<string, Action>(name, build));
+		}
+
+		// ---- prefabs and other assets (what the engine's asset files would hold) ----
+
+		// Resources.Load(name) gives what load() makes, once, when no file under ResourcesRoot
+		// has that name.
+		public static void RegisterResource(string name, Func<Object> load)
+		{
+			s_Resources[name] = load;
+		}
+
+		internal static Object LoadRegistered(string name)
+		{
+			Func<Object> load;
+			return s_Resources.TryGetValue(name, out load) ? load() : null;
+		}
+
+		// A prefab: a GameObject kept out of the scene, built by build; its scripts do not run
+		// until Instantiate clones it.
+		public static GameObject Prefab(string name, Action<GameObject> build)
+		{
+			GameObject root = new GameObject(name, true);
+			s_Deferring++;
+			try
+			{
+				build(root);
+			}
+			finally
+			{
+				s_Deferring--;
+			}
+			List<GameObject> tree = new List<GameObject>();
+			CollectTree(root, tree);
+			foreach (GameObject go in tree)
+			{
+				go.m_IsAsset = true;
+				RemoveRef(s_Objects, go);
+				foreach (Component c in go.m_Components)
+					if (c is MonoBehaviour)
+						RemoveRef(s_Behaviours, (MonoBehaviour)c);
+			}
+			return root;
 		}
 
 		// Loads a registered scene: from a script at the end of the frame, from the host at once.
@@ -289,6 +332,7 @@ namespace UnityEngine
 			s_Invokes.Clear();
 			s_Destroys.Clear();
 			s_Scenes.Clear();
+			s_Resources.Clear();
 			s_LoadedScene = "";
 			s_PendingScene = null;
 			s_QuitRequested = false;
@@ -349,6 +393,14 @@ namespace UnityEngine
 		internal static void Register(GameObject go)
 		{
 			s_Objects.Add(go);
+		}
+
+		// The scene's objects that have no parent (for the host's look at the screen).
+		public static IEnumerable<GameObject> Roots()
+		{
+			foreach (GameObject go in s_Objects.ToArray())
+				if (!go.m_Destroyed && go.m_Transform.m_Parent == null)
+					yield return go;
 		}
 
 		internal static IEnumerable<GameObject> AllObjects()

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's Resources: loads the files under the project's src/Resources
 // (Engine.ResourcesRoot). A text file becomes a TextAsset; an image a Texture2D; a sound a blank
 // AudioClip; a prefab a blank GameObject named after it (kept out of the scene, as an asset is).
-// What is not there loads as null.
+// A name with no file gives what the host registered under it (Engine.RegisterResource): the
+// prefabs and blank art that the engine's asset files would hold. What is not there loads as null.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,7 +36,15 @@ namespace UnityEngine
 				if (systemTypeInstance.IsInstanceOfType(o))
 					return o;
 			}
-			return null;
+			Object registered;
+			if (!s_Loaded.TryGetValue(path, out registered) || registered == null)
+			{
+				registered = Engine.LoadRegistered(path);
+				if (registered == null)
+					return null;
+				s_Loaded[path] = registered;
+			}
+			return systemTypeInstance.IsInstanceOfType(registered) ? registered : null;
 		}
 
 		public static T Load<T>(string path) where T : Object

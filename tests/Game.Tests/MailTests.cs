@@ -1,12 +1,10 @@
 extern alias server;
 using System;
-using UnityEngine;
 using Xunit;
 
 // Mail job: the mailbox opened by the lobby's mail button, one mail received by its row's receive
-// button and the rest by the receive-all button, against the servers stand-in. The window's and
-// the rows' prefabs are not here: the window is the object its prefab holds (without the list's
-// grid, which only places the rows), a row the object the list makes for a mail.
+// button and the rest by the receive-all button, against the servers stand-in, through the views
+// that the host registers and what the screen shows.
 [Collection("Engine")]
 public class MailTests
 {
@@ -22,14 +20,7 @@ public class MailTests
 		return mail;
 	}
 
-	static T Part<T>(GameObject parent, string name) where T : Component
-	{
-		GameObject part = new GameObject(name);
-		part.transform.parent = parent.transform;
-		return part.AddComponent<T>();
-	}
-
-	/// <summary>Signs in with these mails in the box and opens the mailbox from the lobby.</summary>
+	/// <summary>Signs in with these mails in the box and opens the mailbox by the lobby's mail button.</summary>
 	public static MailUI OpenMailbox(GameWorld world, params server::GameServer.Mail[] mails)
 	{
 		ShopTests.SignIn(world, 1000, 0, record =>
@@ -37,18 +28,11 @@ public class MailTests
 			record.Mails.Clear();
 			record.Mails.AddRange(mails);
 		});
+		Program.Handle("send LobbyUI PushMailButton");
 		MainUI mainUI = GameManager.Instance.MainUI;
-		GameObject mailObject = new GameObject("MailUI");
-		mailObject.SetActive(false);
-		mailObject.transform.parent = mainUI.transform;
-		MailUI mailUI = mailObject.AddComponent<MailUI>();
-		mailUI.Title = Part<UILabel>(mailObject, "Title");
-		mailUI.ReceiveAllButton = Part<UIButton>(mailObject, "ReceiveAllButton");
-		mailUI.ReceiveAllButtonSprite = Part<UISprite>(mailObject, "ReceiveAllButtonSprite");
-		mainUI.MailUI = mailUI;
-		mainUI.LobbyUI.gameObject.SendMessage("PushMailButton");
-		Assert.True(world.RunUntil(() => !mailUI.getMSGProcessing, 5), "the mail list was not set up");
-		return mailUI;
+		// The list is set up, a row a frame, once the server's answer is in.
+		Assert.True(world.RunUntil(() => mainUI.MailUI != null && mainUI.MailUI.ListViewGridUI.transform.childCount == mails.Length && !mainUI.MailUI.getMSGProcessing, 5), "the mail list was not set up");
+		return mainUI.MailUI;
 	}
 
 	[Fact]
@@ -56,19 +40,24 @@ public class MailTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
-			// Shield (4000100) x2, and 500 gold.
-			MailUI mailUI = OpenMailbox(world, Mail("4000100", 2), Mail("Gold", 500));
+			// 500 gold, and Shield (4000100) x2.
+			MailUI mailUI = OpenMailbox(world, Mail("Gold", 500), Mail("4000100", 2));
 			Assert.Equal(2, DataTable.Instance.m_MsgData.Count);
 			Assert.Equal("hangar_btn_blue_n3", mailUI.ReceiveAllButtonSprite.spriteName);
 
-			MailListViewItem row = new GameObject("MailListViewItem").AddComponent<MailListViewItem>();
-			row.m_msgdata = DataTable.Instance.m_MsgData.Find(m => m.type == "Gold");
-			row.ReceiveIndividualGift();
+			string screen = Views.Screen();
+			Assert.Contains("MailListViewItem(Clone)] label ItemAmount: x500", screen);
+			Assert.Contains("MailListViewItem(Clone)] label ItemAmount: x2", screen);
+
+			// The first row is the gold mail.
+			Program.Handle("send MailListViewItem(Clone)/IndividualReceiveButtonUI OnClick");
 			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Money == 1500 && DataTable.Instance.m_MsgData.Count == 1 && !mailUI.getMSGProcessing, 10), "the gold mail was not received");
 			Assert.Equal("4000100", DataTable.Instance.m_MsgData[0].type);
 			Assert.False(PlayerInfomation.Instance.Inven.ContainsKey(4000100));
+			world.RunUntil(() => false, 0.5);
+			Assert.Contains("label GoldLabel: 1,500", Views.Screen());
 
-			mailUI.ReceiveAllMail();
+			Program.Handle("send ReceiveAllButton OnClick");
 			Assert.True(world.RunUntil(() => DataTable.Instance.m_MsgData.Count == 0 && !mailUI.getMSGProcessing, 10), "the mails were not all received");
 			Assert.Equal(2, PlayerInfomation.Instance.Inven[4000100].Amount);
 			Assert.Empty(ShopTests.Record(world).Mails);
@@ -86,7 +75,7 @@ public class MailTests
 			Assert.Equal("hangar_btn_gray_n3", mailUI.ReceiveAllButtonSprite.spriteName);
 
 			// The receive-all button of an empty box sends nothing.
-			mailUI.ReceiveAllMail();
+			Program.Handle("send ReceiveAllButton OnClick");
 			Assert.False(mailUI.getMSGProcessing, "a receive request went for an empty box");
 			Assert.Equal(1000, PlayerInfomation.Instance.Money);
 		}
