@@ -53,6 +53,13 @@ public static class Scenes
 		// The key tokens are not here: requests and replies go as plain text.
 		assets.IsUsingEncrypt = false;
 		scene.Wire();
+		// The update popup holds its message and buttons, hidden until the code shows it.
+		foreach (Component part in new Component[] { assets.ABPopupMsgLabel, assets.ABPopupConfirmBtton, assets.ABPopupCancleBtton })
+			part.transform.parent = assets.AssetBundlePopupPanel.transform;
+		assets.ABPopupConfirmBtnLabel.transform.parent = assets.ABPopupConfirmBtton.transform;
+		Views.Tap(assets.ABPopupConfirmBtton, assets.gameObject, "OnPopupMsg_OK");
+		Views.Tap(assets.ABPopupCancleBtton, assets.gameObject, "OnPopupMsg_Cancle");
+		assets.AssetBundlePopupPanel.gameObject.SetActive(false);
 	}
 
 	static void BuildGameScene()
