@@ -588,6 +588,7 @@ public class FighterEquipmentUI : MonoBehaviour
 	{		
 		// 전투기 장착 (m_arAircraft, m_arSkin) to Server
 		ServerManager.Instance.MissionStageEquipFighter(m_arAircraft, m_arSkin);
+		Hide();
 	}
 
 

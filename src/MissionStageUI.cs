@@ -238,11 +238,13 @@ public class MissionStageUI : MonoBehaviour
     public void CloseMission()
     {
         Hide();
+        GameManager.Instance.MainUI.StartLobbyUI();
     }
     public void CloseMissionStageUI()
     {
         BackButtonManager.OnHide();
         Hide();
+        GameManager.Instance.MainUI.StartLobbyUI();
     }
     public void Hide()
     {
