@@ -2,13 +2,21 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Missions job: a stage entered from the stage screen, its battle started and ended, against the
-// servers stand-in. The screens' prefabs are not here: the stage screen gets the three airfields
-// its scene holds and the matching screen its six modes; a stage's list item is the object the
-// list would make from its prefab, and the fighter choice's confirm button is its request.
+// Missions job: the stage screen opened by the menu bar's mission button, a map's tab, a stage's
+// row with its entry cost, its enter button, the fighter choice's confirm button and the matching
+// screen's ready button, against the servers stand-in, through the views that the host registers
+// and what the screen shows. The battle's views are not here yet: its end is reported as GameOver
+// reports a single game's.
 [Collection("Engine")]
 public class MissionTests
 {
+	/// <summary>Opens the stage screen by the menu bar's mission button and waits for its rows.</summary>
+	static void OpenStages(GameWorld world)
+	{
+		Program.Handle("send MenuUI/MissionButton OnClick");
+		Assert.True(world.RunUntil(() => Views.Screen().Contains("label StageTitle: Second flight"), 10), "no stage rows");
+	}
+
 	[Fact]
 	public void EnteringStageTakesItsFuelAndWinningAddsItsReward()
 	{
@@ -18,28 +26,24 @@ public class MissionTests
 			MissionStageData stage = DataTable.Instance.m_dicMissionStageData[1];
 			int fuel = PlayerInfomation.Instance.Life;
 
-			MissionStageUI screen = GameManager.Instance.MainUI.MissionStageUI;
-			for (int i = 0; i < 3; i++)
-				screen.AirFieldsList.Add(new GameObject("AirField" + i));
-			// The lobby's mission button, then the first map's tab (MissionStageTabUI.OnClick).
-			GameManager.Instance.MainUI.StartMissionStageUI();
+			OpenStages(world);
+			Program.Handle("send MissionStageTab(Clone) OnClick");
 			world.RunUntil(() => false, 1);
-			screen.Active(1);
-			world.RunUntil(() => false, 1);
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("label StageTitle: Second flight"), 10), "no stage rows on the map's tab");
+			string screen = Views.Screen();
+			Assert.Contains("MissionStageListItem(Clone)] label StageTitle: First flight", screen);
+			Assert.Contains("MissionStageListItem(Clone)] label EntryOil: - " + stage.iEntryOil, screen);
 
-			// The stage's enter button.
-			MissionStageListItem item = new GameObject("MissionStageListItem").AddComponent<MissionStageListItem>();
-			item.StageIndex = 1;
-			item.SendMessage("EntryStage");
-			world.RunUntil(() => false, 1);
-			// The fighter choice's confirm button (FighterEquipmentUI.StartMissionStage), with the
-			// fighters the player has.
-			ServerManager.Instance.MissionStageEquipFighter(PlayerInfomation.Instance.arEquipAircraft, PlayerInfomation.Instance.arEquipSkin);
+			// The first stage's enter button, then the fighter choice with the player's fighter.
+			Program.Handle("send EnterBtn OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("FighterEquipmentListItem(Clone)] label NameLabel: Trainer"), 5), "no fighter choice");
+			Program.Handle("send OKBtn OnClick");
 			Assert.True(world.RunUntil(() => GameManager.Instance.lstNPCIndex.Count > 0, 10), "no game start");
+			Assert.True(GameManager.Instance.MainUI.FighterEquipmentUI == null, "the fighter choice is still open");
 
-			// The matching screen's ready button; the battle scene then stops where its prefabs are
-			// missing, and its end is reported as GameOver reports a single game's.
-			GameManager.Instance.MainUI.MatchingUI.SendMessage("GameControlUI_ReadyButton");
+			// The matching screen's ready button takes the stage's fuel; the battle scene then stops
+			// where its views are missing.
+			Program.Handle("send MatchingUI GameControlUI_ReadyButton");
 			Assert.Equal(fuel - stage.iEntryOil, PlayerInfomation.Instance.Life);
 			Assert.Equal(fuel - stage.iEntryOil, ShopTests.Record(world).Fuel);
 
@@ -52,19 +56,28 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void EnteringStageWithoutItsFuelIsRefused()
+	public void StageScreenClosesToTheLobbyAndRefusesEntryWithoutFuel()
 	{
 		using (GameWorld world = new GameWorld())
 		{
 			ShopTests.SignIn(world, 1000, 0, record => record.Fuel = 0);
+			MainUI mainUI = GameManager.Instance.MainUI;
 
-			MissionStageListItem item = new GameObject("MissionStageListItem").AddComponent<MissionStageListItem>();
-			item.StageIndex = 1;
-			item.SendMessage("EntryStage");
+			OpenStages(world);
+			Input.PressKey("Escape");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("[MainUI/LobbyUI] button MailButton"), 2), "the back key did not return to the lobby");
+			Assert.False(mainUI.MissionStageUI.gameObject.activeSelf);
 
 			// The low fuel popup instead of the fighter choice.
-			Assert.Equal(StringDictionary.GetString(2907), GameManager.Instance.MainUI.PopupUI.SmallDesc.text);
+			OpenStages(world);
+			Program.Handle("send EnterBtn OnClick");
+			Assert.Equal(StringDictionary.GetString(2907), mainUI.PopupUI.SmallDesc.text);
+			Assert.Null(mainUI.FighterEquipmentUI);
 			Assert.Equal(0, PlayerInfomation.Instance.Life);
+
+			Program.Handle("send MissionStageUI/CloseButton OnClick");
+			Assert.Equal("LobbyUI", mainUI.CurrentActiveUI);
+			Assert.Contains("[MainUI/LobbyUI] button MailButton", Views.Screen());
 		}
 	}
 }
