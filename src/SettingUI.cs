@@ -74,9 +74,11 @@ public class SettingUI : MonoBehaviour
 
 	void OnBGMSoundCheck(bool bChecked)
 	{
-		if (bSetting) return;
+		if (bSetting || bChecked == GameManager.Instance.EnableBGMSound) return;
 		GameManager.Instance.EnableBGMSound = bChecked;
 		GameManager.Instance.SaveSettings();
+		// Music back on: the track last asked for plays again.
+		if (bChecked) SoundManager.Instance.PlayCurrentBGM();
 	}
 
 	void OnEffectSoundCheck(bool bChecked)

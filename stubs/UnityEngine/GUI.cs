@@ -39,8 +39,10 @@ namespace UnityEngine
 			lock (s_Lock) s_Current.Add(kind + ": " + text);
 		}
 
+		// A button's line breaks are spaces in the record and in the text pressed.
 		public static bool Button(Rect position, string text)
 		{
+			text = text.Replace('\n', ' ');
 			Record("Button", text);
 			lock (s_Lock) return s_Pressed.Remove(text);
 		}
