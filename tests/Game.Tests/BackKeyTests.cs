@@ -1,37 +1,33 @@
-using UnityEngine;
 using Xunit;
 
 // Back key job: the device's back key (Escape) reaches BackButtonManager from GameManager's frame
-// and closes the window that registered last, here the mail window over the login's notice.
+// and closes the topmost step it holds, one a press: the popup over the settings screen, the
+// settings screen, then the login's notice.
 [Collection("Engine")]
 public class BackKeyTests
 {
 	[Fact]
-	public void BackKeyClosesTheOpenMailWindowOnly()
+	public void BackKeyClosesTheTopmostStepOnly()
 	{
 		using (GameWorld world = new GameWorld())
 		{
 			world.Start();
-			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.MainUI.NoticeUI.GameObjectActivity), "no notice in the lobby");
-			MainUI mainUI = GameManager.Instance.MainUI;
+			Assert.True(world.RunUntil(() => NextStart.InLobby() && Views.Screen().Contains("[MainUI/NoticeUI] button ConfirmButton")), "no notice in the lobby");
+			Program.Handle("send LobbyUI/SettingButton OnClick");
+			Program.Handle("send SettingUI/ShowMyInfoCheckUI OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("[MainUI/PopupUI] button SmallOkButton"), 2), "no popup");
 
-			// The mail window as its prefab holds it, opened by the lobby's mail button.
-			GameObject mailObject = new GameObject("MailUI");
-			mailObject.SetActive(false);
-			mailObject.transform.parent = mainUI.transform;
-			MailUI mailUI = mailObject.AddComponent<MailUI>();
-			mailUI.Title = new GameObject("Title").AddComponent<UILabel>();
-			mailUI.Title.transform.parent = mailObject.transform;
-			mainUI.MailUI = mailUI;
-			mainUI.LobbyUI.gameObject.SendMessage("PushMailButton");
-			Assert.True(mailObject.activeSelf, "the mail window is not open");
-			world.RunUntil(() => false, 0.5);
+			Program.Handle("key Escape");
+			Assert.True(world.RunUntil(() => !Views.Screen().Contains("SmallOkButton"), 2), "the back key did not close the popup");
+			Assert.Contains("[MainUI/SettingUI] button CloseButton", Views.Screen());
 
-			Input.PressKey("Escape");
-			Assert.True(world.RunUntil(() => mailUI == null, 2), "the back key did not close the mail window");
-			Assert.Null(mainUI.MailUI);
-			Assert.True(mainUI.NoticeUI.GameObjectActivity, "the notice under it closed too");
-			Assert.Equal("LobbyUI", mainUI.CurrentActiveUI);
+			Program.Handle("key Escape");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("[MainUI/LobbyUI] button SettingButton"), 2), "the back key did not close the settings");
+			Assert.Contains("[MainUI/NoticeUI] button ConfirmButton", Views.Screen());
+
+			Program.Handle("key Escape");
+			Assert.True(world.RunUntil(() => !Views.Screen().Contains("[MainUI/NoticeUI]"), 2), "the back key did not close the notice");
+			Assert.Equal("LobbyUI", GameManager.Instance.MainUI.CurrentActiveUI);
 		}
 	}
 }

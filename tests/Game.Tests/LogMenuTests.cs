@@ -1,31 +1,37 @@
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Developer log menu job: GameManager's menu button opens the log menu, whose buttons (its own,
-// NetworkManager's) are drawn through GUI, and its "Game Log" button shows the game's messages.
+// Developer log menu job: GameManager's menu button opens the log menu, whose buttons (its own and
+// NetworkManager's) are drawn through GUI, and the logs they show (the game's, AssetBundleManager's
+// and NetworkManager's) are on the screen.
 [Collection("Engine")]
 public class LogMenuTests
 {
 	[Fact]
-	public void LogMenuDrawsItsButtonsAndTheGameMessages()
+	public void LogMenuDrawsItsButtonsAndTheLogsOnTheScreen()
 	{
 		using (GameWorld world = new GameWorld())
 		{
 			world.Start();
-			Assert.True(world.RunUntil(() => NextStart.InLobby() && GUI.Drawn.Contains("Button: Show Menu")), "no menu button in the lobby");
+			Assert.True(world.RunUntil(() => NextStart.InLobby() && Views.Screen().Contains("[GUI] Button: Show Menu")), "no menu button in the lobby");
 
-			GUI.Press("Show Menu");
-			Assert.True(world.RunUntil(() => GUI.Drawn.Contains("Button: Hide Menu"), 2), "the menu did not open");
-			List<string> drawn = GUI.Drawn;
-			Assert.Contains("Button: Game Log", drawn);
-			Assert.Contains("Button: Network Log", drawn);
-			Assert.Contains("Button: Error Log", drawn);
+			Program.Handle("gui Show Menu");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("[GUI] Button: Hide Menu"), 2), "the menu did not open");
+			string screen = Views.Screen();
+			Assert.Contains("[GUI] Button: Game Log", screen);
+			Assert.Contains("[GUI] Button: AssetBundle Log", screen);
+			Assert.Contains("[GUI] Button: Network Log", screen);
+			Assert.Contains("[GUI] Button: Error Log", screen);
 
-			GUI.Press("Game Log");
-			Assert.True(world.RunUntil(() => GUI.Drawn.Exists(text => text.StartsWith("Label: \n[Game Message]") && text.Contains("GetInfo()")), 2),
-				"the game's messages are not drawn");
+			Program.Handle("gui Game Log");
+			Program.Handle("gui AssetBundle Log");
+			Program.Handle("gui Network Log");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("[GUI] Label: \n[AssetBundle Message]\n"), 2), "the asset bundles' messages are not drawn");
+			screen = Views.Screen();
+			Assert.Contains("[GUI] Label: \n[Game Message]\n", screen);
+			Assert.Contains("GetInfo()", screen);
+			Assert.Contains("[Network Message]\nNetClient.Connect(", screen);
 		}
 	}
 

@@ -1,54 +1,72 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Sound and settings job: the lobby's music plays by name, the settings screen turns it off, and
-// the setting is kept at the next start.
+// Sound and settings job: the settings screen's music box stops the lobby's music, the setting is
+// kept at the next start, and checking it again plays the music again; the show-my-info box asks
+// first, and the popup's cancel puts the box back.
 [Collection("Engine")]
 public class SoundTests
 {
 	[Fact]
-	public void MusicTurnedOffStaysOffAtTheNextStart()
+	public void MusicTurnedOffStaysOffAtTheNextStartAndPlaysWhenTurnedOn()
 	{
 		using (GameWorld world = new GameWorld())
 		{
 			world.Start();
-			SoundSetting lobbyBGM = AddLobbyMusic(world);
 			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
-			// The lobby's music, as the title screen starts it when it closes.
-			SoundManager.Instance.Play("LobbyBGM");
-			Assert.True(lobbyBGM.SoundSource.isPlaying, "the lobby's music does not play");
+			AudioSource music = LobbyMusic();
+			Assert.True(music.isPlaying, "the lobby's music does not play");
 
-			// The settings screen's music box, unchecked.
-			MainUI mainUI = GameManager.Instance.MainUI;
-			mainUI.LobbyUI.gameObject.SendMessage("PushSettingButton");
-			mainUI.SettingUI.gameObject.SendMessage("OnBGMSoundCheck", false);
-			Assert.True(world.RunUntil(() => !lobbyBGM.SoundSource.isPlaying, 2), "the music goes on");
+			Program.Handle("send LobbyUI/SettingButton OnClick");
+			Program.Handle("send SettingUI/BGMSoundCheckUI OnClick");
+			Assert.True(world.RunUntil(() => !music.isPlaying, 2), "the music goes on");
 
 			world.Restart();
-			lobbyBGM = AddLobbyMusic(world);
 			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby at the next start");
-			Assert.False(GameManager.Instance.EnableBGMSound);
-			SoundManager.Instance.Play("LobbyBGM");
-			Assert.False(lobbyBGM.SoundSource.isPlaying);
-			mainUI = GameManager.Instance.MainUI;
-			mainUI.LobbyUI.gameObject.SendMessage("PushSettingButton");
-			Assert.False(mainUI.SettingUI.BGMSoundCheckUI.isChecked);
+			music = LobbyMusic();
+			Assert.False(music.isPlaying);
+			Program.Handle("send LobbyUI/SettingButton OnClick");
+			Assert.Contains("checkbox BGMSoundCheckUI [ ]", Views.Screen());
+			Program.Handle("send SettingUI/BGMSoundCheckUI OnClick");
+			Assert.True(world.RunUntil(() => music.isPlaying, 2), "the music does not play again");
+			Assert.Contains("checkbox BGMSoundCheckUI [x]", Views.Screen());
 		}
 	}
 
 	/// <summary>
-	/// The lobby's music as the scene's SoundManager lists it, put in before its Start runs.
+	/// The lobby's music, asked for as the title screen asks for it when it closes (the title is
+	/// not in the scene).
 	/// </summary>
-	static SoundSetting AddLobbyMusic(GameWorld world)
+	static AudioSource LobbyMusic()
 	{
-		Assert.True(world.RunUntil(() => SoundManager.Instance != null), "no SoundManager");
-		SoundSetting setting = new SoundSetting();
-		setting.SoundName = "LobbyBGM";
-		setting.SoundType = SoundType.BGM;
-		setting.SoundClip = new AudioClip();
-		setting.SoundClip.length = 60f;
-		SoundManager.Instance.SoundSettingList.Add(setting);
-		return setting;
+		SoundManager.Instance.Play("LobbyBGM");
+		return SoundManager.Instance.SoundSettingList.Find(sound => sound.SoundName == "LobbyBGM").SoundSource;
+	}
+
+	[Fact]
+	public void HidingMyInfoAsksFirstAndTheCancelPutsTheBoxBack()
+	{
+		using (GameWorld world = new GameWorld())
+		{
+			world.Start();
+			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
+			Program.Handle("send LobbyUI/SettingButton OnClick");
+
+			// Hidden, confirmed: the server is told.
+			Program.Handle("send SettingUI/ShowMyInfoCheckUI OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("[MainUI/PopupUI] button SmallOkButton"), 2), "no popup");
+			Program.Handle("send SmallSize/SmallOkButton OnClick");
+			Assert.True(world.RunUntil(() => ShopTests.Record(world).OtherValue("PPISwitch") == "0", 5), "the server was not told");
+			Assert.DoesNotContain("SmallOkButton", Views.Screen());
+
+			// Shown again, cancelled: the box and the setting go back to hidden.
+			Program.Handle("send SettingUI/ShowMyInfoCheckUI OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("[MainUI/PopupUI] button SmallCancelButton"), 2), "no popup");
+			Program.Handle("send SmallSize/SmallCancelButton OnClick");
+			world.RunUntil(() => false, 1);
+			Assert.Contains("checkbox ShowMyInfoCheckUI [ ]", Views.Screen());
+			Assert.False(GameManager.Instance.EnableShowMyInfo);
+			Assert.Equal("0", ShopTests.Record(world).OtherValue("PPISwitch"));
+		}
 	}
 }
