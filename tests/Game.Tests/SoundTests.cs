@@ -54,7 +54,7 @@ public class SoundTests
 
 			// Hidden, confirmed: the server is told.
 			Program.Handle("send SettingUI/ShowMyInfoCheckUI OnClick");
-			Assert.True(world.RunUntil(() => Views.Screen().Contains("[MainUI/PopupUI] button SmallOkButton"), 2), "no popup");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("[MainUI/PopupUI] label SmallDesc: Hide your info from other players?"), 2), "no popup");
 			Program.Handle("send SmallSize/SmallOkButton OnClick");
 			Assert.True(world.RunUntil(() => ShopTests.Record(world).OtherValue("PPISwitch") == "0", 5), "the server was not told");
 			Assert.DoesNotContain("SmallOkButton", Views.Screen());
