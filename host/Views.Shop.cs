@@ -46,6 +46,15 @@ public static partial class Views
 			Button(offer, "CloseButton", "Hide");
 		});
 		Prefab("OfferPackageContentsItem", typeof(OfferPackageContentsItem));
+		Prefab("PurchaseAskPopup", typeof(PurchaseAskPopup), script =>
+		{
+			PurchaseAskPopup ask = (PurchaseAskPopup)script;
+			// One button per PurchaseType, in its order.
+			ask.m_arPurchaseButton = new[] { Entry<PurchaseAskPopup.PurchaseButton>(ask, "GoldButton"), Entry<PurchaseAskPopup.PurchaseButton>(ask, "MedalButton") };
+			Tap(ask.m_arPurchaseButton[0].BtnObject, ask.gameObject, "PurchaseWithGold");
+			Tap(ask.m_arPurchaseButton[1].BtnObject, ask.gameObject, "PurchaseWithMedal");
+			Button(ask, "CloseButton", "Hide");
+		});
 	}
 
 	static partial void SceneShop(SceneBuilder scene)
@@ -82,6 +91,18 @@ public static partial class Views
 		contribution.m_shopItem.Add(Slot(contribution, 1, item => item.ParentShopContributionWindow = contribution));
 		foreach (string name in new[] { "GoldBuy", "MedalBuy", "Sale" })
 			contribution.ButtonSet.Add(BuyButton<ShopContributionInfoWindowUI.ButtonObject>(contribution, contribution.ButtonSetObject, name, "BuyItem"));
+
+		// The purchase popup's slots (as many as it fills) and buttons, and the level info's.
+		PurchaseUI purchase = (PurchaseUI)scene.Get(typeof(PurchaseUI));
+		PurchasePopupUI packages = purchase.PurchasePopupUI;
+		for (int slot = 1; slot <= 5; slot++)
+		{
+			PurchasePopupUIItem item = (PurchasePopupUIItem)scene.AddChild(packages.PurchasePopupUIPanel.transform, typeof(PurchasePopupUIItem), "PurchaseItem" + slot);
+			Button(item, "BuyButton", "PushBuyButton");
+			packages.m_PurchasePopupUIItem.Add(item);
+		}
+		Button(packages.PurchasePopupUIPanel.transform, "CloseButton", packages.gameObject, "Hide");
+		Tap(purchase.ShowPurchasePlayerLevelInfoButton, purchase.gameObject, "PushShowPlayerInfoPopupButton");
 
 		// The offer package's banner in the lobby opens its popup when tapped.
 		LobbyUI lobby = (LobbyUI)scene.Get(typeof(LobbyUI));

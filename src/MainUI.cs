@@ -290,7 +290,7 @@ public class MainUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Turns the lobby root, its cameras and the 3D stage on.
+	/// Turns the lobby root, its cameras, the 3D stage and the purchase bar on.
 	/// </summary>
 	public void Show()
 	{
@@ -306,6 +306,10 @@ public class MainUI : MonoBehaviour
 		if (Main3DUI)
 		{
 			Main3DUI.gameObject.SetActive(true);
+		}
+		if (PurchaseUI)
+		{
+			PurchaseUI.Show();
 		}
 	}
 
