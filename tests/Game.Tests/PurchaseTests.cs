@@ -1,7 +1,8 @@
+using UnityEngine;
 using Xunit;
 
-// Purchase job: a purchase for money, as PurchasePopupUI.BuyItem opens it for an item with
-// neither a gold nor a medal price, through the billing stand-in; it ends unpaid.
+// Purchase job: a medal pack bought for money from the purchase popup that the menu bar's medal
+// button opens, confirmed by the popup's OK button, through the billing stand-in; it ends unpaid.
 [Collection("Engine")]
 public class PurchaseTests
 {
@@ -11,12 +12,16 @@ public class PurchaseTests
 		using (GameWorld world = new GameWorld())
 		{
 			ShopTests.SignIn(world, 0, 30);
-			GameManager.Instance.MainUI.bShowPopup = false;
 
+			Program.Handle("send MenuUI/MedalButton OnClick");
+			Assert.True(world.RunUntil(() => GameObject.Find("PurchaseItem1") != null, 5), "no purchase popup");
 			// The Medal pack: CPrice only, MReward 30.
-			BillingServiceManager.Instance.BuyItem(4500000, false, -1);
-			Assert.True(world.RunUntil(() => !BillingServiceManager.Instance.IsPurchasing() && GameManager.Instance.MainUI.bShowPopup, 10), "no answer");
+			Assert.Contains("PurchaseItem1] label ItemnAmountLabel: 30", Views.Screen());
+			Program.Handle("send PurchaseItem1/BuyButton OnClick");
+			Program.Handle("send SmallOkButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("PopupUI] label SmallDesc: Purchase cancelled."), 10), "no answer");
 
+			Assert.False(BillingServiceManager.Instance.IsPurchasing());
 			Assert.Equal(30, PlayerInfomation.Instance.Medal);
 			Assert.False(PlayerInfomation.Instance.Inven.ContainsKey(4500000));
 			Assert.Equal(30, ShopTests.Record(world).Medal);

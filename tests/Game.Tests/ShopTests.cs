@@ -1,9 +1,10 @@
 extern alias server;
 using System;
+using UnityEngine;
 using Xunit;
 
-// Shop job: buying an item from the shop's screen (ShopUI.BuyItem, as its buy button does),
-// against the servers stand-in.
+// Shop job: buying items by the shop's tabs, item slots and buy buttons, against the servers
+// stand-in, through the views that the host registers and what the screen shows.
 [Collection("Engine")]
 public class ShopTests
 {
@@ -32,20 +33,36 @@ public class ShopTests
 			return world.Players.Find(GameWorld.DeviceUid);
 	}
 
+	/// <summary>Opens the shop by the lobby's shop button and its consumables' tab.</summary>
+	static void OpenConsumables(GameWorld world)
+	{
+		Program.Handle("send LobbyUI/ShopButton OnClick");
+		Assert.True(world.RunUntil(() => GameObject.Find("Consumption") != null, 5), "no shop");
+		Program.Handle("send Consumption OnClick");
+		Assert.True(world.RunUntil(() => GameObject.Find("ShopItem1") != null, 5), "no consumables");
+	}
+
 	[Fact]
-	public void BuyingWithGoldLowersGoldByPriceAndAddsItem()
+	public void ItemsAreBoughtWithGoldAndMedalsByTheirSlotsAndBuyButtons()
 	{
 		using (GameWorld world = new GameWorld())
 		{
-			SignIn(world, 1000, 0);
+			SignIn(world, 1000, 30);
+			OpenConsumables(world);
 
-			// Shield: GPrice 150.
-			GameManager.Instance.MainUI.ShopUI.BuyItem(4000100);
-
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Inven.ContainsKey(4000100) && PlayerInfomation.Instance.Money == 850, 10), "no item");
-			Assert.Equal(1, PlayerInfomation.Instance.Inven[4000100].Amount);
-			Assert.Equal(850, PlayerInfomation.Instance.Money);
-			Assert.Equal(850, Record(world).Gold);
+			// The Repair kit (slot 1, GPrice 100; a new player holds 3), then the Gold booster
+			// (slot 3, MPrice 10).
+			Program.Handle("send ShopItem1 OnClick");
+			Assert.Contains("ShopItemInfoWindowUI] label ImageName: Repair kit", Views.Screen());
+			Program.Handle("send GoldBuyButton OnClick");
+			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Money == 900 && Views.Screen().Contains("ShopItem1] label QuantityLabel: 4"), 10), "the repair kit was not bought");
+			Program.Handle("send ShopItem3 OnClick");
+			Program.Handle("send MedalBuyButton OnClick");
+			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Medal == 20 && PlayerInfomation.Instance.Inven.ContainsKey(4100000), 10), "the gold booster was not bought");
+			world.RunUntil(() => false, 1);
+			Assert.Contains("label GoldLabel: 900", Views.Screen());
+			Assert.Equal(900, Record(world).Gold);
+			Assert.Equal(20, Record(world).Medal);
 		}
 	}
 
@@ -54,16 +71,17 @@ public class ShopTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
-			SignIn(world, 100, 0);
-			GameManager.Instance.MainUI.bShowPopup = false;
+			SignIn(world, 50, 0);
+			OpenConsumables(world);
 
-			GameManager.Instance.MainUI.ShopUI.BuyItem(4000100);
+			Program.Handle("send ShopItem1 OnClick");
+			Program.Handle("send GoldBuyButton OnClick");
 			world.RunUntil(() => false, 1);
 
-			Assert.True(GameManager.Instance.MainUI.bShowPopup, "no refusal shown");
-			Assert.False(PlayerInfomation.Instance.Inven.ContainsKey(4000100));
-			Assert.Equal(100, PlayerInfomation.Instance.Money);
-			Assert.False(Record(world).Owns(4000100));
+			Assert.Contains("PopupUI] label SmallDesc: Not enough gold.", Views.Screen());
+			Assert.Equal(3, PlayerInfomation.Instance.Inven[4000000].Amount);
+			Assert.Equal(50, PlayerInfomation.Instance.Money);
+			Assert.Equal(50, Record(world).Gold);
 		}
 	}
 }
