@@ -75,6 +75,8 @@ public class MainUI : MonoBehaviour
 
 	void Update()
 	{
+		// The offer package: a pending request goes out, a new answer refreshes the lobby's banner.
+		OfferPackageUtil.RefreshOfferPackage();
 		if (m_ReservedActions.Count > 0)
 		{
 			List<System.Action> actions = new List<System.Action>(m_ReservedActions);
