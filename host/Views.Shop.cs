@@ -1,6 +1,7 @@
 // The shop job's views: the shop (ShopUI) with its tabs, its info windows and their item slots
 // (ShopItem) and buy buttons; the random boxes' list row, buy popup and result popup; the offer
-// package popup and its banner in the lobby; the purchase popups (PurchaseUI, PurchasePopupUI).
+// package popup and its banner in the lobby; the purchase popups (PurchaseUI, PurchasePopupUI,
+// PurchaseAskPopup); the reward and pilot card popups that purchases and boxes may show.
 using System.Reflection;
 using UnityEngine;
 
@@ -46,6 +47,22 @@ public static partial class Views
 			Button(offer, "CloseButton", "Hide");
 		});
 		Prefab("OfferPackageContentsItem", typeof(OfferPackageContentsItem));
+		Prefab("RewardUI", typeof(RewardUI), script =>
+		{
+			RewardUI reward = (RewardUI)script;
+			Tap(reward.OneBoxButton1, reward.gameObject, "TabOneBoxImage");
+			Tap(reward.ThreeBoxButton1, reward.gameObject, "TabThreeBoxImage1");
+			Tap(reward.ThreeBoxButton2, reward.gameObject, "TabThreeBoxImage2");
+			Tap(reward.ThreeBoxButton3, reward.gameObject, "TabThreeBoxImage3");
+			Tap(reward.OneBoxConfirmButton, reward.gameObject, "Hide");
+			Tap(reward.ThreeBoxConfirmButton, reward.gameObject, "Hide");
+		});
+		Prefab("PilotCardAnimationPopUpUI", typeof(PilotCardAnimationPopUpUI), script =>
+		{
+			PilotCardAnimationPopUpUI card = (PilotCardAnimationPopUpUI)script;
+			Tap(card.SkipButton, card.gameObject, "PushSkipButton");
+			Button(card, "NextButton", "PushNextButton");
+		});
 		Prefab("PurchaseAskPopup", typeof(PurchaseAskPopup), script =>
 		{
 			PurchaseAskPopup ask = (PurchaseAskPopup)script;
