@@ -120,6 +120,7 @@ public static partial class Views
 		}
 		Button(packages.PurchasePopupUIPanel.transform, "CloseButton", packages.gameObject, "Hide");
 		Tap(purchase.ShowPurchasePlayerLevelInfoButton, purchase.gameObject, "PushShowPlayerInfoPopupButton");
+		Button(purchase.PurchasePlayerLevelInfoPopup, "CloseButton", "Close");
 
 		// The offer package's banner in the lobby opens its popup when tapped.
 		LobbyUI lobby = (LobbyUI)scene.Get(typeof(LobbyUI));
