@@ -75,6 +75,8 @@ public class MainUI : MonoBehaviour
 
 	void Update()
 	{
+		// The offer package: a pending request goes out, a new answer refreshes the lobby's banner.
+		OfferPackageUtil.RefreshOfferPackage();
 		if (m_ReservedActions.Count > 0)
 		{
 			List<System.Action> actions = new List<System.Action>(m_ReservedActions);
@@ -290,7 +292,7 @@ public class MainUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Turns the lobby root, its cameras and the 3D stage on.
+	/// Turns the lobby root, its cameras, the 3D stage and the purchase bar on.
 	/// </summary>
 	public void Show()
 	{
@@ -306,6 +308,10 @@ public class MainUI : MonoBehaviour
 		if (Main3DUI)
 		{
 			Main3DUI.gameObject.SetActive(true);
+		}
+		if (PurchaseUI)
+		{
+			PurchaseUI.Show();
 		}
 	}
 
