@@ -1,0 +1,102 @@
+// The hangar job's views: the fighter and turret hangars of GameScene (their windows, rank tabs,
+// attribute rows, button sets, skin panel and upgrade rows), the list row, and the display models
+// and effects of the hangar's stages.
+using System;
+using System.Reflection;
+using UnityEngine;
+
+public static partial class Views
+{
+	static partial void RegisterHangar()
+	{
+		Prefab("HangarListViewItem", typeof(HangarListViewItem), script =>
+		{
+			HangarListViewItem row = (HangarListViewItem)script;
+			Tap(row.ItemButton, row.gameObject, "PushItem");
+		});
+		// The display models that the tables' display names and the stages' defaults name, and the
+		// stages' effects.
+		Models(typeof(DisplayAircraft), "fighter_trainer_d", "fighter_falcon_d", "skin_desert_d", "fighter_01_a_display");
+		Models(typeof(DisplayMachingun), "turret_mg_d", "turret_tc_d", "gun_01_display");
+		Models(null, "FX_p_UiAirUp_001", "aircraft_Upgrade", "turretFX_Upgrade");
+	}
+
+	static partial void SceneHangar(SceneBuilder scene)
+	{
+		MainUI mainUI = (MainUI)scene.Get(typeof(MainUI));
+		// Each hangar is a screen of its own, with its own window.
+		UnityEngine.Object.Destroy(scene.Get(typeof(Hangar)).gameObject);
+		mainUI.HangarFighterUI = HangarScreen(mainUI, "HangarFighterUI", HangarWindow.HangarWindowType.Fighter, "UpgradeHP", "UpgradeMov");
+		mainUI.HangarTurretUI = HangarScreen(mainUI, "HangarTurretUI", HangarWindow.HangarWindowType.Turret, "UpgradeTDM", "UpgradeCDG");
+	}
+
+	// A hangar under owner: its window's rank tabs (one per rank), attribute rows, buy and equip
+	// buttons (gold, medal, equipped, equip, sale), skin panel and arrows, and the upgrade window's
+	// two rows sending upgrades.
+	static Hangar HangarScreen(Component owner, string name, HangarWindow.HangarWindowType type, params string[] upgrades)
+	{
+		GameObject root = Child(owner, name);
+		root.SetActive(false);
+		SceneBuilder builder = new SceneBuilder(root);
+		Hangar hangar = (Hangar)builder.Add(typeof(Hangar));
+		builder.Wire();
+		HangarWindow window = hangar.CurrHangarWindow;
+		window.CurrHangarWindowType = type;
+		foreach (HangarTabButton.RankTAG rank in Enum.GetValues(typeof(HangarTabButton.RankTAG)))
+		{
+			HangarTabButton tab = (HangarTabButton)builder.AddChild(window, typeof(HangarTabButton), "Tab" + rank);
+			tab.gameObject.AddComponent<BoxCollider>();
+			tab.Button = tab.gameObject.AddComponent<UIButton>();
+			tab.CurrRankTap = rank;
+			tab.CurrHangarWindowType = (HangarTabButton.HangarWindowType)type;
+			tab.ParentHangarWindow = window;
+			window.HangarTabButtonList.Add(tab);
+		}
+		builder.Wire();
+		for (int i = 0; i < 4; i++)
+			window.AttributeObjectList.Add(Parts<HangarWindow.AttributeObject>(window, "Attribute" + i));
+		foreach (string button in new[] { "GoldBuy", "MedalBuy", "Equipped", "Equip", "Sale" })
+		{
+			HangarWindow.ButtonObject set = Parts<HangarWindow.ButtonObject>(window.ButtonSetObject.transform, button);
+			set.Button.name = button + "Button";
+			Tap(set.Button, window.gameObject, "Pushbutton");
+			window.ButtonSet.Add(set);
+		}
+		Tap(window.UpgradeButton, window.gameObject, "ShowUpgradePanel");
+		window.mSkinStateInfoObjectClass = Parts<SkinStateInfo>(window, "SkinState");
+		Button(window.ArrowButtonObject.transform, "LeftArrowButton", window.gameObject, "PushLeftArrowButton");
+		Button(window.ArrowButtonObject.transform, "RightArrowButton", window.gameObject, "PushRightArrowButton");
+		foreach (string upgrade in upgrades)
+		{
+			Attribute row = Parts<Attribute>(window.UpgradeWindow, upgrade + "Row");
+			row.UpgradeButton.name = upgrade + "Button";
+			Tap(row.UpgradeButton, window.UpgradeWindow.gameObject, upgrade);
+			window.UpgradeWindow.AttributeSet.Add(row);
+		}
+		return hangar;
+	}
+
+	// A [Serializable] part of owner's (a row, a button set) under an object named name: its first
+	// object field is that object, its other objects and widgets are children named after their
+	// fields (a button with its collider).
+	static T Parts<T>(Component owner, string name) where T : new()
+	{
+		T parts = new T();
+		GameObject root = Child(owner, name);
+		bool first = true;
+		foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
+		{
+			if (field.FieldType == typeof(GameObject))
+				field.SetValue(parts, first ? root : Child(root.transform, field.Name));
+			else if (typeof(Component).IsAssignableFrom(field.FieldType))
+			{
+				GameObject child = Child(root.transform, field.Name);
+				if (field.FieldType == typeof(UIButton))
+					child.AddComponent<BoxCollider>();
+				field.SetValue(parts, child.AddComponent(field.FieldType));
+			}
+			first &= field.FieldType != typeof(GameObject);
+		}
+		return parts;
+	}
+}
