@@ -1,11 +1,19 @@
 extern alias server;
 using Xunit;
 
-// Hangar job: the requests the upgrade window's HP button (HangarUpgradeWindow.UpgradeHP) and the
-// hangar's equip button make, against the servers stand-in.
+// Hangar job: the fighter and turret hangars opened by the lobby's buttons, an upgrade by the
+// upgrade window's row, a turret chosen by its rank tab and equipped by the equip button, and an
+// upgrade with too little gold refused, against the servers stand-in, through the views that the
+// host registers and what the screen shows.
 [Collection("Engine")]
 public class HangarTests
 {
+	static void Send(GameWorld world, string line)
+	{
+		Program.Handle(line);
+		world.RunUntil(() => false, 0.5);
+	}
+
 	[Fact]
 	public void UpgradingFighterHpCostsItsPriceAndEquippingTurretChangesEquipment()
 	{
@@ -13,22 +21,46 @@ public class HangarTests
 		{
 			ShopTests.SignIn(world, 1000, 0, record =>
 			{
-				// A second turret, owned: the Twin cannon.
+				// A second turret, owned: the Twin cannon (rank B).
 				server::GameServer.InvenItem turret = record.InvenOf(2000100);
 				turret.Values["Item"] = 1;
 				turret.Values["TDDMGLevel"] = 1;
 				turret.Values["CDGLevel"] = 1;
 			});
-			Assert.Equal(1, PlayerInfomation.Instance.Inven[1000000].HPLevel);
+			Send(world, "send LobbyUI/HangarButton OnClick");
+			Assert.Contains("HangarFighterUI/HangarWindow] label itemname: Trainer", Views.Screen());
 
 			// The Trainer's HP from level 1: HPLvUpGold1 100.
-			ServerManager.Instance.UpgradeFighter("100", "HP", "1000000", "2", "0", PlayerInfomation.Instance.Inven[1000000].Type, 0);
+			Send(world, "send HangarWindow/UpgradeButton OnClick");
+			Assert.Contains("label CostLabel: 100", Views.Screen());
+			Program.Handle("send UpgradeHPButton OnClick");
 			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Inven[1000000].HPLevel == 2 && PlayerInfomation.Instance.Money == 900, 10), "no upgrade");
-			Assert.Equal(900, PlayerInfomation.Instance.Money);
+			Assert.Equal(2, ShopTests.Record(world).InvenOf(1000000).Values["HPLevel"]);
 
-			ServerManager.Instance.EquipBaseItem(2000100, 0, false);
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.EquipTurret == 2000100, 10), "not equipped");
-			Assert.Equal(2000100, ShopTests.Record(world).EquipOf("Turret"));
+			Send(world, "send MenuUI/MainButton OnClick");
+			Send(world, "send LobbyUI/TurretHangarButton OnClick");
+			Send(world, "send TabB OnClick");
+			Assert.Contains("HangarTurretUI/HangarWindow] label itemname: Twin cannon", Views.Screen());
+			Program.Handle("send EquipButton OnClick");
+			Assert.True(world.RunUntil(() => ShopTests.Record(world).EquipOf("Turret") == 2000100, 10), "not equipped");
+			world.RunUntil(() => false, 0.5);
+			Assert.Contains("HangarTurretUI/HangarWindow] button EquippedButton", Views.Screen());
+		}
+	}
+
+	[Fact]
+	public void UpgradeWithTooLittleGoldIsRefused()
+	{
+		using (GameWorld world = new GameWorld())
+		{
+			ShopTests.SignIn(world, 50, 0);
+			Send(world, "send LobbyUI/TurretHangarButton OnClick");
+			Send(world, "send HangarWindow/UpgradeButton OnClick");
+			Send(world, "send UpgradeTDMButton OnClick");
+			// The code's own refusal: the popup of too little gold (string 2909).
+			Assert.Contains("PopupUI] label SmallDesc: " + StringDictionary.GetString(2909), Views.Screen());
+			Assert.Equal(1, ShopTests.Record(world).InvenOf(2000000).Values["TDDMGLevel"]);
+			Assert.Equal(50, PlayerInfomation.Instance.Money);
 		}
 	}
 }
