@@ -1,7 +1,8 @@
 // The hangar job's views: the fighter and turret hangars of GameScene (their windows, rank tabs,
-// attribute rows, button sets, skin panel and upgrade rows), the list row, and the display models
-// and effects of the hangar's stages.
+// attribute rows, button sets, skin panel and upgrade rows), the list row, the display models and
+// effects of the hangar's stages, the enchant window and the pilot card's animation popup.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -19,6 +20,22 @@ public static partial class Views
 		Models(typeof(DisplayAircraft), "fighter_trainer_d", "fighter_falcon_d", "skin_desert_d", "fighter_01_a_display");
 		Models(typeof(DisplayMachingun), "turret_mg_d", "turret_tc_d", "gun_01_display");
 		Models(null, "FX_p_UiAirUp_001", "aircraft_Upgrade", "turretFX_Upgrade");
+		// A skin's enchant (a skin received again), and a pilot card's animations and card.
+		Popup<EnchantWindowUI>("EnchantWindowUI", enchant => enchant.BackBoardTexture, "PushWindow", "CancelButton", "PushCancelButton");
+		Popup<PilotCardAnimationPopUpUI>("PilotCardAnimationPopUpUI", popup => popup.SkipButton, "PushSkipButton", "NextButton", "PushNextButton");
+		Models(typeof(AnimationCallbackEffect), "PilotCardAni_New", "PilotCardAni_LevelUp", "PilotCardAni_Enchant");
+		Prefab("PilotCard", typeof(PilotCard));
+	}
+
+	// A popup whose field's object (tapped) sends tapFunction, and whose button sends
+	// buttonFunction.
+	static void Popup<T>(string name, Func<T, GameObject> tapped, string tapFunction, string button, string buttonFunction) where T : Component
+	{
+		Prefab(name, typeof(T), script =>
+		{
+			Tap(tapped((T)script), script.gameObject, tapFunction);
+			Button(script, button, buttonFunction);
+		});
 	}
 
 	static partial void SceneHangar(SceneBuilder scene)
@@ -28,6 +45,30 @@ public static partial class Views
 		UnityEngine.Object.Destroy(scene.Get(typeof(Hangar)).gameObject);
 		mainUI.HangarFighterUI = HangarScreen(mainUI, "HangarFighterUI", HangarWindow.HangarWindowType.Fighter, "UpgradeHP", "UpgradeMov");
 		mainUI.HangarTurretUI = HangarScreen(mainUI, "HangarTurretUI", HangarWindow.HangarWindowType.Turret, "UpgradeTDM", "UpgradeCDG");
+		// The matching screen's equip popup: a slot for each battle item's and missile's ItemSlot,
+		// each tapped to equip or release its item.
+		EquipItemUI equip = ((MatchingUI)scene.Get(typeof(MatchingUI))).EquipItemUIPopUP;
+		for (int slot = 1; slot <= 4; slot++)
+		{
+			if (slot <= 2)
+				equip.m_EquipItem.Add(EquipSlot(scene, equip, "EquipItem" + slot));
+			equip.m_EquipMissile.Add(EquipSlot(scene, equip, "EquipMissile" + slot));
+		}
+		scene.Wire();
+		foreach (ShopItem item in equip.m_EquipItem.Concat(equip.m_EquipMissile))
+		{
+			item.ParentShopWindow = null;
+			item.ParentShopMissileWindow = null;
+			item.ParentShopContributionWindow = null;
+		}
+	}
+
+	static ShopItem EquipSlot(SceneBuilder scene, EquipItemUI equip, string name)
+	{
+		ShopItem item = (ShopItem)scene.AddChild(equip, typeof(ShopItem), name);
+		item.gameObject.AddComponent<BoxCollider>();
+		item.gameObject.AddComponent<UIButton>();
+		return item;
 	}
 
 	// A hangar under owner: its window's rank tabs (one per rank), attribute rows, buy and equip
@@ -64,6 +105,8 @@ public static partial class Views
 		}
 		Tap(window.UpgradeButton, window.gameObject, "ShowUpgradePanel");
 		window.mSkinStateInfoObjectClass = Parts<SkinStateInfo>(window, "SkinState");
+		window.mSkinStateInfoObjectClass.SellButtonObject.name = "SellSkinButton";
+		Tap(window.mSkinStateInfoObjectClass.SellButtonObject, window.gameObject, "PushSellSkinButton");
 		Button(window.ArrowButtonObject.transform, "LeftArrowButton", window.gameObject, "PushLeftArrowButton");
 		Button(window.ArrowButtonObject.transform, "RightArrowButton", window.gameObject, "PushRightArrowButton");
 		foreach (string upgrade in upgrades)
