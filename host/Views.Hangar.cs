@@ -105,8 +105,6 @@ public static partial class Views
 		}
 		Tap(window.UpgradeButton, window.gameObject, "ShowUpgradePanel");
 		window.mSkinStateInfoObjectClass = Parts<SkinStateInfo>(window, "SkinState");
-		window.mSkinStateInfoObjectClass.SellButtonObject.name = "SellSkinButton";
-		Tap(window.mSkinStateInfoObjectClass.SellButtonObject, window.gameObject, "PushSellSkinButton");
 		Button(window.ArrowButtonObject.transform, "LeftArrowButton", window.gameObject, "PushLeftArrowButton");
 		Button(window.ArrowButtonObject.transform, "RightArrowButton", window.gameObject, "PushRightArrowButton");
 		foreach (string upgrade in upgrades)

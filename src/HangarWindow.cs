@@ -1787,12 +1787,6 @@ public class HangarWindow : MonoBehaviour
         }
     }
 
-    // The skin panel's sell button: the "SellSkin" popup's OK sells the skin shown.
-    void PushSellSkinButton()
-    {
-        GameManager.Instance.MainUI.StartSmallopupUI("SellSkin", StringDictionary.GetString("스킨을판매하시겠습니까"), true);
-    }
-
     void PushLeftArrowButton()
     {
         // The skin arrows are ignored while the upgrade window reports activity.

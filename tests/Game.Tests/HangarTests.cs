@@ -2,8 +2,8 @@ extern alias server;
 using Xunit;
 
 // Hangar job: the fighter and turret hangars opened by the lobby's buttons, an upgrade by the
-// upgrade window's row, a turret chosen by its rank tab and equipped by the equip button, and an
-// upgrade with too little gold refused, against the servers stand-in, through the views that the
+// upgrade window's row, a skin shown by the arrow, a turret chosen by its rank
+// tab and equipped by the equip button, and an upgrade with too little gold refused, against the servers stand-in, through the views that the
 // host registers and what the screen shows.
 [Collection("Engine")]
 public class HangarTests
@@ -26,6 +26,8 @@ public class HangarTests
 				turret.Values["Item"] = 1;
 				turret.Values["TDDMGLevel"] = 1;
 				turret.Values["CDGLevel"] = 1;
+				// And the Trainer's Desert skin, at level 1.
+				record.InvenOf(1500000).Values["Skin"] = 1;
 			});
 			Send(world, "send LobbyUI/HangarButton OnClick");
 			Assert.Contains("HangarFighterUI/HangarWindow] label itemname: Trainer", Views.Screen());
@@ -36,6 +38,11 @@ public class HangarTests
 			Program.Handle("send UpgradeHPButton OnClick");
 			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Inven[1000000].HPLevel == 2 && PlayerInfomation.Instance.Money == 900, 10), "no upgrade");
 			Assert.Equal(2, ShopTests.Record(world).InvenOf(1000000).Values["HPLevel"]);
+
+			// The list's row (closing the upgrade window), then the skin panel.
+			Send(world, "send HangarListViewItem(Clone)/ItemButton OnClick");
+			Send(world, "send RightArrowButton OnClick");
+			Assert.Contains("label SkinLevelLabel: Lv.1/3", Views.Screen());
 
 			Send(world, "send MenuUI/MainButton OnClick");
 			Send(world, "send LobbyUI/TurretHangarButton OnClick");
