@@ -66,7 +66,10 @@ namespace GameServer
 					}
 					else
 					{
-						GiveMail(record, mail);
+						GrantResult given = GiveMail(record, mail);
+						// A skin received: its enchant, which OnGetGift reads from "skin_data".
+						if (given != null && given.EncLvBegin > 0)
+							reply.Add("skin_data", "IDX:" + mail.Type + ",ENCLVB:" + given.EncLvBegin + ",ENCLVE:" + given.EncLvEnd + ",ENCXPB:" + given.EncExpBegin + ",ENCXPE:" + given.EncExpEnd);
 					}
 					record.Mails.Remove(mail);
 				}
@@ -106,18 +109,20 @@ namespace GameServer
 			return GameData.Field(item, "Type") == "Randombox" ? item : null;
 		}
 
-		/// <summary>Adds what a mail gives: "Gold", "Medal", "Life" (fuel) or an item index (as a purchase gives it).</summary>
-		void GiveMail(PlayerRecord record, Mail mail)
+		/// <summary>Adds what a mail gives: "Gold", "Medal", "Life" (fuel) or an item index (as a purchase gives
+		/// it, and then what giving it did).</summary>
+		GrantResult GiveMail(PlayerRecord record, Mail mail)
 		{
 			switch (mail.Type)
 			{
-				case "Gold": record.Gold += mail.Amount; return;
-				case "Medal": record.Medal += mail.Amount; return;
-				case "Life": record.Fuel += mail.Amount; return;
+				case "Gold": record.Gold += mail.Amount; return null;
+				case "Medal": record.Medal += mail.Amount; return null;
+				case "Life": record.Fuel += mail.Amount; return null;
 			}
 			int index;
 			if (int.TryParse(mail.Type, out index) && index > 0)
-				Grant(record, index, mail.Amount);
+				return Grant(record, index, mail.Amount);
+			return null;
 		}
 
 		/// <summary>

@@ -3,7 +3,8 @@ using Xunit;
 
 // Hangar job: the fighter and turret hangars opened by the lobby's buttons, an upgrade by the
 // upgrade window's row, a skin shown by the arrow, a turret chosen by its rank
-// tab and equipped by the equip button, and an upgrade with too little gold refused, against the servers stand-in, through the views that the
+// tab and equipped by the equip button, an upgrade with too little gold refused, and a skin
+// received again by mail enchanted, against the servers stand-in, through the views that the
 // host registers and what the screen shows.
 [Collection("Engine")]
 public class HangarTests
@@ -68,6 +69,23 @@ public class HangarTests
 			Assert.Contains("PopupUI] label SmallDesc: " + StringDictionary.GetString(2909), Views.Screen());
 			Assert.Equal(1, ShopTests.Record(world).InvenOf(2000000).Values["TDDMGLevel"]);
 			Assert.Equal(50, PlayerInfomation.Instance.Money);
+		}
+	}
+
+	[Fact]
+	public void SkinReceivedAgainByMailIsEnchanted()
+	{
+		using (GameWorld world = new GameWorld())
+		{
+			// Two Desert skins: the first is new, the second's experience (SkinDuplicateExp 50) enchants it.
+			MailTests.OpenMailbox(world, MailTests.Mail("1500000", 2));
+			Program.Handle("send MailListViewItem(Clone)/IndividualReceiveButtonUI OnClick");
+			Assert.True(world.RunUntil(() => GameManager.Instance.MainUI.EnchantWindowPopup != null, 10), "no enchant");
+			world.RunUntil(() => false, 3);
+			Assert.Contains("EnchantWindowUI] label SkinNameLabel: Desert skin", Views.Screen());
+			Assert.Equal(50, ShopTests.Record(world).InvenOf(1500000).Values["SkinExp"]);
+			Send(world, "send EnchantWindowUI/CancelButton OnClick");
+			Assert.DoesNotContain("EnchantWindowUI]", Views.Screen());
 		}
 	}
 }

@@ -8,7 +8,7 @@ using Xunit;
 [Collection("Engine")]
 public class MailTests
 {
-	static server::GameServer.Mail Mail(string type, int amount)
+	public static server::GameServer.Mail Mail(string type, int amount)
 	{
 		server::GameServer.Mail mail = new server::GameServer.Mail();
 		mail.SenderId = "valvoto_admin";
