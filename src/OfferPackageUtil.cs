@@ -16,8 +16,8 @@ public class OfferPackageUtil : System.Object
 
 	public static	 OfferPackageInfo OfferPackageInfoCache = null;
 	private static	 bool 	bRefreshOfferPackage = false;
-	private static   bool	bNeedRequestOfferPackFromServerMgr = true;
-	private static   bool	bDelayRequestOfferPackFromServerMgr = false;
+	private static   bool	bNeedRequestOfferPackFromServerMgr = false;
+	private static   bool	bDelayRequestOfferPackFromServerMgr = true;
 
 	public static	bool 	IsRefreshOfferPackage
 	{

@@ -18,6 +18,7 @@ public class PurchaseTests
 			// The Medal pack: CPrice only, MReward 30.
 			Assert.Contains("PurchaseItem1] label ItemnAmountLabel: 30", Views.Screen());
 			Program.Handle("send PurchaseItem1/BuyButton OnClick");
+			Assert.True(world.RunUntil(() => GameObject.Find("SmallOkButton") != null, 5), "no confirmation");
 			Program.Handle("send SmallOkButton OnClick");
 			Assert.True(world.RunUntil(() => Views.Screen().Contains("PopupUI] label SmallDesc: Purchase cancelled."), 10), "no answer");
 
