@@ -13,6 +13,7 @@ public class AchievementTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
+			ShopTests.Register(world);
 			world.Start();
 			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
 

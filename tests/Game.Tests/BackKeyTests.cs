@@ -11,6 +11,7 @@ public class BackKeyTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
+			ShopTests.Register(world);
 			world.Start();
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.MainUI.NoticeUI.GameObjectActivity), "no notice in the lobby");
 			MainUI mainUI = GameManager.Instance.MainUI;

@@ -13,6 +13,7 @@ public class LogMenuTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
+			ShopTests.Register(world);
 			world.Start();
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && GUI.Drawn.Contains("Button: Show Menu")), "no menu button in the lobby");
 
@@ -34,6 +35,7 @@ public class LogMenuTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
+			ShopTests.Register(world);
 			world.Start();
 			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
 			GameObject.Find("MethodLogManager").GetComponent<MethodLogManager>().AddLog("menu opened");

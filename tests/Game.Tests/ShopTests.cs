@@ -13,8 +13,7 @@ public class ShopTests
 	{
 		lock (world.Players.Sync)
 		{
-			server::GameServer.PlayerRecord record = world.Players.Register(GameWorld.DeviceUid, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
-			record.Nickname = "Maverick";
+			server::GameServer.PlayerRecord record = Register(world);
 			record.Gold = gold;
 			record.Medal = medal;
 			if (prepare != null)
@@ -24,6 +23,19 @@ public class ShopTests
 		Assert.True(world.RunUntil(() => PlayerInfomation.Instance != null && PlayerInfomation.Instance.Nickname == "Maverick"
 			&& DataTable.Instance != null && DataTable.Instance.m_mapItemBase.ContainsKey(4300000)), "not signed in: " + (PlayerInfomation.Instance == null ? "no player" : PlayerInfomation.Instance.Nickname) + " items " + (DataTable.Instance == null ? -1 : DataTable.Instance.m_mapItemBase.Count));
 		world.RunUntil(() => false, 1);
+	}
+
+	/// <summary>Registers the device's player as one past the sign-in's screens: named Maverick, the
+	/// terms read, a pilot chosen (with its card) and the tutorial done.</summary>
+	public static server::GameServer.PlayerRecord Register(GameWorld world)
+	{
+		lock (world.Players.Sync)
+		{
+			server::GameServer.PlayerRecord record = world.Players.Register(GameWorld.DeviceUid, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+			foreach (string field in new[] { "Nickname:Maverick", "TosRead:1", "TutorialFlag:1", "EquipPilot:3000100", "EquipPCard:3500100", "Inven:Item_3000100_1", "Inven:PCard_3500100_0" })
+				record.ApplyField(field.Remove(field.IndexOf(':')), field.Substring(field.IndexOf(':') + 1), record.RegTime);
+			return record;
+		}
 	}
 
 	public static server::GameServer.PlayerRecord Record(GameWorld world)

@@ -1,69 +1,49 @@
 extern alias server;
-using System;
-using System.Collections.Generic;
-using UnityEngine;
 using Xunit;
 
-// Sign-in job: the round trips of a new player's screens, as each screen calls them: the nickname
-// (InputNicknameUI, where the login waits), the terms of service (its agree button,
-// ServerManager.Confirm_Tos) and the choice of pilot (ChoicePilot, which buys and equips the pilot
-// through ServerManager.ChoosePilot); each reaches the servers stand-in and comes back into
-// PlayerInfomation. The terms and pilot screens are prefabs that only the engine's scene files
-// hold, so the login is not sent to them: the terms are not asked at sign-in (service flag "tos"
-// 0) and the player starts with a pilot.
+// Sign-in job: a new player's screens from the start, by their own buttons: the nickname (an empty
+// one and one the slang list holds are refused), the terms of service and the choice of pilot,
+// then the tutorial's first step in the lobby; the next start goes straight to the lobby.
 [Collection("Engine")]
 public class SignInFlowTests
 {
 	[Fact]
-	public void NicknameTermsAndPilotReachTheServerAndComeBack()
+	public void NewPlayerNamesAgreesAndChoosesAPilotOnce()
 	{
 		using (GameWorld world = new GameWorld())
 		{
-			List<KeyValuePair<string, string>> flags = world.Data.ServiceFlags;
-			flags[flags.FindIndex(flag => flag.Key == "tos")] = new KeyValuePair<string, string>("tos", "0");
-			server::GameServer.PlayerRecord record;
-			lock (world.Players.Sync)
-			{
-				record = world.Players.Register(GameWorld.DeviceUid, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
-				record.Nickname = string.Empty;
-				record.SetOther("TosRead", 0);
-			}
 			world.Start();
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("[MainUI/InputNicknameUI] button OkButton")), "no nickname screen");
 
-			// The login waits on the nickname screen; its OK, confirmed, sends the name.
-			Assert.True(world.RunUntil(() => GameManager.Instance != null && GameManager.Instance.MainUI.InputNicknameUI != null
-				&& GameManager.Instance.MainUI.InputNicknameUI.GameObjectActivity), "no nickname screen");
-			InputNicknameUI nicknameScreen = GameManager.Instance.MainUI.InputNicknameUI;
-			nicknameScreen.NicknameInput.text = "Goose";
-			nicknameScreen.TryToSetNickname();
+			// An empty name: the screen's own check refuses it; a slang one: the server's answer.
+			Program.Handle("send OkButton OnClick");
+			Assert.Contains("label InfoLabel: 닉네임은2자에서12자까지입니다", Views.Screen());
+			Nickname("badword");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("label InfoLabel: 사용할수없는닉네임입니다"), 5), "slang not refused");
+			Nickname("Goose");
+
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("[TermsOfService(Clone)] button AgreeButton"), 10), "no terms");
+			Program.Handle("send AgreeButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("[ChoicePilotResources] button ChoicePilotConfirm"), 10), "no choice of pilot");
+			Program.Handle("send ChoiceFeMalePilot OnClick");
+			Program.Handle("send ChoicePilotConfirm OnClick");
+			Assert.True(world.RunUntil(() => NextStart.InLobby() && Views.Screen().Contains("[MainUI/TutorialManager] button Tutorial1011"), 10), "no tutorial in the lobby");
+			Assert.True(world.RunUntil(() => ShopTests.Record(world).EquipOf("Pilot") == 3000200, 10), "pilot not equipped");
+			Assert.Equal("Goose", ShopTests.Record(world).Nickname);
+			Assert.Equal("1", ShopTests.Record(world).OtherValue("TosRead"));
+
+			// The next start: the lobby, at the tutorial's next step.
+			world.Restart();
+			Assert.True(world.RunUntil(() => NextStart.InLobby() && Views.Screen().Contains("button Tutorial1012")), "not in the lobby again");
+			Assert.Null(GameManager.Instance.MainUI.InputNicknameUI);
 			Assert.Equal("Goose", PlayerInfomation.Instance.Nickname);
-			Assert.False(nicknameScreen.GameObjectActivity);
-			lock (world.Players.Sync)
-				Assert.Equal("Goose", record.Nickname);
-			// The login goes on to the lobby, whose arrival requests go first: the game's web client
-			// keeps only one request waiting while it is busy.
-			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
-			world.RunUntil(() => false, 1);
-
-			// The terms' agree button; the player info brings the consent back.
-			Assert.Equal(0, PlayerInfomation.Instance.TosRead);
-			ServerManager.Instance.Confirm_Tos();
-			ServerManager.Instance.RefreshMyInfo();
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.TosRead == 1, 10), "consent not back");
-
-			// The pilot screen, as the login shows it: the female pilot, then confirm.
-			ChoicePilot pilotScreen = new GameObject("ChoicePilotResources").AddComponent<ChoicePilot>();
-			pilotScreen.MaleCheckMarkTexture = new GameObject("MaleCheckMark").AddComponent<UITexture>();
-			pilotScreen.MaleCheckBackgroundTexture = new GameObject("MaleCheckBackground").AddComponent<UITexture>();
-			pilotScreen.FeMaleCheckMarkTexture = new GameObject("FeMaleCheckMark").AddComponent<UITexture>();
-			pilotScreen.FeMaleCheckBackgroundTexture = new GameObject("FeMaleCheckBackground").AddComponent<UITexture>();
-			pilotScreen.Show();
-			pilotScreen.ChoiceFeMalePilot();
-			pilotScreen.ChoicePilotConfirm();
-
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Inven.ContainsKey(3000200), 10), "pilot not bought");
-			Assert.True(world.RunUntil(() => { lock (world.Players.Sync) return record.EquipOf("Pilot") == 3000200; }, 10), "pilot not equipped");
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.EquipPilot == 3000200, 10), "equipped pilot not back");
 		}
+	}
+
+	static void Nickname(string name)
+	{
+		Program.Handle("send NicknameInput OnInput " + name);
+		Program.Handle("send OkButton OnClick");
+		Program.Handle("send SmallOkButton OnClick");
 	}
 }

@@ -14,8 +14,7 @@ public class SignInTests
 		{
 			lock (world.Players.Sync)
 			{
-				server::GameServer.PlayerRecord record = world.Players.Register(GameWorld.DeviceUid, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
-				record.Nickname = "Maverick";
+				server::GameServer.PlayerRecord record = ShopTests.Register(world);
 				record.Level = 7;
 				record.Gold = 12345;
 				record.Fuel = 3;

@@ -12,6 +12,7 @@ public class SoundTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
+			ShopTests.Register(world);
 			world.Start();
 			SoundSetting lobbyBGM = AddLobbyMusic(world);
 			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");

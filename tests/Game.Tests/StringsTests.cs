@@ -13,6 +13,7 @@ public class StringsTests
 		{
 			using (GameWorld world = new GameWorld())
 			{
+				ShopTests.Register(world);
 				world.Start();
 				Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
 				Assert.Equal("Trainer", StringDictionary.GetString(100100));

@@ -45,6 +45,7 @@ public class TableTests
 		// A new process's DataTable holds no items or NPCs yet.
 		DataTable.Instance.m_mapItemBase.Clear();
 		DataTable.Instance.m_mapNpcData.Clear();
+		ShopTests.Register(world);
 		world.Start();
 		// ServerManager.Start copies AssetBundleManager's switch (off).
 		Assert.True(world.RunUntil(() => ServerManager.Instance != null && !ServerManager.Instance.IsUsingEncrypt), "no ServerManager");
@@ -62,7 +63,7 @@ public class TableTests
 			Assert.True(world.RunUntil(() => DataTable.Instance.m_mapItemBase.ContainsKey(4300000)), "items not loaded");
 			// The Shield's row of ItemTable.txt: GPrice 150.
 			Assert.Equal(150, DataTable.Instance.m_mapItemBase[4000100].GPrice);
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance != null && PlayerInfomation.Instance.Nickname == "Guest"), "not signed in");
+			Assert.True(world.RunUntil(() => PlayerInfomation.Instance != null && PlayerInfomation.Instance.Nickname == "Maverick"), "not signed in");
 		}
 	}
 

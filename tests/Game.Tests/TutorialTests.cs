@@ -1,30 +1,27 @@
 using Xunit;
 
-// Tutorials job: a new player's first tutorial, started at sign-in, goes a step on; the step is
-// kept by the servers stand-in and read back when the game starts again.
+// Tutorials job: the tutorial's overlays in the lobby, each tapped, go a step on, and the servers
+// stand-in keeps the step; the third step starts the tutorial's battle.
 [Collection("Engine")]
 public class TutorialTests
 {
 	[Fact]
-	public void TutorialStepIsSavedAndReadBackAtNextStart()
+	public void OverlaysGoOnToTheTutorialsBattle()
 	{
 		using (GameWorld world = new GameWorld())
 		{
 			// Sign-in starts the tutorial at its first step (101, 1), which reports the next (101, 2).
 			ShopTests.SignIn(world, 0, 0, record => record.SetOther("TutorialFlag", 0));
-			Assert.Equal(101, PlayerInfomation.Instance.nTutorialCategory);
-			Assert.Equal(2, PlayerInfomation.Instance.nTutorialSequence);
+			Assert.Contains("[MainUI/TutorialManager] label Desc: FTE_Tutorial_101_001", Views.Screen());
 
-			// A tap on the tutorial's overlay: step (101, 2) shows and reports (102, 1).
-			GameManager.Instance.MainUI.TutorialManager.DoAction();
+			Program.Handle("send Tutorial1011 OnClick");
+			Assert.Contains("[MainUI/TutorialManager] label Desc: FTE_Tutorial_101_002", Views.Screen());
 			Assert.Equal("102", ShopTests.Record(world).OtherValue("TutorialStepCategory"));
 			Assert.Equal("1", ShopTests.Record(world).OtherValue("TutorialStepIndex"));
 
-			world.Restart();
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance != null && PlayerInfomation.Instance.Nickname == "Maverick"
-				&& PlayerInfomation.Instance.nTutorialCategory != 0 && PlayerInfomation.Instance.nTutorialSequence != 0), "not signed in again");
-			Assert.Equal(102, PlayerInfomation.Instance.nTutorialCategory);
-			Assert.Equal(1, PlayerInfomation.Instance.nTutorialSequence);
+			Program.Handle("send Tutorial1012 OnClick");
+			Assert.True(GameManager.Instance.IsTutorial, "the tutorial's battle did not start");
+			Assert.Equal(GameManager.BattleTypeTAG.Tutorial, GameManager.Instance.BattleType);
 		}
 	}
 }
