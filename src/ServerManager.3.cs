@@ -1012,14 +1012,14 @@ public partial class ServerManager : MonoBehaviour
 
     /// <summary>
     /// Queues a form-encoded POST on the shared async client and returns true only when the upload
-    /// was started. While the client is busy, the call is stored in the HttpRequestAsync* fields
-    /// and false is returned. Those fields hold one pending request, so a second call made while
-    /// busy overwrites the first.
+    /// was started. While the client is busy or its last answer is due, the call is stored in the
+    /// HttpRequestAsync* fields and false is returned. Those fields hold one pending request, so a
+    /// second call made while busy overwrites the first.
     /// </summary>
     private bool HttpRequestAsync(int opc, string URL, string sPostMsg, bool IsShowCommunicationUI = false, bool IsgZip = false, int State = 99, int ItemIndex = 0, string UPgradestate = null)
     {
         //비동기 방식으로 데이터를 받을때 IOS크리티컬 섹션 보호차원
-        if (WClientAsync.IsBusy)
+        if (WClientAsync.IsBusy || WClientAsync.IsAnswerDue)
         {
             HttpRequestAsyncRetry = true;
             HttpRequestAsyncopc = opc;
@@ -1078,6 +1078,7 @@ public partial class ServerManager : MonoBehaviour
                 }
             }
 
+            WClientAsync.IsAnswerDue = false;
             // This retry capture does not set HttpRequestAsyncShowCommunication. A retry after an
             // exception therefore reuses whatever value an earlier busy-path capture left there.
             HttpRequestAsyncRetry = true;

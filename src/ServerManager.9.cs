@@ -808,6 +808,11 @@ public partial class ServerManager : MonoBehaviour
 		int State;
 		int ItemIndex;
 		string UPgradestate;
+		/// <summary>
+		/// From SetOPC until the answer has been handed on: the client is no longer busy while its
+		/// completion waits to run, and SetOPC's values belong to that answer until then.
+		/// </summary>
+		public volatile bool IsAnswerDue;
 
 		public WebDownload() : this(1000)
 		{}
@@ -829,6 +834,7 @@ public partial class ServerManager : MonoBehaviour
 			State = _State;
 			ItemIndex = _ItemIndex;
 			UPgradestate = _UPgradestate;
+			IsAnswerDue = true;
 		}
 
 		protected override void OnUploadValuesCompleted(UploadValuesCompletedEventArgs e)
@@ -846,6 +852,7 @@ public partial class ServerManager : MonoBehaviour
 			{
 				ServerManager.Instance.OnResultCompleted(e.Result, opc, IsgZip, State, ItemIndex, UPgradestate);
 			}
+			IsAnswerDue = false;
 			// The client is disposed after the callback in both cases, so each instance handles
 			// only one upload.
 			this.Dispose();
