@@ -11,6 +11,7 @@ public class BackKeyTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
+			ShopTests.Register(world);
 			world.Start();
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && Views.Screen().Contains("[MainUI/NoticeUI] button ConfirmButton")), "no notice in the lobby");
 			Program.Handle("send LobbyUI/SettingButton OnClick");

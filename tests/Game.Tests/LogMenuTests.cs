@@ -13,6 +13,7 @@ public class LogMenuTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
+			ShopTests.Register(world);
 			world.Start();
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && Views.Screen().Contains("[GUI] Button: Show Menu")), "no menu button in the lobby");
 
@@ -40,6 +41,7 @@ public class LogMenuTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
+			ShopTests.Register(world);
 			world.Start();
 			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
 			GameObject.Find("MethodLogManager").GetComponent<MethodLogManager>().AddLog("menu opened");
