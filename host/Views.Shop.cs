@@ -125,16 +125,6 @@ public static partial class Views
 		// The offer package's banner in the lobby opens its popup when tapped.
 		LobbyUI lobby = (LobbyUI)scene.Get(typeof(LobbyUI));
 		lobby.OfferPackageDisplay.gameObject.AddComponent<BoxCollider>();
-
-		// The small and big popups' buttons (a purchase's confirmation, a refusal's way to the
-		// purchase popups), unless a job before this one wired them.
-		PopupUI popup = (PopupUI)scene.Get(typeof(PopupUI));
-		foreach (UIButton ok in new[] { popup.SmallOkButton, popup.BigOkButton })
-			if (ok.GetComponent<UIButtonMessage>() == null)
-				Tap(ok, popup.gameObject, "PushOkButton");
-		foreach (UIButton cancel in new[] { popup.SmallCancelButton, popup.BigCancelButton })
-			if (cancel.GetComponent<UIButtonMessage>() == null)
-				Tap(cancel, popup.gameObject, "PushcancelButton");
 	}
 
 	static void Tab(ShopUI shop, UICheckbox tab, string name)

@@ -60,17 +60,7 @@ public static partial class Views
 
 	static partial void SceneSignIn(SceneBuilder scene)
 	{
-		// The nickname screen, the intro and the tutorial's overlays are prefabs that MainUI loads
-		// when it has none: the scene holds none.
-		MainUI mainUI = (MainUI)scene.Get(typeof(MainUI));
-		Object.Destroy(mainUI.InputNicknameUI.gameObject);
-		Object.Destroy(mainUI.TutorialManager.gameObject);
-		Object.Destroy(mainUI.IntroAnim.gameObject);
-		mainUI.InputNicknameUI = null;
-		mainUI.TutorialManager = null;
-		mainUI.IntroAnim = null;
-		PopupUI popup = (PopupUI)scene.Get(typeof(PopupUI));
-		Tap(popup.SmallOkButton, popup.gameObject, "PushOkButton");
+		// The stage screen's button that plays the intro.
 		Buttons(scene.Get(typeof(MissionStageUI)), "PlayIntoAni");
 	}
 }

@@ -18,9 +18,9 @@ public class SignInFlowTests
 			// An empty name: the screen's own check refuses it; a slang one: the server's answer.
 			Program.Handle("send OkButton OnClick");
 			Assert.Contains("label InfoLabel: 닉네임은2자에서12자까지입니다", Views.Screen());
-			Nickname("badword");
+			Nickname(world, "badword");
 			Assert.True(world.RunUntil(() => Views.Screen().Contains("label InfoLabel: 사용할수없는닉네임입니다"), 5), "slang not refused");
-			Nickname("Goose");
+			Nickname(world, "Goose");
 
 			Assert.True(world.RunUntil(() => Views.Screen().Contains("[TermsOfService(Clone)] button AgreeButton"), 10), "no terms");
 			Program.Handle("send AgreeButton OnClick");
@@ -40,10 +40,11 @@ public class SignInFlowTests
 		}
 	}
 
-	static void Nickname(string name)
+	static void Nickname(GameWorld world, string name)
 	{
 		Program.Handle("send NicknameInput OnInput " + name);
 		Program.Handle("send OkButton OnClick");
+		Assert.True(world.RunUntil(() => UnityEngine.GameObject.Find("SmallOkButton") != null, 5), "no confirmation");
 		Program.Handle("send SmallOkButton OnClick");
 	}
 }

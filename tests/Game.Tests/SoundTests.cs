@@ -49,6 +49,7 @@ public class SoundTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
+			ShopTests.Register(world);
 			world.Start();
 			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
 			Program.Handle("send LobbyUI/SettingButton OnClick");
