@@ -426,12 +426,6 @@ public class MainUI : MonoBehaviour
 		{
 			LobbyUI.Show();
 		}
-		// The game's info (service flags, events, leagues; its answer lets the offer package's
-		// request go) is asked for each time the lobby shows.
-		if (ServerManager.Instance)
-		{
-			ServerManager.Instance.RefreshGameInfo();
-		}
 	}
 
 	public void StartShopUI()

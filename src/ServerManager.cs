@@ -68,6 +68,7 @@ public partial class ServerManager : MonoBehaviour
 #pragma warning restore 0219
 
 	private bool HttpRequestAsyncRetry = false;
+	private float m_NextRefreshGameInfoTime = 60.0f;
 	private int HttpRequestAsyncState = (int) EOpCode.OPCode_REGIST_PLAYER;
 	private int HttpRequestAsyncopc = 0;
 	private string HttpRequestAsyncURL = string.Empty;
@@ -274,6 +275,14 @@ public partial class ServerManager : MonoBehaviour
 			HttpRequestAsyncRetry = false;
 			HttpRequestAsync(HttpRequestAsyncopc, HttpRequestAsyncURL, HttpRequestAsyncsPostMsg, HttpRequestAsyncShowCommunication,
 				HttpRequestAsyncIsgZip, HttpRequestAsyncState, HttpRequestAsyncItemIndex, HttpRequestAsyncUPgradestate);
+		}
+		// The game's info (service flags, events, leagues; its answer lets the offer package's
+		// request go) is polled in the lobby once a minute, while the async client is idle.
+		if (Time.time >= m_NextRefreshGameInfoTime && !HttpRequestAsyncRetry && !WClientAsync.IsBusy && !WClientAsync.IsAnswerDue
+			&& GameManager.Instance.MainUI.LobbyUI && GameManager.Instance.MainUI.LobbyUI.gameObject.activeInHierarchy)
+		{
+			m_NextRefreshGameInfoTime = Time.time + 60.0f;
+			RefreshGameInfo();
 		}
 		// IsLatestProtocolVersion is volatile because it can be cleared off the main thread. The
 		// popup is shown only here, on the main thread, and HasNoticedWebProtocolMismatch keeps it
