@@ -329,8 +329,8 @@ public class MainUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// After-login work in the lobby: the attendance reward, then last week's ranking. Appointed
-	/// battles are refused until it is done.
+	/// After-login work in the lobby: the notices, the events' notice, the attendance reward, then
+	/// last week's ranking. Appointed battles are refused until it is done.
 	/// </summary>
 	public void Reset()
 	{
@@ -348,6 +348,26 @@ public class MainUI : MonoBehaviour
 			while (NoticeUI && NoticeUI.GameObjectActivity)
 			{
 				yield return null;
+			}
+		}
+
+		// The events' notice, from its prefab; it destroys itself after its last page.
+		if (DataTable.Instance.m_Event.Count > 0)
+		{
+			EventNoticeUI eventNoticeUI = CreateUI<EventNoticeUI>("EventNoticeUI");
+			if (eventNoticeUI)
+			{
+				eventNoticeUI.m_EventData = new Dictionary<int, EventData>(DataTable.Instance.m_Event);
+				eventNoticeUI.Show();
+				while (eventNoticeUI && eventNoticeUI.GameObjectActivity)
+				{
+					yield return null;
+				}
+				// Skipped today: Show showed nothing.
+				if (eventNoticeUI)
+				{
+					Destroy(eventNoticeUI.gameObject);
+				}
 			}
 		}
 

@@ -47,6 +47,7 @@ namespace GameServer
 		public readonly List<string> LeagueRewards = new List<string>();
 		public readonly List<string> Coupons = new List<string>();
 		public readonly List<string> RandomBoxes = new List<string>();
+		public readonly List<string> Platform = new List<string>();
 		public string AssetBundleInfo = string.Empty;
 
 		/// <summary>Tables by download name.</summary>
@@ -121,6 +122,7 @@ namespace GameServer
 			data.LeagueRewards.AddRange(Lines(Path.Combine(dir, "LeagueRewards.txt")));
 			data.Coupons.AddRange(Lines(Path.Combine(dir, "Coupons.txt")));
 			data.RandomBoxes.AddRange(Lines(Path.Combine(dir, "RandomBoxes.txt")));
+			data.Platform.AddRange(Lines(Path.Combine(dir, "Platform.txt")));
 			data.AssetBundleInfo = File.ReadAllText(Path.Combine(dir, "AssetBundleInfo.txt"));
 			if (data.Setting("DefaultLanguage").Length > 0)
 				data.DefaultLanguage = data.Setting("DefaultLanguage");

@@ -1,5 +1,6 @@
-// Friends: the friend list sent at sign-in, fuel gifts, the message, gift and push switches, the
-// friendship reward, brag points, the platform's gifting timer and the invitations.
+// Friends: the platform's accounts and friend lists (Data/Platform.txt), the friend list sent at
+// sign-in, fuel gifts, the message, gift and push switches, the friendship reward, brag points,
+// the platform's gifting timer and the invitations.
 using System;
 using System.Collections.Generic;
 
@@ -21,6 +22,64 @@ namespace GameServer
 			On(RECV_PROTOCOL.GET_INVITATION_REJECTLIST, "RefreshInvitationRejectList", InvitationList);
 			On((int)Protocol.KakaoInviteSuccessAndServerProcess, "KakaoInviteSuccessAndServerProcess", Invited);
 			On((int)Protocol.InvitedRewardCall, "InvitedRewardCall", InvitedReward);
+			lock (players.Sync)
+			{
+				foreach (string[] account in PlatformAccounts())
+				{
+					if (account[3].Length == 0)
+						continue;
+					PlayerRecord player = players.Register("FB_" + account[0], Now());
+					player.Nickname = account[1];
+					player.SetOther("TopScore", account[3]);
+					player.SetOther("WeeklyTopScore", account[3]);
+				}
+			}
+		}
+
+		/// <summary>Platform.txt's accounts: id, name, friends' ids (','), top score.</summary>
+		IEnumerable<string[]> PlatformAccounts()
+		{
+			foreach (string line in data.Platform)
+			{
+				string[] fields = line.Split(':');
+				if (fields.Length == 4)
+					yield return fields;
+			}
+		}
+
+		/// <summary>
+		/// GET /platform/ID/me and /platform/ID/friends: the account ID and its friends as the
+		/// platform's plugin hands them to SocialManager.ResultMe and ResultFriendsInfo
+		/// ({"FacebookId", "Name", "PictureUrl"}; the friends an array of them).
+		/// </summary>
+		string PlatformAnswer(string path)
+		{
+			string[] parts = path.Split('/');
+			List<string> friends = new List<string>();
+			foreach (string[] account in PlatformAccounts())
+			{
+				if (account[0] == parts[0] && parts.Length > 1 && parts[1] == "me")
+					return PlatformUser(account);
+				if (Array.IndexOf(account[2].Split(','), parts[0]) >= 0)
+					friends.Add(PlatformUser(account));
+			}
+			return "[" + string.Join(",", friends) + "]";
+		}
+
+		static string PlatformUser(string[] account)
+		{
+			return "{\"FacebookId\":\"" + account[0] + "\",\"Name\":\"" + account[1] + "\",\"PictureUrl\":\"\"}";
+		}
+
+		/// <summary>The player's platform friends who play become its friends.</summary>
+		void AddPlatformFriends(PlayerRecord record)
+		{
+			foreach (string[] account in PlatformAccounts())
+			{
+				string uid = "FB_" + account[0];
+				if (record.Uid.StartsWith("FB_", StringComparison.Ordinal) && Array.IndexOf(account[2].Split(','), record.Uid.Substring(3)) >= 0 && players.Find(uid) != null && !record.Friends.Contains(uid))
+					record.Friends.Add(uid);
+			}
 		}
 
 		/// <summary>A switch request: "arg1" is kept under the player info name; the answer is not read.</summary>

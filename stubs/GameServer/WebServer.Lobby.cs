@@ -30,6 +30,7 @@ namespace GameServer
 		{
 			WithPlayer(request, reply, record =>
 			{
+				AddPlatformFriends(record);
 				List<string> entries = new List<string>();
 				entries.Add(RankEntry(record, record));
 				foreach (string uid in record.Friends)

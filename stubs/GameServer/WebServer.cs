@@ -4,7 +4,8 @@
 //    answer is the text "opc=N&errcode=200&key=value..." that ServerManager.ConvertResultString
 //    splits and OnResultCompleted routes by its "opc";
 //  - GET /automake/NAME: a game table (ServerManager.OnGetInfo's downloads; see WebServer.Tables);
-//  - GET /assetbundle/NAME: the asset bundle info text (AssetBundleManager.DownloadAssetBundleInfoText).
+//  - GET /assetbundle/NAME: the asset bundle info text (AssetBundleManager.DownloadAssetBundleInfoText);
+//  - GET /platform/ID/me, /platform/ID/friends: the platform's account and friend list (see WebServer.Friends).
 // The answers of each job's requests are in the other parts of this class, one file per job; each
 // registers its handlers by opc in its Register* method.
 using System;
@@ -189,6 +190,12 @@ namespace GameServer
 				if (http.HttpMethod == "GET" && path.StartsWith("/assetbundle/", StringComparison.Ordinal))
 				{
 					ServeAssetBundleInfo(context, path.Substring("/assetbundle/".Length));
+					return;
+				}
+
+				if (http.HttpMethod == "GET" && path.StartsWith("/platform/", StringComparison.Ordinal))
+				{
+					Send(context, 200, "application/json", Encoding.UTF8.GetBytes(PlatformAnswer(path.Substring("/platform/".Length))));
 					return;
 				}
 

@@ -1,0 +1,126 @@
+// The friends', rankings' and notices' views: the lobby's friends panel (LobbySocialUI) with its
+// rank rows (RankListViewItem), the invitation list (InvitationUI, FriendListViewItem), the global
+// and league rankings (GlobalRankUI, LeagueRankUI, their GlobalRankViewItem rows), the league popup
+// and rewards (LeaguePopupUI, LeagueRewardUI and its LeagueRewardUI_Ace/_Join/_GP rows), last
+// week's ranking (WeeklyRewardUI, WeeklyRewardListItem), the notices (NoticeUI, EventNoticeUI) and
+// the popup (PopupUI).
+using UnityEngine;
+
+public static partial class Views
+{
+	static partial void RegisterSocial()
+	{
+		Prefab("RankListViewItem", typeof(RankListViewItem), script =>
+		{
+			RankListViewItem row = (RankListViewItem)script;
+			Tap(row.SendFuelButton, row.gameObject, "PushSendFuelButton");
+		});
+		Prefab("FriendListViewItem", typeof(FriendListViewItem), script =>
+		{
+			FriendListViewItem row = (FriendListViewItem)script;
+			Tap(row.InviteButton, row.gameObject, "InviteFriend");
+		});
+		Prefab("GlobalRankUI", typeof(GlobalRankUI), script => ((GlobalRankUI)script).PlayerGlobalRankInfo.gameObject.SetActive(true));
+		Prefab("GlobalRankViewItem", typeof(GlobalRankListItem));
+		foreach (string name in new[] { "LeagueRewardUI_Ace", "LeagueRewardUI_Join", "LeagueRewardUI_GP" })
+		{
+			Prefab(name, typeof(LeagueRewardListItem), script =>
+			{
+				// Three rewards a row, and the marker of each (RewardSprite[i + 3]).
+				LeagueRewardListItem row = (LeagueRewardListItem)script;
+				row.RewardLabel = Widgets<UILabel>(row, "RewardLabel", 3);
+				row.RewardSprite = Widgets<UISprite>(row, "RewardSprite", 6);
+			});
+		}
+		Prefab("WeeklyRewardListItem", typeof(WeeklyRewardListItem));
+		Prefab("EventNoticeUI", typeof(EventNoticeUI), script =>
+		{
+			EventNoticeUI notice = (EventNoticeUI)script;
+			Tap(notice.ConfirmButton, notice.gameObject, "ShowNoticeContents");
+			Tap(notice.ContentsLinkButton, notice.gameObject, "ContentsLink");
+			notice.Notice_CheckBox.eventReceiver = notice.gameObject;
+			notice.Notice_CheckBox.functionName = "OnEventNoticeSkip";
+			notice.Notice_CheckBox.startsChecked = false;
+		});
+	}
+
+	static partial void SceneSocial(SceneBuilder scene)
+	{
+		MainUI mainUI = (MainUI)scene.Get(typeof(MainUI));
+
+		// The friends panel opens over the lobby; its rows and buttons show while it is open.
+		LobbySocialUI social = mainUI.LobbyUI.LobbySocialUI;
+		social.PlayerRankListViewItem.gameObject.SetActive(true);
+		social.SocialPanel.SetActive(false);
+		social.RankListGrid.transform.parent = social.SocialPanel.transform;
+		social.GiftSwitchCheckbox.transform.parent = social.SocialPanel.transform;
+		social.GiftSwitchCheckbox.eventReceiver = social.gameObject;
+		social.GiftSwitchCheckbox.functionName = "PushGiftSwitchButton";
+		Button(social, "OpenButton", "PushOpenButton");
+		Button(social, "CloseButton", "PushCloseButton").transform.parent = social.SocialPanel.transform;
+		Button(social, "InviteButton", mainUI.InvitationUI.gameObject, "Show").transform.parent = social.SocialPanel.transform;
+
+		// The invitation list's rows show while they are in its panel's view.
+		InvitationUI invitation = mainUI.InvitationUI;
+		invitation.FriendListPanel.gameObject.AddComponent<UIPanel>();
+		invitation.FriendListGrid.transform.parent = invitation.FriendListPanel.transform;
+		Button(invitation, "CloseButton", "PushCloseButton");
+
+		// Each game mode's ranking button.
+		foreach (GameModeListItem item in ((GameModeUI)scene.Get(typeof(GameModeUI))).GameModeList)
+			Button(item, "RankingButton", "PushRankingButton");
+
+		LeagueRankUI leagueRank = mainUI.LeagueRankUI;
+		leagueRank.PlayerRankInfo.gameObject.SetActive(true);
+		Button(leagueRank, "CloseButton", "PushCloseButton");
+		Button(leagueRank, "RewardButton", scene.Get(typeof(ServerManager)).gameObject, "SetRegularLeagueRewardList");
+
+		Button(mainUI.LeaguePopupUI, "OkButton", "PushOkButton");
+
+		// The league rewards' two tabs, named as OnTab reads them.
+		LeagueRewardUI leagueReward = mainUI.LeagueRewardUI;
+		leagueReward.TapLabelSet = Widgets<UILabel>(leagueReward, "TapLabel", 2);
+		foreach (UICheckbox tab in new[] { leagueReward.cbAce, leagueReward.cbInvolve })
+		{
+			tab.name = tab == leagueReward.cbAce ? "Tab_Ace" : "Tab_Join";
+			tab.transform.parent = leagueReward.CheckBoxObject.transform;
+			tab.radioButtonRoot = leagueReward.CheckBoxObject.transform;
+			tab.startsChecked = tab == leagueReward.cbAce;
+			tab.eventReceiver = leagueReward.gameObject;
+			tab.functionName = "OnTab";
+		}
+		Button(leagueReward, "CancelButton", "PushCancelButton");
+
+		Button(mainUI.WeeklyRewardUI, "CloseButton", "Hide");
+
+		NoticeUI notice = mainUI.NoticeUI;
+		Tap(notice.ConfirmButton, notice.gameObject, "ShowNoticeContents");
+		Tap(notice.ContentsLinkButton, notice.gameObject, "ContentsLink");
+		Checkbox(notice, "SkipCheckbox", "OnEventNoticeSkip").startsChecked = false;
+
+		// The popup's buttons, in the frame that shows them.
+		PopupUI popup = mainUI.PopupUI;
+		foreach (UIButton ok in new[] { popup.SmallOkButton, popup.BigOkButton })
+		{
+			Tap(ok, popup.gameObject, "PushOkButton");
+			ok.transform.parent = (ok == popup.SmallOkButton ? popup.SmallSize : popup.BigSize).transform;
+		}
+		foreach (UIButton cancel in new[] { popup.SmallCancelButton, popup.BigCancelButton })
+		{
+			Tap(cancel, popup.gameObject, "PushcancelButton");
+			cancel.transform.parent = (cancel == popup.SmallCancelButton ? popup.SmallSize : popup.BigSize).transform;
+		}
+		popup.SmallDesc.transform.parent = popup.SmallSize.transform;
+		popup.BigDesc.transform.parent = popup.BigSize.transform;
+	}
+
+	// count blank widgets of the kind T under owner, named name0, name1 ...: the entries of a
+	// widget array that the code indexes.
+	static T[] Widgets<T>(Component owner, string name, int count) where T : UIWidget
+	{
+		T[] widgets = new T[count];
+		for (int i = 0; i < count; i++)
+			widgets[i] = Child(owner, name + i).AddComponent<T>();
+		return widgets;
+	}
+}
