@@ -38,9 +38,7 @@ public static partial class Views
 			EventNoticeUI notice = (EventNoticeUI)script;
 			Tap(notice.ConfirmButton, notice.gameObject, "ShowNoticeContents");
 			Tap(notice.ContentsLinkButton, notice.gameObject, "ContentsLink");
-			notice.Notice_CheckBox.eventReceiver = notice.gameObject;
-			notice.Notice_CheckBox.functionName = "OnEventNoticeSkip";
-			notice.Notice_CheckBox.startsChecked = false;
+			Toggle(notice.Notice_CheckBox, notice, "OnEventNoticeSkip");
 		});
 	}
 
@@ -54,8 +52,7 @@ public static partial class Views
 		social.SocialPanel.SetActive(false);
 		social.RankListGrid.transform.parent = social.SocialPanel.transform;
 		social.GiftSwitchCheckbox.transform.parent = social.SocialPanel.transform;
-		social.GiftSwitchCheckbox.eventReceiver = social.gameObject;
-		social.GiftSwitchCheckbox.functionName = "PushGiftSwitchButton";
+		Toggle(social.GiftSwitchCheckbox, social, "PushGiftSwitchButton").startsChecked = true;
 		Button(social, "OpenButton", "PushOpenButton");
 		Button(social, "CloseButton", "PushCloseButton").transform.parent = social.SocialPanel.transform;
 		Button(social, "InviteButton", mainUI.InvitationUI.gameObject, "Show").transform.parent = social.SocialPanel.transform;
@@ -96,7 +93,7 @@ public static partial class Views
 		NoticeUI notice = mainUI.NoticeUI;
 		Tap(notice.ConfirmButton, notice.gameObject, "ShowNoticeContents");
 		Tap(notice.ContentsLinkButton, notice.gameObject, "ContentsLink");
-		Checkbox(notice, "SkipCheckbox", "OnEventNoticeSkip").startsChecked = false;
+		Toggle(Child(notice, "SkipCheckbox").AddComponent<UICheckbox>(), notice, "OnEventNoticeSkip");
 
 		// The popup's buttons, in the frame that shows them.
 		PopupUI popup = mainUI.PopupUI;
@@ -112,6 +109,16 @@ public static partial class Views
 		}
 		popup.SmallDesc.transform.parent = popup.SmallSize.transform;
 		popup.BigDesc.transform.parent = popup.BigSize.transform;
+	}
+
+	// A checkbox whose taps send function to owner: the handler reads or toggles its state itself,
+	// so the checkbox sends nothing of its own (not its first state at its start).
+	static UICheckbox Toggle(UICheckbox checkbox, Component owner, string function)
+	{
+		checkbox.functionName = null;
+		checkbox.startsChecked = false;
+		Tap(checkbox, owner.gameObject, function);
+		return checkbox;
 	}
 
 	// count blank widgets of the kind T under owner, named name0, name1 ...: the entries of a

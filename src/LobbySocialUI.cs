@@ -46,6 +46,8 @@ public class LobbySocialUI : MonoBehaviour
 		{
 			SocialPanel.SetActive(true);
 		}
+		// The friends of the platform's list may have come in since the lobby asked.
+		ServerManager.Instance.RefreshRankList(false);
 		BackButtonManager.Register(29, GameManager.Instance.MainUI.LobbyUI);
 	}
 
@@ -112,6 +114,11 @@ public class LobbySocialUI : MonoBehaviour
 		foreach (KeyValuePair<string, FriendData> pair in DataTable.Instance.m_FriendsData)
 		{
 			FriendData friend = pair.Value;
+			// The server's ranking holds the player too.
+			if (friend.UserUniqueID == myInfo.UserUniqueID)
+			{
+				continue;
+			}
 			RankUserInfo info = new RankUserInfo();
 			info.UserUniqueID = friend.UserUniqueID;
 			info.UserNickName = friend.UserNickname;
