@@ -55,7 +55,7 @@ public static partial class Views
 		Toggle(social.GiftSwitchCheckbox, social, "PushGiftSwitchButton").startsChecked = true;
 		Button(social, "OpenButton", "PushOpenButton");
 		Button(social, "CloseButton", "PushCloseButton").transform.parent = social.SocialPanel.transform;
-		Button(social, "InviteButton", mainUI.InvitationUI.gameObject, "Show").transform.parent = social.SocialPanel.transform;
+		Button(social, "InviteButton", "PushInviteButton").transform.parent = social.SocialPanel.transform;
 
 		// The invitation list's rows show while they are in its panel's view.
 		InvitationUI invitation = mainUI.InvitationUI;
@@ -74,7 +74,7 @@ public static partial class Views
 
 		Button(mainUI.LeaguePopupUI, "OkButton", "PushOkButton");
 
-		// The league rewards' two tabs, named as OnTab reads them.
+		// The league rewards' two tabs, named as OnTab reads them; a tap lists the tab's rewards.
 		LeagueRewardUI leagueReward = mainUI.LeagueRewardUI;
 		leagueReward.TapLabelSet = Widgets<UILabel>(leagueReward, "TapLabel", 2);
 		foreach (UICheckbox tab in new[] { leagueReward.cbAce, leagueReward.cbInvolve })
@@ -82,9 +82,7 @@ public static partial class Views
 			tab.name = tab == leagueReward.cbAce ? "Tab_Ace" : "Tab_Join";
 			tab.transform.parent = leagueReward.CheckBoxObject.transform;
 			tab.radioButtonRoot = leagueReward.CheckBoxObject.transform;
-			tab.startsChecked = tab == leagueReward.cbAce;
-			tab.eventReceiver = leagueReward.gameObject;
-			tab.functionName = "OnTab";
+			Toggle(tab, leagueReward, "OnTab").startsChecked = tab == leagueReward.cbAce;
 		}
 		Button(leagueReward, "CancelButton", "PushCancelButton");
 

@@ -215,6 +215,11 @@ public class LobbySocialUI : MonoBehaviour
 		OpenPanel();
 	}
 
+	void PushInviteButton()
+	{
+		GameManager.Instance.MainUI.InvitationUI.Show();
+	}
+
 	void PushCloseButton()
 	{
 		BackButtonManager.OnHideId(29);

@@ -1,92 +1,93 @@
 extern alias server;
 using System;
-using UnityEngine;
 using Xunit;
 
-// Friends job: the platform's friend list registered with the servers stand-in (RegistFriendList,
-// then the lobby's ranking refresh), and a fuel gift from a friend's ranking row (its send button,
-// the popup's OK, and the platform plugin's answer that the message went). A guest has no platform
-// session, so the test hands over what the plugin would: the friend list and the message's answer.
-// The ranking row's prefab is not here: the row is the object the list makes for the friend.
+// Friends job: the device signed in to the platform account Maverick (1000) of the servers
+// stand-in's Data/Platform.txt, whose friends Goose and Iceman play; the lobby's friends panel
+// lists them, a fuel gift goes from a friend's rank row (its send button, the popup's OK), the
+// platform answers that the message went, and the gift reaches the friend's mailbox.
 [Collection("Engine")]
-public class FriendsTests
+public class FriendsTests : IDisposable
 {
-	const string FriendFacebookId = "1001";
-
-	/// <summary>Signs in with a registered player "Goose" (FB_1001) among the platform friends, up to
-	/// the friend's row in the lobby ranking.</summary>
-	static RankListViewItem FriendRow(GameWorld world)
+	/// <summary>Signs in to the platform account, past the notices, and opens the friends panel.</summary>
+	static void OpenFriendsPanel(GameWorld world)
 	{
-		lock (world.Players.Sync)
-		{
-			server::GameServer.PlayerRecord friend = world.Players.Register("FB_" + FriendFacebookId, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
-			friend.Nickname = "Goose";
-			friend.Mails.Clear();
-		}
-		ShopTests.SignIn(world, 1000, 0);
-
-		SocialManager.Instance.ResultFriendsInfo("[{\"FacebookId\":\"" + FriendFacebookId + "\",\"Name\":\"Goose\",\"PictureUrl\":\"\"}]");
-		Assert.True(world.RunUntil(() => SocialManager.Instance.AppFriendInfoDictionary.ContainsKey(FriendFacebookId), 5), "no platform friend");
-		ServerManager.Instance.RegistFriendList();
-		Assert.True(world.RunUntil(() => DataTable.Instance.m_FriendsData.ContainsKey("FB_" + FriendFacebookId), 5), "the friend was not registered");
-		GameManager.Instance.m_RankListViewItemList.Clear();
-		ServerManager.Instance.RefreshRankList(false);
-		Assert.True(world.RunUntil(() => GameManager.Instance.m_RankListViewItemList.Exists(info => info.UserUniqueID == "FB_" + FriendFacebookId), 5), "the friend is not in the ranking");
-
-		RankListViewItem row = new GameObject("RankListViewItem").AddComponent<RankListViewItem>();
-		row.SetUserInfo(GameManager.Instance.m_RankListViewItemList.Find(info => info.UserUniqueID == "FB_" + FriendFacebookId));
-		return row;
-	}
-
-	/// <summary>The row's send button, the popup's OK and the plugin's answer that the message went.</summary>
-	static void SendFuel(RankListViewItem row)
-	{
-		row.gameObject.SendMessage("PushSendFuelButton");
-		Assert.True(GameManager.Instance.MainUI.bShowPopup, "no gift popup");
-		GameManager.Instance.MainUI.PopupUI.PushOkButton();
-		SocialManager.Instance.ResultSendMessage(FriendFacebookId);
+		Environment.SetEnvironmentVariable("GAME_PLATFORM_ID", "1000");
+		world.Start();
+		Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.MainUI.NoticeUI.GameObjectActivity), "no notice in the lobby");
+		Program.Handle("send NoticeUI/ConfirmButton OnClick");
+		Assert.True(world.RunUntil(() => UnityEngine.GameObject.Find("EventNoticeUI") != null, 5), "no event notice");
+		Program.Handle("send EventNoticeUI/ConfirmButton OnClick");
+		Program.Handle("send LobbySocialUI/OpenButton OnClick");
+		Assert.True(world.RunUntil(() => Views.Screen().Contains("NickNameLabel: Iceman"), 5), "no friends' rows");
+		// The rows of the lobby's ranking may still be made again from the panel's.
+		world.RunUntil(() => false, 0.5);
 	}
 
 	static int FuelMails(GameWorld world)
 	{
 		lock (world.Players.Sync)
-			return world.Players.Find("FB_" + FriendFacebookId).Mails.FindAll(mail => mail.Type == "Life" && mail.SenderId == GameWorld.DeviceUid).Count;
+			return world.Players.Find("FB_1001").Mails.FindAll(mail => mail.Type == "Life" && mail.SenderId == "FB_1000").Count;
+	}
+
+	public void Dispose()
+	{
+		Environment.SetEnvironmentVariable("GAME_PLATFORM_ID", null);
 	}
 
 	[Fact]
-	public void FuelGiftReachesTheFriendsMailbox()
+	public void FuelGiftGoesOnceAnIntervalAndFriendsAreInvited()
 	{
 		using (GameWorld world = new GameWorld())
 		{
-			RankListViewItem row = FriendRow(world);
-			Assert.Equal("Goose", row.UserInfo.UserNickName);
+			OpenFriendsPanel(world);
+			string screen = Views.Screen();
+			Assert.Contains("RankListViewItem(Clone)] label NickNameLabel: Goose", screen);
+			Assert.Contains("RankListViewItem(Clone)] label ScoreLabel: 5,000", screen);
 
-			SendFuel(row);
-			Assert.True(world.RunUntil(() => row.fSentTime > 0 && PlayerInfomation.Instance.Friendship == 10, 5), "the gift did not go");
+			// The first row is Goose's (the best score).
+			Program.Handle("send RankListViewItem(Clone)/SendFuelButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("PopupUI] button SmallOkButton"), 2), "no gift popup");
+			Program.Handle("send SmallSize/SmallOkButton OnClick");
+			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Friendship == 10 && Views.Screen().Contains("label SentTimeLabel: 00:59"), 5), "the gift did not go");
 			Assert.Equal(1, FuelMails(world));
-			Assert.Equal(10, PlayerInfomation.Instance.Friendship);
+
+			// Before its interval the row's button takes no second gift.
+			Program.Handle("send SmallSize/SmallOkButton OnClick");
+			Program.Handle("send RankListViewItem(Clone)/SendFuelButton OnClick");
+			Assert.False(GameManager.Instance.MainUI.bShowPopup, "the button took a second gift");
+
+			// The platform friends, invited from the invitation list.
+			Program.Handle("send SocialPanel/InviteButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("FriendListViewItem(Clone)] button InviteButton"), 5), "no invitation list");
+			Program.Handle("send FriendListViewItem(Clone)/InviteButton OnClick");
+			world.RunUntil(() => false, 0.2);
+			Program.Handle("send SmallSize/SmallOkButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("SmallDesc: " + StringDictionary.GetString("초대메세지전송성공")), 2), "no invitation sent");
 		}
 	}
 
 	[Fact]
-	public void FuelGiftIsRefusedAgainBeforeItsInterval()
+	public void GiftSwitchedOffIsRefused()
 	{
 		using (GameWorld world = new GameWorld())
 		{
-			RankListViewItem row = FriendRow(world);
-			SendFuel(row);
-			Assert.True(world.RunUntil(() => row.fSentTime > 0, 5), "the gift did not go");
+			lock (world.Players.Sync)
+				world.Players.Find("FB_1001").SetOther("GiftRecvSwitch", 0);
+			OpenFriendsPanel(world);
+			Program.Handle("send RankListViewItem(Clone)/SendFuelButton OnClick");
+			world.RunUntil(() => false, 0.2);
+			Program.Handle("send SmallSize/SmallOkButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("SmallDesc: " + StringDictionary.GetString(100001)), 5), "no refusal");
+			Assert.Equal(0, FuelMails(world));
+			Assert.Equal(0, PlayerInfomation.Instance.Friendship);
 
-			// The row's button waits out the interval.
-			GameManager.Instance.MainUI.bShowPopup = false;
-			row.gameObject.SendMessage("PushSendFuelButton");
-			Assert.False(GameManager.Instance.MainUI.bShowPopup, "the button took a second gift");
-
-			// A second message to the friend: the server refuses the gift.
-			SocialManager.Instance.ResultSendMessage(FriendFacebookId);
-			world.RunUntil(() => false, 1);
-			Assert.Equal(1, FuelMails(world));
-			Assert.Equal(10, PlayerInfomation.Instance.Friendship);
+			// The player's own switch, off by the panel's checkbox and the popup's OK.
+			Program.Handle("send SmallSize/SmallOkButton OnClick");
+			Program.Handle("send GiftSwitchCheckbox OnClick");
+			world.RunUntil(() => false, 0.2);
+			Program.Handle("send SmallSize/SmallOkButton OnClick");
+			Assert.True(world.RunUntil(() => { lock (world.Players.Sync) return world.Players.Find("FB_1000").OtherValue("GiftRecvSwitch") == "0"; }, 5), "the switch did not go off");
 		}
 	}
 }

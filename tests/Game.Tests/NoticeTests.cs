@@ -2,38 +2,40 @@ extern alias server;
 using System;
 using Xunit;
 
-// Notices job: the login's notice (Data/Server.txt of the servers stand-in) shows in the lobby;
-// its skip toggle and confirm button close it and skip the notices for the day, so the next start
-// of the game the same day does not show it.
+// Notices job: the login's notice (Data/Notices.txt of the servers stand-in) and the events'
+// notice (Data/Events.txt) show in the lobby; the notice's skip checkbox and confirm button close
+// it and skip it for the day, so the next start of the game the same day does not show it, and a
+// returning player then sees last week's ranking.
 [Collection("Engine")]
 public class NoticeTests
 {
 	[Fact]
-	public void NoticeShowsAndAfterSkippingDoesNotShowAgain()
+	public void SkippedNoticeDoesNotShowAgainAtTheNextStart()
 	{
 		using (GameWorld world = new GameWorld())
 		{
 			ShopTests.SignIn(world, 1000, 0);
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.MainUI.NoticeUI.GameObjectActivity, 5), "no notice in the lobby");
-			NoticeUI noticeUI = GameManager.Instance.MainUI.NoticeUI;
-			Assert.Equal("Welcome", noticeUI.NoticeTitleLabel.text);
-			Assert.Equal("Servers are open.", noticeUI.MainNoticeLabel.text);
+			string screen = Views.Screen();
+			Assert.Contains("NoticeUI] label NoticeTitleLabel: Welcome", screen);
+			Assert.Contains("NoticeUI] label MainNoticeLabel: Servers are open.", screen);
 
-			noticeUI.OnEventNoticeSkip();
-			noticeUI.ShowNoticeContents();
-			Assert.False(noticeUI.GameObjectActivity, "the notice did not close");
+			Program.Handle("send NoticeUI/SkipCheckbox OnClick");
+			Program.Handle("send NoticeUI/ConfirmButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("EventNoticeUI] label NoticeTitleLabel: Daily bonus"), 5), "no event notice");
 			Assert.NotEqual(0UL, PlayerInfomation.Instance.SkipNoticeAlarm);
+			Program.Handle("send EventNoticeUI/ConfirmButton OnClick");
 			Assert.True(world.RunUntil(() => GameManager.Instance.MainUI.bMainUIResetProcessComplete, 5), "the lobby's start did not finish");
 
-			// The next start: after the notices, a returning player gets last week's ranking.
+			// The next start: the event notice, not skipped, then last week's ranking.
 			world.Restart();
-			MainUI mainUI = null;
-			Assert.True(world.RunUntil(() => NextStart.InLobby() && (mainUI = GameManager.Instance.MainUI).NoticeUI != null
-				&& (mainUI.NoticeUI.GameObjectActivity || mainUI.WeeklyRewardUI.gameObject.activeSelf), 20), "not back in the lobby");
-			Assert.False(mainUI.NoticeUI.GameObjectActivity, "the skipped notice showed again");
-			Assert.Equal(1, DataTable.Instance.m_NoticeData.Count);
-			mainUI.WeeklyRewardUI.Hide();
-			Assert.True(world.RunUntil(() => mainUI.bMainUIResetProcessComplete, 5), "the lobby's start did not finish");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("EventNoticeUI] label NoticeTitleLabel: Daily bonus"), 20), "no event notice at the next start");
+			Assert.DoesNotContain("NoticeUI] label NoticeTitleLabel: Welcome", Views.Screen());
+			Program.Handle("send EventNoticeUI/ConfirmButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("WeeklyRewardUI] label MyrankLabel"), 5), "no last week's ranking");
+			Program.Handle("send WeeklyRewardUI/CloseButton OnClick");
+			Assert.True(world.RunUntil(() => GameManager.Instance.MainUI.bMainUIResetProcessComplete, 5), "the lobby's start did not finish");
+			Assert.NotEqual("0", ShopTests.Record(world).OtherValue("LastWeekRankConfirm"));
 		}
 	}
 }

@@ -2,39 +2,38 @@ extern alias server;
 using System;
 using Xunit;
 
-// Rankings job: the global ranking asked for as the game mode screen's ranking button asks for it
-// (SetGlobalRankList(1, 100)), against the servers stand-in, where every registered player ranks
-// by top score.
+// Rankings job: the game mode screen's ranking buttons open the global ranking (every registered
+// player by top score: the servers stand-in's Goose and Iceman of Data/Platform.txt, and the
+// player) and the league ranking, whose reward button lists the league's rewards.
 [Collection("Engine")]
 public class RankingTests
 {
 	[Fact]
-	public void GlobalRankListArrivesWithThePlayerInIt()
+	public void GlobalAndLeagueRankingsAndTheLeagueRewards()
 	{
 		using (GameWorld world = new GameWorld())
 		{
-			lock (world.Players.Sync)
-			{
-				server::GameServer.PlayerRecord other = world.Players.Register("FB_2002", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
-				other.Nickname = "Iceman";
-				other.SetOther("TopScore", 5000);
-			}
 			ShopTests.SignIn(world, 1000, 0, record => record.SetOther("TopScore", 1200));
-			DataTable.Instance.m_GlobalRankList.Clear();
+			Program.Handle("send MenuUI PushMultiplayerButton");
+			Program.Handle("send GameMode_ConsecutiveVictoriesBattle/RankingButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("GlobalRankViewItem(Clone)] label UserNickNameLabel: Iceman"), 5), "no global ranking");
+			string screen = Views.Screen();
+			Assert.Contains("GlobalRankViewItem(Clone)] label ScoreLabel: 5,000", screen);
+			Assert.Contains("GlobalRankViewItem(Clone)] label ScoreLabel: 1,200", screen);
+			// The player's own row.
+			Assert.Contains("GlobalRankUI/GlobalRankListItem] label UserNickNameLabel: Maverick", screen);
+			Assert.Contains("GlobalRankUI/GlobalRankListItem] label RankLabel: 2", screen);
 
-			ServerManager.Instance.SetGlobalRankList(1, 100);
-
-			// The reply's handler (on the web client's thread) fills the list, then the player's rank.
-			Assert.True(world.RunUntil(() => DataTable.Instance.m_GlobalRankList.Count == 2 && !string.IsNullOrEmpty(PlayerInfomation.Instance.GlobalRank), 5), "no global ranking");
-			FriendData first = DataTable.Instance.m_GlobalRankList[0];
-			FriendData mine = DataTable.Instance.m_GlobalRankList[1];
-			Assert.Equal("Iceman", first.UserNickname);
-			Assert.Equal(1, first.GRank);
-			Assert.Equal("Maverick", mine.UserNickname);
-			Assert.Equal(GameWorld.DeviceUid, mine.UID);
-			Assert.Equal(2, mine.GRank);
-			Assert.Equal(1200, mine.GScore);
-			Assert.Equal("2", PlayerInfomation.Instance.GlobalRank);
+			Program.Handle("send MenuUI PushMultiplayerButton");
+			Program.Handle("send GameMode_RegularLeagueBattle/RankingButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("LeagueRankUI/LeagueRankGrid/GlobalRankViewItem(Clone)] label UserNickNameLabel: Maverick"), 5), "no league ranking");
+			Program.Handle("send LeagueRankUI/RewardButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("checkbox Tab_Ace"), 5), "no league rewards");
+			world.RunUntil(() => false, 0.2);
+			Program.Handle("send Tab_Ace OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("LeagueRewardUI_Ace(Clone)] label TitleLabel: 2~10"), 5), "no rank rewards");
+			Program.Handle("send Tab_Join OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("LeagueRewardUI_Join(Clone)]"), 5), "no participation rewards");
 		}
 	}
 }
