@@ -22,6 +22,34 @@ public class LobbySocialUI : MonoBehaviour
 
 	bool bPanelOpen = false;
 
+	// The ranking's and the sent list's replies come on the web client's thread: the rows follow
+	// them on the next Update.
+	RankUserInfo m_MyInfo;
+	bool bRankListChanged = false;
+	bool bSentListChanged = false;
+
+	void Update()
+	{
+		if (bRankListChanged)
+		{
+			bRankListChanged = false;
+			if (PlayerRankListViewItem)
+			{
+				PlayerRankListViewItem.SetUserInfo(m_MyInfo);
+			}
+			StopAllCoroutines();
+			StartCoroutine(AddRankListItem());
+		}
+		if (bSentListChanged)
+		{
+			bSentListChanged = false;
+			foreach (RankListViewItem item in m_RankListItems)
+			{
+				ApplySentTime(item);
+			}
+		}
+	}
+
 	public void Show()
 	{
 		gameObject.SetActive(true);
@@ -67,10 +95,7 @@ public class LobbySocialUI : MonoBehaviour
 	public void SetSentList(Dictionary<string, long> sentList)
 	{
 		m_SentList = sentList;
-		foreach (RankListViewItem item in m_RankListItems)
-		{
-			ApplySentTime(item);
-		}
+		bSentListChanged = true;
 	}
 
 	void ApplySentTime(RankListViewItem item)
@@ -137,16 +162,8 @@ public class LobbySocialUI : MonoBehaviour
 			rankList[i].Rank = i + 1;
 		}
 
-		if (PlayerRankListViewItem)
-		{
-			PlayerRankListViewItem.SetUserInfo(myInfo);
-		}
-
-		StopAllCoroutines();
-		if (gameObject.activeInHierarchy)
-		{
-			StartCoroutine(AddRankListItem());
-		}
+		m_MyInfo = myInfo;
+		bRankListChanged = true;
 	}
 
 	IEnumerator AddRankListItem()
@@ -156,7 +173,7 @@ public class LobbySocialUI : MonoBehaviour
 		{
 			yield break;
 		}
-		foreach (RankUserInfo info in GameManager.Instance.m_RankListViewItemList)
+		foreach (RankUserInfo info in new List<RankUserInfo>(GameManager.Instance.m_RankListViewItemList))
 		{
 			Object resource = Resources.Load("RankListViewItem");
 			if (resource == null)

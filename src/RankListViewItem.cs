@@ -16,9 +16,16 @@ public class RankListViewItem : ListViewItem
 	public RankUserInfo UserInfo;
 	// Seconds until a fuel gift can go again.
 	public float fSentTime = 0;
+	// The gift's reply comes on the web client's thread: the row follows it on the next Update.
+	bool bRefresh = false;
 
 	void Update()
 	{
+		if (bRefresh)
+		{
+			bRefresh = false;
+			Refresh();
+		}
 		if (fSentTime > 0)
 		{
 			fSentTime -= Time.deltaTime;
@@ -99,7 +106,7 @@ public class RankListViewItem : ListViewItem
 		{
 			UserInfo.SentDt = ServerManager.Instance.GetServerTime().AddSeconds(fSentTime);
 		}
-		Refresh();
+		bRefresh = true;
 		GameManager.Instance.MainUI.StartToastUIByServerManager(StringDictionary.GetString("연료를선물했습니다"));
 	}
 
@@ -108,7 +115,7 @@ public class RankListViewItem : ListViewItem
 	/// </summary>
 	public void sendFuelNotPossible(int nResult)
 	{
-		Refresh();
+		bRefresh = true;
 		GameManager.Instance.MainUI.StartSmallpopupUIByServerManager(string.Empty, StringDictionary.GetString(nResult), false);
 	}
 

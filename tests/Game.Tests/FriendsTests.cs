@@ -2,8 +2,8 @@ extern alias server;
 using System;
 using Xunit;
 
-// Friends job: the device signed in to the platform account Maverick (1000) of the servers
-// stand-in's Data/Platform.txt, whose friends Goose and Iceman play; the lobby's friends panel
+// Friends job: the device signed in to the platform account Rooster (1000) of the servers
+// stand-in's Data/Platform.txt, whose friends Hangman and Phoenix play; the lobby's friends panel
 // lists them, a fuel gift goes from a friend's rank row (its send button, the popup's OK), the
 // platform answers that the message went, and the gift reaches the friend's mailbox.
 [Collection("Engine")]
@@ -19,7 +19,7 @@ public class FriendsTests : IDisposable
 		Assert.True(world.RunUntil(() => UnityEngine.GameObject.Find("EventNoticeUI") != null, 5), "no event notice");
 		Program.Handle("send EventNoticeUI/ConfirmButton OnClick");
 		Program.Handle("send LobbySocialUI/OpenButton OnClick");
-		Assert.True(world.RunUntil(() => Views.Screen().Contains("NickNameLabel: Iceman"), 5), "no friends' rows");
+		Assert.True(world.RunUntil(() => Views.Screen().Contains("NickNameLabel: Phoenix"), 5), "no friends' rows");
 		// The rows of the lobby's ranking may still be made again from the panel's.
 		world.RunUntil(() => false, 0.5);
 	}
@@ -42,10 +42,10 @@ public class FriendsTests : IDisposable
 		{
 			OpenFriendsPanel(world);
 			string screen = Views.Screen();
-			Assert.Contains("RankListViewItem(Clone)] label NickNameLabel: Goose", screen);
+			Assert.Contains("RankListViewItem(Clone)] label NickNameLabel: Hangman", screen);
 			Assert.Contains("RankListViewItem(Clone)] label ScoreLabel: 5,000", screen);
 
-			// The first row is Goose's (the best score).
+			// The first row is Hangman's (the best score).
 			Program.Handle("send RankListViewItem(Clone)/SendFuelButton OnClick");
 			Assert.True(world.RunUntil(() => Views.Screen().Contains("PopupUI] button SmallOkButton"), 2), "no gift popup");
 			Program.Handle("send SmallSize/SmallOkButton OnClick");

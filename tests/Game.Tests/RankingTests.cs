@@ -3,7 +3,7 @@ using System;
 using Xunit;
 
 // Rankings job: the game mode screen's ranking buttons open the global ranking (every registered
-// player by top score: the servers stand-in's Goose and Iceman of Data/Platform.txt, and the
+// player by top score: the servers stand-in's Hangman and Phoenix of Data/Platform.txt, and the
 // player) and the league ranking, whose reward button lists the league's rewards.
 [Collection("Engine")]
 public class RankingTests
@@ -16,7 +16,7 @@ public class RankingTests
 			ShopTests.SignIn(world, 1000, 0, record => record.SetOther("TopScore", 1200));
 			Program.Handle("send MenuUI PushMultiplayerButton");
 			Program.Handle("send GameMode_ConsecutiveVictoriesBattle/RankingButton OnClick");
-			Assert.True(world.RunUntil(() => Views.Screen().Contains("GlobalRankViewItem(Clone)] label UserNickNameLabel: Iceman"), 5), "no global ranking");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("GlobalRankViewItem(Clone)] label UserNickNameLabel: Phoenix"), 5), "no global ranking");
 			string screen = Views.Screen();
 			Assert.Contains("GlobalRankViewItem(Clone)] label ScoreLabel: 5,000", screen);
 			Assert.Contains("GlobalRankViewItem(Clone)] label ScoreLabel: 1,200", screen);
