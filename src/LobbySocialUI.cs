@@ -22,6 +22,34 @@ public class LobbySocialUI : MonoBehaviour
 
 	bool bPanelOpen = false;
 
+	// The ranking's and the sent list's replies come on the web client's thread: the rows follow
+	// them on the next Update.
+	RankUserInfo m_MyInfo;
+	bool bRankListChanged = false;
+	bool bSentListChanged = false;
+
+	void Update()
+	{
+		if (bRankListChanged)
+		{
+			bRankListChanged = false;
+			if (PlayerRankListViewItem)
+			{
+				PlayerRankListViewItem.SetUserInfo(m_MyInfo);
+			}
+			StopAllCoroutines();
+			StartCoroutine(AddRankListItem());
+		}
+		if (bSentListChanged)
+		{
+			bSentListChanged = false;
+			foreach (RankListViewItem item in m_RankListItems)
+			{
+				ApplySentTime(item);
+			}
+		}
+	}
+
 	public void Show()
 	{
 		gameObject.SetActive(true);
@@ -46,6 +74,8 @@ public class LobbySocialUI : MonoBehaviour
 		{
 			SocialPanel.SetActive(true);
 		}
+		// The friends of the platform's list may have come in since the lobby asked.
+		ServerManager.Instance.RefreshRankList(false);
 		BackButtonManager.Register(29, GameManager.Instance.MainUI.LobbyUI);
 	}
 
@@ -65,10 +95,7 @@ public class LobbySocialUI : MonoBehaviour
 	public void SetSentList(Dictionary<string, long> sentList)
 	{
 		m_SentList = sentList;
-		foreach (RankListViewItem item in m_RankListItems)
-		{
-			ApplySentTime(item);
-		}
+		bSentListChanged = true;
 	}
 
 	void ApplySentTime(RankListViewItem item)
@@ -112,6 +139,11 @@ public class LobbySocialUI : MonoBehaviour
 		foreach (KeyValuePair<string, FriendData> pair in DataTable.Instance.m_FriendsData)
 		{
 			FriendData friend = pair.Value;
+			// The server's ranking holds the player too.
+			if (friend.UserUniqueID == myInfo.UserUniqueID)
+			{
+				continue;
+			}
 			RankUserInfo info = new RankUserInfo();
 			info.UserUniqueID = friend.UserUniqueID;
 			info.UserNickName = friend.UserNickname;
@@ -130,16 +162,8 @@ public class LobbySocialUI : MonoBehaviour
 			rankList[i].Rank = i + 1;
 		}
 
-		if (PlayerRankListViewItem)
-		{
-			PlayerRankListViewItem.SetUserInfo(myInfo);
-		}
-
-		StopAllCoroutines();
-		if (gameObject.activeInHierarchy)
-		{
-			StartCoroutine(AddRankListItem());
-		}
+		m_MyInfo = myInfo;
+		bRankListChanged = true;
 	}
 
 	IEnumerator AddRankListItem()
@@ -149,7 +173,7 @@ public class LobbySocialUI : MonoBehaviour
 		{
 			yield break;
 		}
-		foreach (RankUserInfo info in GameManager.Instance.m_RankListViewItemList)
+		foreach (RankUserInfo info in new List<RankUserInfo>(GameManager.Instance.m_RankListViewItemList))
 		{
 			Object resource = Resources.Load("RankListViewItem");
 			if (resource == null)
@@ -206,6 +230,11 @@ public class LobbySocialUI : MonoBehaviour
 	void PushOpenButton()
 	{
 		OpenPanel();
+	}
+
+	void PushInviteButton()
+	{
+		GameManager.Instance.MainUI.InvitationUI.Show();
 	}
 
 	void PushCloseButton()
