@@ -10,7 +10,7 @@ using UnityEngine;
 // component is a blank child object with that component. A screen or manager is one shared object of its
 // type (screens start hidden), so the references between them meet; a widget or engine
 // component is a child of its own per field.
-// A field whose type the code makes from the prefab of its name stays unset.
+// A screen of MainUI's that it makes from the prefab of its name stays unset.
 // A prefab's builder puts its scripts on the prefab's root, and leaves the references to the
 // scene's managers and screens unset, as a prefab file can't hold them.
 public sealed class SceneBuilder
@@ -69,8 +69,8 @@ public sealed class SceneBuilder
 			object value = field.GetValue(owner);
 			if (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null)
 				continue;
-			// What the code makes from its prefab (a popup, a list row) is not in the scene.
-			if (prefab == null && typeof(MonoBehaviour).IsAssignableFrom(type) && Resources.Load(type.Name) is GameObject made && made.GetComponent(type) != null)
+			// The screens that MainUI makes from their prefab are not in the scene.
+			if (owner is MainUI && Resources.Load(type.Name) is GameObject made && made.GetComponent(type) != null)
 				continue;
 			if (type == typeof(string))
 				field.SetValue(owner, string.Empty);

@@ -13,6 +13,7 @@ public class FriendsTests : IDisposable
 	static void OpenFriendsPanel(GameWorld world)
 	{
 		Environment.SetEnvironmentVariable("GAME_PLATFORM_ID", "1000");
+		ShopTests.Register(world, "FB_1000");
 		world.Start();
 		Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.MainUI.NoticeUI.GameObjectActivity), "no notice in the lobby");
 		Program.Handle("send NoticeUI/ConfirmButton OnClick");

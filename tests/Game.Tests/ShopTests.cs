@@ -26,13 +26,13 @@ public class ShopTests
 		world.RunUntil(() => false, 1);
 	}
 
-	/// <summary>Registers the device's player as one past the sign-in's screens: named Maverick, the
+	/// <summary>Registers the device's player (or uid's) as one past the sign-in's screens: named Maverick, the
 	/// terms read, a pilot chosen (with its card) and the tutorial done.</summary>
-	public static server::GameServer.PlayerRecord Register(GameWorld world)
+	public static server::GameServer.PlayerRecord Register(GameWorld world, string uid = null)
 	{
 		lock (world.Players.Sync)
 		{
-			server::GameServer.PlayerRecord record = world.Players.Register(GameWorld.DeviceUid, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+			server::GameServer.PlayerRecord record = world.Players.Register(uid ?? GameWorld.DeviceUid, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 			foreach (string field in new[] { "Nickname:Maverick", "TosRead:1", "TutorialFlag:1", "EquipPilot:3000100", "EquipPCard:3500100", "Inven:Item_3000100_1", "Inven:PCard_3500100_0" })
 				record.ApplyField(field.Remove(field.IndexOf(':')), field.Substring(field.IndexOf(':') + 1), record.RegTime);
 			return record;
