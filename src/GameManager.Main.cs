@@ -445,6 +445,9 @@ public partial class GameManager : GameEventDelegate
 	public int MissionGoldGain = 0;
 	public int MissionExpGain = 0;
 	public int TutorialGoldGain = 0;
+	// The player's gold and experience as the game end went to the web server.
+	private int GameEndMoney = 0;
+	private int GameEndExp = 0;
 	public string BattleRank = string.Empty;
 	public int BattleRankScore = 0;
 	public int LevelScore = 0;
@@ -556,6 +559,24 @@ public partial class GameManager : GameEventDelegate
 				NetworkManager.RequestRandomBattleCancel();
 			}
 			AlternativeNPCBattle();
+		}
+
+		// The matching screen counts down from the opponent's arrival. The NPC in an opponent's
+		// place gets ready after its wait; with both ready the aircraft move out, as the server's
+		// battle start has them do in a battle of two.
+		if (ReadyCountdownStarted && IsAlternativeNPCGamemode && !IsPlayingMovingScene && !IsPlayingBattleScene && MainUI != null && MainUI.CurrentActiveUI == "MatchingUI")
+		{
+			ReadyCountdownTime -= Time.deltaTime;
+			MainUI.MatchingUI.SetCountdown((int)Mathf.Ceil(ReadyCountdownTime));
+			if (!IsAlternativeNPCReady && 10.0f - ReadyCountdownTime > MainUI.MatchingUI.IsAlternativeNPCWaitTime)
+			{
+				IsAlternativeNPCReady = true;
+				OnEnemyReadyCompleteForBattle();
+			}
+			if (IsAlternativeNPCReady && IsPlayerReadyForBattle)
+			{
+				StartMovingScene();
+			}
 		}
 
 		UpdateMovingScene();
@@ -1369,6 +1390,12 @@ public partial class GameManager : GameEventDelegate
 
 		BattleRank = CalcBattleRank(isPlayerWin, playerHP, playerMaxHP, turretAccuracy);
 
+		// The battle's mission pays its reward with the game end.
+		MissionGoldGain = (BattleUI && BattleUI.MissionUI) ? BattleUI.MissionUI.GetMissionGoldReward(IsBossNPCBattle) : 0;
+		MissionExpGain = (BattleUI && BattleUI.MissionUI) ? BattleUI.MissionUI.GetMissionExpReward(IsBossNPCBattle) : 0;
+		GameEndMoney = PlayerInfomation.Instance.Money;
+		GameEndExp = PlayerInfomation.Instance.Exp;
+
 		Invenitem turretItem = PlayerInfomation.Instance.Inven.ContainsKey(PlayerInfomation.Instance.EquipTurret) ? PlayerInfomation.Instance.Inven[PlayerInfomation.Instance.EquipTurret] : null;
 		Invenitem fighterItem = PlayerInfomation.Instance.Inven.ContainsKey(PlayerInfomation.Instance.EquipAircraft) ? PlayerInfomation.Instance.Inven[PlayerInfomation.Instance.EquipAircraft] : null;
 
@@ -1379,7 +1406,7 @@ public partial class GameManager : GameEventDelegate
 			EnemyUserNickName == null ? string.Empty : EnemyUserNickName,
 			IsSingleGameMode ? CurrentNpcID.ToString() : "0",
 			isPlayerWin ? "1" : "0",
-			"0", "0", "0",
+			"0", MissionGoldGain.ToString(), MissionExpGain.ToString(),
 			((int)BattleElapsedTime).ToString(),
 			(int)PlayerInfomation.Instance.UserGearCoast, MatchingGearCoast,
 			turretDamage, turretAccuracy, 0, EnemyDamagedTrunkByBulletCount, EnemyDamagedWingsByBulletCount,
@@ -1409,6 +1436,16 @@ public partial class GameManager : GameEventDelegate
 	/// </summary>
 	public void ShowBattleResultByServerManager()
 	{
+		// The reply's player record holds what the game end added: the battle's part is the rest
+		// beside the mission's reward. Experience past a level-up counts the levels' requirements.
+		int expBefore = GameEndExp;
+		for (int level = TempPlayerInfomation.Level; level < PlayerInfomation.Instance.Level && DataTable.Instance.m_mapGunman.ContainsKey(level); level++)
+		{
+			expBefore -= DataTable.Instance.m_mapGunman[level].XpRequired;
+		}
+		GoldGain = PlayerInfomation.Instance.Money - GameEndMoney - MissionGoldGain;
+		ExpGain = PlayerInfomation.Instance.Exp - expBefore - MissionExpGain;
+
 		if (BattleUI == null)
 		{
 			return;

@@ -6,7 +6,8 @@
 // a win the gold and medals of the player's level (the item table's GunMan rows, GReward and
 // MReward), a loss the setting BattleLoseGold, each the experience of the settings BattleWinExp or
 // BattleLoseExp, with the level going up as the GunMan rows' XpRequired is reached. A win streak
-// that reaches a VICTORY row of the reward table gives that row's first reward.
+// that reaches a VICTORY row of the reward table gives that row's first reward. The battle's
+// mission reward that the client tells ("fgd", "fep") is given whatever the battle.
 // A mission stage ("MS") has its own parts, MissionGameStart and MissionGameEnd, which the missions'
 // file may give; without them the common answer is all it gets.
 using System;
@@ -113,6 +114,10 @@ namespace GameServer
 						GainExp(record, data.SettingInt("BattleLoseExp"));
 					}
 				}
+
+				// The battle's mission reward, as the client tells it ("fgd" gold, "fep" experience).
+				record.Gold += request.Int("fgd");
+				GainExp(record, request.Int("fep"));
 
 				reply.Add("pinf", record.PlayerInfo());
 				AddFuelTimes(reply, record);

@@ -1,5 +1,6 @@
 // The engine stand-in's runtime, driven by the host (not an engine type): the scenes the host
-// registers, the objects alive in the scene, and one frame of the engine's loop: Start, Update,
+// registers, the objects alive in the scene, and one frame of the engine's loop: Start, FixedUpdate
+// and the triggers of colliders that meet, Update,
 // Invoke timers, coroutines, LateUpdate, OnGUI, end-of-frame coroutines, the destroys of the frame,
 // a pending level load, then time moves on by the fixed step. A script callback that throws is
 // logged and the frame goes on. Messages are found by name through reflection, private ones
@@ -254,6 +255,13 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in s_Behaviours.ToArray())
 				{
 					if (mb.m_Started && IsRunning(mb))
+						CallMessage(mb, "FixedUpdate", null, false);
+				}
+				RunTriggers();
+
+				foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+				{
+					if (mb.m_Started && IsRunning(mb))
 						CallMessage(mb, "Update", null, false);
 				}
 
@@ -327,6 +335,7 @@ namespace UnityEngine
 					c.m_Destroyed = true;
 			}
 			s_Objects.Clear();
+			s_Touching.Clear();
 			s_Behaviours.Clear();
 			s_Coroutines.Clear();
 			s_Invokes.Clear();
@@ -386,6 +395,92 @@ namespace UnityEngine
 		static bool IsRunning(MonoBehaviour mb)
 		{
 			return !mb.m_Destroyed && mb.m_OnEnableCalled;
+		}
+
+		// ---- triggers ----
+
+		// The colliders touching a body's collider in the last frame.
+		static readonly HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+
+		// One physics step after FixedUpdate: a collider of a body (an object with a Rigidbody)
+		// and another collider touch when a sphere round one meets the other's box or sphere;
+		// as they begin and stop touching, OnTriggerEnter and OnTriggerExit go to the scripts of
+		// both objects, each given the other's collider.
+		static void RunTriggers()
+		{
+			List<Collider> colliders = new List<Collider>();
+			foreach (GameObject go in s_Objects.ToArray())
+			{
+				if (!go.m_Destroyed && go.activeInHierarchy)
+					foreach (Component c in go.m_Components)
+						if (c is Collider && ((Collider)c).enabled && (c is BoxCollider || c is CapsuleCollider))
+							colliders.Add((Collider)c);
+			}
+			HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+			foreach (Collider body in colliders)
+			{
+				if (body.GetComponent<Rigidbody>() == null)
+					continue;
+				foreach (Collider other in colliders)
+				{
+					if (other.gameObject == body.gameObject || (other.GetComponent<Rigidbody>() != null && touching.Contains((other, body))) || !Touch(body, other))
+						continue;
+					touching.Add((body, other));
+					if (!s_Touching.Contains((body, other)) && !s_Touching.Contains((other, body)))
+						SendTrigger("OnTriggerEnter", body, other);
+				}
+			}
+			foreach ((Collider, Collider) pair in s_Touching)
+			{
+				if (!touching.Contains(pair) && !touching.Contains((pair.Item2, pair.Item1)) && !pair.Item1.m_Destroyed && !pair.Item2.m_Destroyed)
+					SendTrigger("OnTriggerExit", pair.Item1, pair.Item2);
+			}
+			s_Touching.Clear();
+			s_Touching.UnionWith(touching);
+		}
+
+		static void SendTrigger(string name, Collider a, Collider b)
+		{
+			foreach (Component c in a.gameObject.m_Components.ToArray())
+				if (c is MonoBehaviour && IsRunning((MonoBehaviour)c))
+					CallMessage((MonoBehaviour)c, name, b, true);
+			foreach (Component c in b.gameObject.m_Components.ToArray())
+				if (c is MonoBehaviour && IsRunning((MonoBehaviour)c))
+					CallMessage((MonoBehaviour)c, name, a, true);
+		}
+
+		static bool Touch(Collider a, Collider b)
+		{
+			if (b is BoxCollider)
+				return InBox((BoxCollider)b, a);
+			if (a is BoxCollider)
+				return InBox((BoxCollider)a, b);
+			return (Centre(a) - Centre(b)).magnitude <= Radius(a) + Radius(b);
+		}
+
+		// A sphere round collider (its centre, its size in the world) meets the box.
+		static bool InBox(BoxCollider box, Collider collider)
+		{
+			Vector3 scale = box.transform.lossyScale;
+			Vector3 local = box.transform.InverseTransformPoint(Centre(collider)) - box.center;
+			Vector3 r = Radius(collider) * new Vector3(1f / Mathf.Max(Mathf.Abs(scale.x), 1e-4f), 1f / Mathf.Max(Mathf.Abs(scale.y), 1e-4f), 1f / Mathf.Max(Mathf.Abs(scale.z), 1e-4f));
+			return Mathf.Abs(local.x) <= box.size.x * 0.5f + r.x && Mathf.Abs(local.y) <= box.size.y * 0.5f + r.y && Mathf.Abs(local.z) <= box.size.z * 0.5f + r.z;
+		}
+
+		static Vector3 Centre(Collider collider)
+		{
+			Vector3 centre = collider is BoxCollider ? ((BoxCollider)collider).center : ((CapsuleCollider)collider).center;
+			return collider.transform.TransformPoint(centre);
+		}
+
+		static float Radius(Collider collider)
+		{
+			Vector3 scale = collider.transform.lossyScale;
+			float size = Mathf.Max(Mathf.Abs(scale.x), Mathf.Max(Mathf.Abs(scale.y), Mathf.Abs(scale.z)));
+			if (collider is BoxCollider)
+				return size * 0.5f * ((BoxCollider)collider).size.magnitude;
+			CapsuleCollider capsule = (CapsuleCollider)collider;
+			return size * Mathf.Max(capsule.radius, capsule.height * 0.5f);
 		}
 
 		// ---- objects ----

@@ -2,48 +2,76 @@ extern alias server;
 using UnityEngine;
 using Xunit;
 
-// Battle job: a random battle of two paired games, from the ready buttons through the start to the
-// result that the P2P server sends each side, and the game end that the game then reports to the
-// web server. The second game is the Peer (see MatchingTests). The battle scene's prefabs (the
-// battle screen, aircraft, weapons, effects) are not here: the scene stops where they are missing,
-// so the aircraft's and the damage handler's calls are made here as they would make them.
+// Battle job: from the lobby's buttons through the matching screen's ready button into the battle
+// screen and the aircraft, turret, bullets and missiles that the host's views hold. The player
+// fires by taps on the screen and the missile button, the opponent as the game has it; the battle
+// ends with an aircraft shot down, and its result screen shows what the game end gave.
 [Collection("Engine")]
 public class BattleTests
 {
+	/// <summary>The random battle from the lobby, ready at the matching screen: the battle begins.</summary>
+	internal static void StartBattle(GameWorld world)
+	{
+		Program.Handle("send MenuUI/MultiplayerButton OnClick");
+		Program.Handle("send GameMode_ConsecutiveVictoriesBattle/BattleButton OnClick");
+		// The opponent shown, the matching screen counts down.
+		Assert.True(world.RunUntil(() => GameManager.Instance.ReadyCountdownStarted, 30), "no opponent");
+		Program.Handle("send MatchingUI/ReadyForBattleButton OnClick");
+		Assert.True(world.RunUntil(() => GameManager.Instance.IsPlayingBattleScene && GameManager.Instance.BattleElapsedTime > 0, 30), "no battle");
+	}
+
+	/// <summary>
+	/// Fights on until the battle's result is shown: a tap on the screen every other frame (the
+	/// machine gun's trigger) and the missile button (it takes the tap once the lock-on is charged).
+	/// </summary>
+	internal static bool Fight(GameWorld world, System.Func<bool> alsoDo = null)
+	{
+		int frame = 0;
+		return world.RunUntil(() =>
+		{
+			if (++frame % 2 == 0)
+				Program.Handle("key Fire1");
+			if (GameObject.Find("BattleUI/DefaultMissileButtonUI") != null)
+				Program.Handle("send BattleUI/DefaultMissileButtonUI OnClick");
+			if (alsoDo != null)
+				alsoDo();
+			return GameManager.Instance.BattleUI != null && GameManager.Instance.BattleUI.IsShowBattleResult;
+		}, 180);
+	}
+
 	[Fact]
-	public void BothSidesGetTheOutcomeAndTheWinIsRecorded()
+	public void NpcBattleIsWonOnItsResultScreenAndLeftForTheLobby()
 	{
 		using (GameWorld world = new GameWorld())
-		using (Peer peer = new Peer(world, "PEER_ICEMAN", "Iceman", 3))
 		{
 			ShopTests.SignIn(world, 1000, 0);
-			Assert.True(world.RunUntil(() => { peer.FrameMove(); return peer.LoggedOn; }, 10), "peer not logged on");
-			peer.RegisterRandomBattle();
-			MatchingTests.StartRandomBattle();
-			Assert.True(world.RunUntil(() => { peer.FrameMove(); return GameManager.Instance.IsGameStart && peer.CompleteUserInfo; }, 10), "not paired");
+			StartBattle(world);
+			Assert.True(GameManager.Instance.IsAlternativeNPCGamemode);
+			AirCraft enemy = GameManager.Instance.EnemyAircraftScript;
+			int enemyMaxHP = enemy.AirCraftMaxHP;
 
-			// The ready buttons of both matching screens; then each sends its battle information
-			// and the server starts the battle on both sides.
-			GameManager.Instance.MainUI.MatchingUI.SendMessage("GameControlUI_ReadyButton");
-			Assert.True(world.RunUntil(() => { peer.FrameMove(); return peer.PartnerReady; }, 10), "partner ready not told");
-			peer.ReadyForBattle();
-			Assert.True(world.RunUntil(() => { peer.FrameMove(); return peer.BattleStarted && peer.BattleInfoIn
-				&& NetworkManager.Instance.NetworkMessage.Contains("OnNotifyBattleStart()"); }, 10), "no battle start");
-
-			// The game shoots the peer's aircraft down (AirCraft.DamageEffectProcess asks first):
-			// the game wins, the peer loses.
-			NetworkManager.Instance.RequestBattleResult(true, true, true);
-			Assert.True(world.RunUntil(() => { peer.FrameMove(); return peer.BattleResult >= 0
-				&& NetworkManager.Instance.NetworkMessage.Contains("OnNotifyBattleResult( 6 )"); }, 10), "no result");
-			Assert.Equal(7, peer.BattleResult);
-
-			// The peer's damage closes the game's battle (NetworkManager.OnNotifyDamageInfo): the game
-			// end goes to the web server, which counts the win.
-			GameManager.Instance.OnGameOver(true, true, true);
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.PVP_ConsecutiveVictory == 1, 10), "no game end");
+			Assert.True(Fight(world), "no result");
 			Assert.True(GameManager.Instance.IsPlayerWinOnBattle);
+			Assert.Equal(0, enemy.AirCraftHP);
+			Assert.Equal(enemyMaxHP, enemy.TurretACCDamage + enemy.MissileACCDamage);
+
+			// The gains appear after three seconds: what the game end added to the player.
+			BattleUI battle = GameManager.Instance.BattleUI;
+			Assert.True(world.RunUntil(() => battle.DisplyGainResultObject.activeSelf, 10), "no gains shown");
+			Assert.Equal(1000 + GameManager.Instance.GoldGain + GameManager.Instance.MissionGoldGain, PlayerInfomation.Instance.Money);
+			Assert.True(GameManager.Instance.GoldGain > 0);
+			string screen = Views.Screen();
+			Assert.Contains("label ResultTitleUI: Victory", screen);
+			Assert.Contains("label GoldLabelUI: " + string.Format("{0:n0}", GameManager.Instance.GoldGain), screen);
+			Assert.Contains("label XPLabelUI: " + string.Format("{0:n0}", GameManager.Instance.ExpGain), screen);
 			Assert.Equal("1", ShopTests.Record(world).OtherValue("TotalVictoryCount"));
-			Assert.Equal(1000 + 100, PlayerInfomation.Instance.Money);
+
+			// The final board, then its button back to the lobby.
+			Program.Handle("send ShowFinalResultButton OnClick");
+			Assert.True(world.RunUntil(() => battle.FinalOKButton.gameObject.activeInHierarchy && battle.FinalBattleResultUI.activeSelf, 10), "no final board");
+			Program.Handle("send BattleUI/FinalOKButton OnClick");
+			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.BattleUI == null, 10), "not back in the lobby");
+			Assert.False(GameManager.Instance.IsPlayingBattleScene);
 		}
 	}
 }

@@ -1,0 +1,181 @@
+// The battle job's views: the battle screen (BattleUI) and what it instantiates (the NPC list's
+// row, the damage label, the boss turret's HP bar), the aircraft of the "Fighter" bundle (AirCraft,
+// its guns and its missile launcher), the turrets of the "Weapon" bundle (Machinegun, its gun fires
+// and lock-on box), the bullets and missiles, the effects and skyboxes; in GameScene, the buttons
+// of the game mode list and of the matching screen. An aircraft, bullet or missile is a body (a
+// Rigidbody with its collider), tagged as the code tells the sides apart.
+using System;
+using System.Collections;
+using System.Reflection;
+using UnityEngine;
+
+public static partial class Views
+{
+	static partial void RegisterBattle()
+	{
+		Prefab("BattleUI", typeof(BattleUI), script =>
+		{
+			BattleUI battle = (BattleUI)script;
+			// The screen's own popups, which it holds beside MainUI's.
+			battle.ServerCommunicationUI = (CommunicationUI)Part(battle, typeof(CommunicationUI), "ServerCommunicationUI");
+			battle.BattlePopupUI = (PopupUI)Part(battle, typeof(PopupUI), "BattlePopupUI");
+			battle.RewardPopupUI = (RewardUI)Part(battle, typeof(RewardUI), "RewardPopupUI");
+			battle.ToastUI = (ToastUI)Part(battle, typeof(ToastUI), "ToastUI");
+			battle.PilotCardAniUI = (PilotCardAnimationPopUpUI)Part(battle, typeof(PilotCardAnimationPopUpUI), "PilotCardAniUI");
+			foreach (BattleUI.VicType type in Enum.GetValues(typeof(BattleUI.VicType)))
+				battle.FinalBattleResultVicLabelSet.Add(Fill(battle, new BattleUI.VicLabelSet { VicType = type }));
+			foreach (BattleUI.FinalResultType type in Enum.GetValues(typeof(BattleUI.FinalResultType)))
+				battle.FinalResultScoreList.Add(Fill(battle, new BattleUI.FinalResultScore { FinalResultType = type }));
+			foreach (FieldInfo field in typeof(BattleUI).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (field.FieldType.IsNested && field.FieldType.IsDefined(typeof(SerializableAttribute), false) && field.GetValue(battle) != null)
+					Fill(battle, field.GetValue(battle));
+			// The gauges' bars.
+			foreach (UISlider slider in battle.GetComponentsInChildren<UISlider>(true))
+				if (slider.foreground == null)
+					slider.foreground = Child(slider, "Foreground").AddComponent<UISprite>().transform;
+			// The missile buttons' target is the player's missile launcher, set as the battle starts.
+			Tap(battle.SpecialMissileButtonUI, battle.gameObject, "LaunchSpecialMissile");
+			Tap(battle.DefaultMissileButtonUI, battle.gameObject, "LaunchDefaultMissile");
+			Tap(battle.DodgeButtonUI, battle.gameObject, "OnDodgeButton");
+			Tap(battle.PauseButtonUI, battle.gameObject, "PauseInBattle");
+			Button(battle.BattelResultUI.transform, "ShowFinalResultButton", battle.gameObject, "PushShowFinalResultButon");
+			Tap(battle.FinalOKButton, battle.gameObject, "PushConfirmStageButton");
+			Tap(battle.RevengeButton, battle.gameObject, "RevengeBattleTry");
+			Tap(battle.ShopButton, battle.gameObject, "PushShopButtonButton");
+			Tap(battle.MissionStageButton, battle.gameObject, "PushMissionStageButton");
+			Tap(battle.StageResultConfirmButton, battle.gameObject, "PushConfirmStageButton");
+			Tap(battle.BossBattleConfirmBattle, battle.gameObject, "PushBossBattleConfirmBattle");
+			Tap(battle.BragButton, battle.gameObject, "PushBragButton");
+			Tap(battle.AcceptRevengeButton, battle.gameObject, "PushAcceptRevengeButton");
+			Tap(battle.DeniedRevengeButton, battle.gameObject, "PushDeniedRevengeButton");
+		});
+		Prefab("BattleFighterItem", typeof(BattleFighterItem));
+		Prefab("DamageLabel", typeof(UILabel));
+		Models(null, "EnemyTurretHPBarSet");
+
+		// The aircraft: the names the tables give, and the code's fallbacks.
+		foreach (string name in new[] { "fighter_01_a_player", "fighter_trainer_p", "fighter_falcon_p", "skin_desert_p" })
+			Prefab(name, typeof(AirCraft), script => Aircraft((AirCraft)script, "Player"));
+		foreach (string name in new[] { "fighter_01_a_enemy", "fighter_trainer", "fighter_falcon", "skin_desert" })
+			Prefab(name, typeof(AirCraft), script => Aircraft((AirCraft)script, "Enemy"));
+		// The player's turrets.
+		foreach (string name in new[] { "gun_01", "turret_mg_p", "turret_tc_p" })
+			Prefab(name, typeof(Machinegun), script => Turret((Machinegun)script, false));
+		foreach (string name in new[] { "PlayerBullet_LV001", "Bullet_LV001", "Bullet_LV001_profile" })
+			Prefab(name, typeof(BulletMove), script => Body(script, "Bullet", 0.5f));
+		foreach (string name in new[] { "EnemyBullet_LV001", "EnemyBullet_LV001_profile", "bullet_mg", "bullet_tc" })
+			Prefab(name, typeof(BulletMove), script => Body(script, "EnemyBullet", 0.5f));
+		foreach (string name in new[] { "PlayerMissile_01_a", "missile_rocket_p", "missile_homing_p" })
+			Prefab(name, typeof(MissileMove), script => Body(script, "Missile", 1f));
+		foreach (string name in new[] { "EnemyMissile_01_a", "missile_rocket", "missile_homing" })
+			Prefab(name, typeof(MissileMove), script => Body(script, "EnemyMissile", 1f));
+		Models(null, "aircraft_explosion", "missile_bomb", "missile_smoke", "FX_P_BirdHit_001", "missile_shield", "turret_shield",
+			"turret_damage_enchant", "missile_damage_enchant", "turret_cri_poss_enchant", "missile_cri_poss_enchant", "Booster_self",
+			"Booster_enemy", "oil_Hit_Enemy", "Black_Cloud", "Weapon_Cooling", "Weapon_Strength", "FX_P_BossFlame_001", "missile_Grade_01",
+			"missile_Grade_02", "Aircraft_Dodge", "Spark_base", "Spark_critical", "hit_mg", "hit_tc");
+		foreach (string name in new[] { "Bullet_Material_LV001", "Bullet_Material_LV002", "Bullet_Material_LV003", "Bullet_Material_LV004", "Bullet_Material_LV005", "Skybox_Day" })
+			Engine.RegisterResource(name, () => new Material((Shader)null) { name = name });
+		Art<Cubemap>("Skybox_Day_Diffuse", "Skybox_Day_Specular");
+	}
+
+	static partial void SceneBattle(SceneBuilder scene)
+	{
+		// The list items' widgets first.
+		scene.Wire();
+		foreach (GameModeListItem item in ((GameModeUI)scene.Get(typeof(GameModeUI))).GameModeList)
+			Tap(item.BattleButton, item.gameObject, "PushBattleButton");
+		MatchingUI matching = (MatchingUI)scene.Get(typeof(MatchingUI));
+		Tap(matching.ReadyForBattleButton, matching.gameObject, "GameControlUI_ReadyButton");
+		Tap(matching.RetreatForBattleButton, matching.gameObject, "RetreatButton");
+		Tap(matching.GoMainButton, matching.gameObject, "CloseSingle");
+		GameManager game = (GameManager)scene.Get(typeof(GameManager));
+		// The pool of bullets runs in the scene; one sky.
+		game.BulletManager.gameObject.SetActive(true);
+		GameManager.EnvironmentSetting sky = new GameManager.EnvironmentSetting();
+		sky.SkyboxMaterialName = "Skybox_Day";
+		sky.SkyboxDiffCubeMapName = "Skybox_Day_Diffuse";
+		sky.SkyboxSpecCubeMapName = "Skybox_Day_Specular";
+		game.EnvironmentSettings.Add(sky);
+	}
+
+	// A fighter: its body (16 deep, so a bullet's step does not pass it by), the guns its role
+	// fires (front as chaser, back as dodger) and its missile launcher.
+	static void Aircraft(AirCraft aircraft, string tag)
+	{
+		aircraft.gameObject.tag = tag;
+		BoxCollider body = aircraft.gameObject.AddComponent<BoxCollider>();
+		body.size = new Vector3(8f, 4f, 16f);
+		aircraft.gameObject.AddComponent<Rigidbody>();
+		foreach (GameObject gun in new[] { aircraft.FrontLeftGun, aircraft.FrontRightGun, aircraft.BackLeftGun, aircraft.BackRightGun })
+			Turret((Machinegun)Part(gun.transform, typeof(Machinegun), null), true);
+		aircraft.MissileLauncher.AddComponent<MissileLauncher>();
+		aircraft.HitEffect.AddComponent<ParticleSystem>();
+	}
+
+	// A turret: its left and right gun fires, each its own; the player's has its camera and its
+	// lock-on box reaching ahead.
+	static void Turret(Machinegun turret, bool enemy)
+	{
+		turret.LeftGunFire = (GunFire)Part(turret, typeof(GunFire), "LeftGunFire");
+		turret.RightGunFire = (GunFire)Part(turret, typeof(GunFire), "RightGunFire");
+		turret.LeftGunFire.IsEnemyGunFire = turret.RightGunFire.IsEnemyGunFire = enemy;
+		if (enemy)
+			return;
+		// The player's view: its camera holds the hit effect.
+		GameObject camera = Child(turret, "Camera");
+		camera.AddComponent<Camera>();
+		turret.HitEffect.transform.parent = camera.transform;
+		turret.HitEffect.AddComponent<ParticleSystem>();
+		((LockOnBox)Part(turret.LockOnBox.transform, typeof(LockOnBox), null)).LockOnAim.AddComponent<MeshRenderer>();
+		BoxCollider box = turret.LockOnBox.AddComponent<BoxCollider>();
+		box.center = new Vector3(0f, 0f, 50f);
+		box.size = new Vector3(4f, 4f, 100f);
+	}
+
+	// A bullet or missile: a body of the given radius, tagged for its side.
+	static void Body(Component script, string tag, float radius)
+	{
+		script.gameObject.tag = tag;
+		script.gameObject.AddComponent<CapsuleCollider>().radius = radius;
+		script.gameObject.AddComponent<Rigidbody>();
+	}
+
+	// A script of type on a child named name of owner (on owner's object itself if no name), its
+	// fields set up as a prefab's are.
+	static Component Part(Component owner, Type type, string name)
+	{
+		GameObject go = name == null ? owner.gameObject : Child(owner, name);
+		SceneBuilder builder = new SceneBuilder(go);
+		Component part = builder.Add(type);
+		builder.Wire();
+		return part;
+	}
+
+	// The widgets of a [Serializable] part of owner's script: each of its empty widget and object
+	// fields gets a child of owner, each empty entry of its arrays too.
+	static T Fill<T>(Component owner, T part)
+	{
+		foreach (FieldInfo field in part.GetType().GetFields())
+		{
+			Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+			if (!typeof(UnityEngine.Object).IsAssignableFrom(type))
+				continue;
+			if (field.FieldType.IsArray)
+			{
+				IList entries = (IList)field.GetValue(part);
+				for (int i = 0; entries != null && i < entries.Count; i++)
+					if (entries[i] == null)
+						entries[i] = Widget(owner, field.Name + i, type);
+			}
+			else if ((UnityEngine.Object)field.GetValue(part) == null)
+				field.SetValue(part, Widget(owner, field.Name, type));
+		}
+		return part;
+	}
+
+	static UnityEngine.Object Widget(Component owner, string name, Type type)
+	{
+		GameObject go = Child(owner, name);
+		return type == typeof(GameObject) ? (UnityEngine.Object)go : go.AddComponent(type);
+	}
+}
