@@ -1012,25 +1012,15 @@ public partial class ServerManager : MonoBehaviour
 
     /// <summary>
     /// Queues a form-encoded POST on the shared async client and returns true only when the upload
-    /// was started. While the client is busy or its last answer is due, the call is stored in the
-    /// HttpRequestAsync* fields and false is returned. Those fields hold one pending request, so a
-    /// second call made while busy overwrites the first.
+    /// was started. While the client is busy or its last answer is due, the call is kept in
+    /// HttpRequestAsyncPending, in turn after the ones kept before it, and false is returned.
     /// </summary>
     private bool HttpRequestAsync(int opc, string URL, string sPostMsg, bool IsShowCommunicationUI = false, bool IsgZip = false, int State = 99, int ItemIndex = 0, string UPgradestate = null)
     {
         //비동기 방식으로 데이터를 받을때 IOS크리티컬 섹션 보호차원
         if (WClientAsync.IsBusy || WClientAsync.IsAnswerDue)
         {
-            HttpRequestAsyncRetry = true;
-            HttpRequestAsyncopc = opc;
-            HttpRequestAsyncURL = URL;
-            HttpRequestAsyncsPostMsg = sPostMsg;
-            HttpRequestAsyncShowCommunication = IsShowCommunicationUI;
-            HttpRequestAsyncIsgZip = IsgZip;
-            HttpRequestAsyncState = State;
-            HttpRequestAsyncItemIndex = ItemIndex;
-            HttpRequestAsyncUPgradestate = UPgradestate;
-
+            HttpRequestAsyncPending.Enqueue(() => HttpRequestAsync(opc, URL, sPostMsg, IsShowCommunicationUI, IsgZip, State, ItemIndex, UPgradestate));
             return false;
         }
 
@@ -1079,16 +1069,7 @@ public partial class ServerManager : MonoBehaviour
             }
 
             WClientAsync.IsAnswerDue = false;
-            // This retry capture does not set HttpRequestAsyncShowCommunication. A retry after an
-            // exception therefore reuses whatever value an earlier busy-path capture left there.
-            HttpRequestAsyncRetry = true;
-            HttpRequestAsyncopc = opc;
-            HttpRequestAsyncURL = URL;
-            HttpRequestAsyncsPostMsg = sPostMsg;
-            HttpRequestAsyncIsgZip = IsgZip;
-            HttpRequestAsyncState = State;
-            HttpRequestAsyncItemIndex = ItemIndex;
-            HttpRequestAsyncUPgradestate = UPgradestate;
+            HttpRequestAsyncPending.Enqueue(() => HttpRequestAsync(opc, URL, sPostMsg, IsShowCommunicationUI, IsgZip, State, ItemIndex, UPgradestate));
             return false;
         }
         // This is also reached when URL or sPostMsg is null or empty. Nothing is sent in that

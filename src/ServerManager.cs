@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Net.Security;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Collections.Specialized;
 using System.Security.Cryptography.X509Certificates;
 
@@ -67,16 +68,10 @@ public partial class ServerManager : MonoBehaviour
 	private bool IsEncryptedPart = true;
 #pragma warning restore 0219
 
-	private bool HttpRequestAsyncRetry = false;
+	// Requests kept by HttpRequestAsync while the async client was busy (answers are handed on
+	// off the main thread, so the queue is a concurrent one).
+	private ConcurrentQueue<Action> HttpRequestAsyncPending = new ConcurrentQueue<Action>();
 	private float m_NextRefreshGameInfoTime = 60.0f;
-	private int HttpRequestAsyncState = (int) EOpCode.OPCode_REGIST_PLAYER;
-	private int HttpRequestAsyncopc = 0;
-	private string HttpRequestAsyncURL = string.Empty;
-	private string HttpRequestAsyncsPostMsg = string.Empty;
-	private bool HttpRequestAsyncShowCommunication = false;
-	private bool HttpRequestAsyncIsgZip = false;
-	private int HttpRequestAsyncItemIndex = 0;
-	private string HttpRequestAsyncUPgradestate = string.Empty;
 
 	public int XmanKeypmoney;
 	public int XmanKeypmedal;
@@ -268,17 +263,16 @@ public partial class ServerManager : MonoBehaviour
 	void Update()
 	{
 		ClacClientTime();
-		// A request made while the async client was busy was kept (HttpRequestAsync); it goes
-		// once the client is free.
-		if (HttpRequestAsyncRetry && !WClientAsync.IsBusy)
+		// The requests made while the async client was busy were kept (HttpRequestAsync); they go
+		// in turn, each once the client is free.
+		Action pending;
+		if (!WClientAsync.IsBusy && !WClientAsync.IsAnswerDue && HttpRequestAsyncPending.TryDequeue(out pending))
 		{
-			HttpRequestAsyncRetry = false;
-			HttpRequestAsync(HttpRequestAsyncopc, HttpRequestAsyncURL, HttpRequestAsyncsPostMsg, HttpRequestAsyncShowCommunication,
-				HttpRequestAsyncIsgZip, HttpRequestAsyncState, HttpRequestAsyncItemIndex, HttpRequestAsyncUPgradestate);
+			pending();
 		}
 		// The game's info (service flags, events, leagues; its answer lets the offer package's
 		// request go) is polled in the lobby once a minute, while the async client is idle.
-		if (Time.time >= m_NextRefreshGameInfoTime && !HttpRequestAsyncRetry && !WClientAsync.IsBusy && !WClientAsync.IsAnswerDue
+		if (Time.time >= m_NextRefreshGameInfoTime && HttpRequestAsyncPending.IsEmpty && !WClientAsync.IsBusy && !WClientAsync.IsAnswerDue
 			&& GameManager.Instance.MainUI.LobbyUI && GameManager.Instance.MainUI.LobbyUI.gameObject.activeInHierarchy)
 		{
 			m_NextRefreshGameInfoTime = Time.time + 60.0f;
