@@ -310,7 +310,7 @@ public class NetworkManager : MonoBehaviour
 
                 if (IsNeedToNotifyDamage)
                 {
-                    if (DamageNotifyElapsedTime > DamageNotifyCycle)
+                    if (DamageNotifyElapsedTime >= DamageNotifyCycle)
                     {
                         if (EnableNetworkMessage)
                         {
@@ -2770,6 +2770,8 @@ public class NetworkManager : MonoBehaviour
 
         GameManager.CurrentEnemyMaxHP = nMaxHP;
         GameManager.CurrentEnemyOriginalMaxHP = nOriginalMaxHP;
+        GameManager.EnemyMaxHP = nMaxHP;
+        GameManager.EnemyOriginalMaxHP = nOriginalMaxHP;
 
         return true;
     }

@@ -10,7 +10,8 @@
 //  - the battle of a room: game ready, web ready, start, result, leave or revenge;
 //  - player status and global messages.
 // The C2C messages between the two clients of a room (user and battle information, keep-hole,
-// fire, damage ...) are relayed by the NetServer itself, to the peer's HostID or to the group.
+// fire, damage ...) are relayed by the NetServer itself, to the peer's HostID or to the group; the
+// server reads from them which side of a battle is shot down or retreats.
 using System;
 using System.Collections.Generic;
 using Nettention.Proud;
@@ -66,6 +67,10 @@ namespace GameServer
 			public readonly bool[] WantsRevenge = new bool[2];
 			public bool Started;
 			public bool Decided;
+			/// <summary>The member who asked for the result first, before the battle showed its loser.</summary>
+			public Session Asked;
+			/// <summary>The member shot down or retreating, as the relayed messages show.</summary>
+			public Session Loser;
 
 			public Session Partner(Session session)
 			{
@@ -82,6 +87,8 @@ namespace GameServer
 				}
 				Started = false;
 				Decided = false;
+				Asked = null;
+				Loser = null;
 			}
 		}
 
@@ -112,6 +119,7 @@ namespace GameServer
 			server.AttachProxy(proxy);
 			server.ClientJoinHandler = OnClientJoin;
 			server.ClientLeaveHandler = OnClientLeave;
+			server.RelayHandler = OnRelayed;
 			server.WarningHandler = info => Log.Line("p2p", "warning: " + info);
 			server.ErrorHandler = info => Log.Line("p2p", "error: " + info);
 			server.ExceptionHandler = (host, ex) => Log.Line("p2p", "error in a handler for " + host + ": " + ex);
@@ -421,9 +429,12 @@ namespace GameServer
 		/// <summary>
 		/// RequestBattleResult: a client asks when it has shot the partner's aircraft down
 		/// (AirCraft.DamageEffectProcess), when the partner retreated or left, or when it ends the
-		/// battle itself (GameManager.GameOver). The request carries no outcome; the battle is
-		/// decided by the first one: its sender gets NotifyBattleResult(6, won) and the partner
-		/// (7, lost). Later requests of the same battle are not answered again.
+		/// battle itself (GameManager.GameOver). The request carries no outcome: the battle gives
+		/// it. The side whose aircraft the partner reports shot down (C2C NotifyCurrentHP of 0) or
+		/// that retreats (C2C NotifyRetreatBattle), as the server relays them, loses: the winner
+		/// gets NotifyBattleResult(6), the loser (7), once the loser is known and one has asked.
+		/// With no loser shown by the time both asked, the first to ask wins. Later requests of
+		/// the same battle are not answered again.
 		/// </summary>
 		bool OnRequestBattleResult(HostID remote, RmiContext rmiContext)
 		{
@@ -442,13 +453,46 @@ namespace GameServer
 				Log.Line("p2p", "   room " + (int)room.Group + " is decided already");
 				return true;
 			}
-			room.Decided = true;
-			Session partner = room.Partner(session);
-			proxy.NotifyBattleResult(session.Host, RmiContext.ReliableSend, BattleWin);
-			proxy.NotifyBattleResult(partner.Host, RmiContext.ReliableSend, BattleLose);
-			Log.Line("p2p", "-> " + Name(session) + " NotifyBattleResult(" + BattleWin + "), "
-				+ Name(partner) + " NotifyBattleResult(" + BattleLose + ")");
+			if (room.Loser != null)
+				Decide(room, room.Partner(room.Loser));
+			else if (room.Asked != null && room.Asked != session)
+				Decide(room, room.Asked);
+			else
+				room.Asked = session;
 			return true;
+		}
+
+		void Decide(Room room, Session winner)
+		{
+			room.Decided = true;
+			Session loser = room.Partner(winner);
+			proxy.NotifyBattleResult(winner.Host, RmiContext.ReliableSend, BattleWin);
+			proxy.NotifyBattleResult(loser.Host, RmiContext.ReliableSend, BattleLose);
+			Log.Line("p2p", "-> " + Name(winner) + " NotifyBattleResult(" + BattleWin + "), "
+				+ Name(loser) + " NotifyBattleResult(" + BattleLose + ")");
+		}
+
+		/// <summary>
+		/// A C2C message relayed between the members of a room: a retreat (NotifyRetreatBattle)
+		/// shows its sender the loser, the partner's HP reported at 0 (NotifyCurrentHP) the partner.
+		/// </summary>
+		void OnRelayed(HostID from, Message msg)
+		{
+			Session session;
+			if (!sessions.TryGetValue(from, out session) || session.Room == null || session.Room.Decided || session.Room.Loser != null)
+				return;
+			RmiID id;
+			int hp;
+			msg.Read(out id);
+			if ((int)id == C2C.RmiIDList.RmiID_NotifyRetreatBattle)
+				session.Room.Loser = session;
+			else if ((int)id == C2C.RmiIDList.RmiID_NotifyCurrentHP && msg.Read(out hp) && hp <= 0)
+				session.Room.Loser = session.Room.Partner(session);
+			else
+				return;
+			Log.Line("p2p", "   room " + (int)session.Room.Group + ": " + Name(session.Room.Loser) + " is shot down or retreats");
+			if (session.Room.Asked != null)
+				Decide(session.Room, session.Room.Partner(session.Room.Loser));
 		}
 
 		/// <summary>

@@ -1,7 +1,7 @@
 // Stand-in for ProudNet's server: NetServer listens on 127.0.0.1, accepts NetClients of this
 // stand-in (HostIDs from 3 upward), receives their RMIs for its attached stubs, sends RMIs of its
 // attached proxies to client HostIDs, keeps P2P groups and relays the RMIs that clients send to a
-// peer or a group.
+// peer or a group (RelayHandler sees them).
 //
 // Threads: accepting and receiving run on background threads. Client join/leave events and the
 // RMIs sent to the server are queued and delivered on the thread that calls FrameMove, so a server
@@ -22,6 +22,8 @@ namespace Nettention.Proud
 		public Action<HostID> ClientJoinHandler;
 		/// <summary>A client's connection ended; it has left its P2P groups.</summary>
 		public Action<HostID, ErrorInfo> ClientLeaveHandler;
+		/// <summary>A client's RMI to a peer or group was relayed: its sender and message (on FrameMove's thread).</summary>
+		public Action<HostID, Message> RelayHandler;
 
 		class Client
 		{
@@ -276,6 +278,11 @@ namespace Nettention.Proud
 					}
 					else
 					{
+						if (RelayHandler != null)
+						{
+							Message msg = new Message(frame.payload, 0, frame.payload.Length);
+							Enqueue(this, id, () => RelayHandler(id, msg));
+						}
 						lock (sync)
 							Forward(id, frame.a, frame.payload, frame.payload.Length, true);
 					}

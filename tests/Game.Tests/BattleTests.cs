@@ -1,4 +1,5 @@
 extern alias server;
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -9,22 +10,25 @@ using Xunit;
 [Collection("Engine")]
 public class BattleTests
 {
-	/// <summary>The random battle from the lobby, ready at the matching screen: the battle begins.</summary>
-	internal static void StartBattle(GameWorld world)
+	/// <summary>
+	/// The random battle from the lobby, ready at the matching screen: the battle begins. each runs
+	/// every frame (a second game's side).
+	/// </summary>
+	internal static void StartBattle(GameWorld world, Action each = null)
 	{
-		Program.Handle("send MenuUI/MultiplayerButton OnClick");
-		Program.Handle("send GameMode_ConsecutiveVictoriesBattle/BattleButton OnClick");
+		each = each ?? (() => { });
+		MatchingTests.StartRandomBattle();
 		// The opponent shown, the matching screen counts down.
-		Assert.True(world.RunUntil(() => GameManager.Instance.ReadyCountdownStarted, 30), "no opponent");
+		Assert.True(world.RunUntil(() => { each(); return GameManager.Instance.ReadyCountdownStarted; }, 30), "no opponent");
 		Program.Handle("send MatchingUI/ReadyForBattleButton OnClick");
-		Assert.True(world.RunUntil(() => GameManager.Instance.IsPlayingBattleScene && GameManager.Instance.BattleElapsedTime > 0, 30), "no battle");
+		Assert.True(world.RunUntil(() => { each(); return GameManager.Instance.IsPlayingBattleScene && GameManager.Instance.BattleElapsedTime > 0; }, 30), "no battle");
 	}
 
 	/// <summary>
 	/// Fights on until the battle's result is shown: a tap on the screen every other frame (the
 	/// machine gun's trigger) and the missile button (it takes the tap once the lock-on is charged).
 	/// </summary>
-	internal static bool Fight(GameWorld world, System.Func<bool> alsoDo = null)
+	internal static bool Fight(GameWorld world, Action each = null)
 	{
 		int frame = 0;
 		return world.RunUntil(() =>
@@ -33,8 +37,8 @@ public class BattleTests
 				Program.Handle("key Fire1");
 			if (GameObject.Find("BattleUI/DefaultMissileButtonUI") != null)
 				Program.Handle("send BattleUI/DefaultMissileButtonUI OnClick");
-			if (alsoDo != null)
-				alsoDo();
+			if (each != null)
+				each();
 			return GameManager.Instance.BattleUI != null && GameManager.Instance.BattleUI.IsShowBattleResult;
 		}, 180);
 	}
@@ -57,7 +61,7 @@ public class BattleTests
 
 			// The gains appear after three seconds: what the game end added to the player.
 			BattleUI battle = GameManager.Instance.BattleUI;
-			Assert.True(world.RunUntil(() => battle.DisplyGainResultObject.activeSelf, 10), "no gains shown");
+			Assert.True(world.RunUntil(() => battle.ResultTitleUI.text.Length > 0, 10), "no gains shown");
 			Assert.Equal(1000 + GameManager.Instance.GoldGain + GameManager.Instance.MissionGoldGain, PlayerInfomation.Instance.Money);
 			Assert.True(GameManager.Instance.GoldGain > 0);
 			string screen = Views.Screen();
@@ -72,6 +76,57 @@ public class BattleTests
 			Program.Handle("send BattleUI/FinalOKButton OnClick");
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.BattleUI == null, 10), "not back in the lobby");
 			Assert.False(GameManager.Instance.IsPlayingBattleScene);
+		}
+	}
+
+	/// <summary>A second game (the Peer) paired, ready once told the game is; the battle begins.</summary>
+	static Peer StartBattleOfTwo(GameWorld world)
+	{
+		Peer peer = new Peer(world, "PEER_ICEMAN", "Iceman", 3);
+		ShopTests.SignIn(world, 1000, 0);
+		Assert.True(world.RunUntil(() => { peer.FrameMove(); return peer.LoggedOn; }, 10), "peer not logged on");
+		peer.RegisterRandomBattle();
+		bool ready = false;
+		StartBattle(world, () =>
+		{
+			peer.FrameMove();
+			if (peer.PartnerReady && !ready)
+			{
+				ready = true;
+				peer.ReadyForBattle();
+			}
+		});
+		Assert.False(GameManager.Instance.IsSingleGameMode);
+		return peer;
+	}
+
+	[Fact]
+	public void BattleOfTwoEndsWithTheWinnerAndTheLoserOnBothSides()
+	{
+		using (GameWorld world = new GameWorld())
+		using (Peer peer = StartBattleOfTwo(world))
+		{
+			// The partner's aircraft has the HP it told.
+			Assert.Equal(1000, GameManager.Instance.EnemyAircraftScript.AirCraftMaxHP);
+			Assert.True(Fight(world, peer.FrameMove), "no result");
+			Assert.True(peer.DamageInfoIn, "the partner was not told the damage");
+			Assert.Equal(7, peer.BattleResult);
+			Assert.True(GameManager.Instance.IsPlayerWinOnBattle);
+			Assert.Equal("1", ShopTests.Record(world).OtherValue("TotalVictoryCount"));
+		}
+	}
+
+	[Fact]
+	public void TheSideThatRetreatsLosesThoughItAsksFirst()
+	{
+		using (GameWorld world = new GameWorld())
+		using (Peer peer = StartBattleOfTwo(world))
+		{
+			peer.Retreat();
+			Assert.True(world.RunUntil(() => { peer.FrameMove(); return peer.BattleResult >= 0 && GameManager.Instance.BattleUI.ResultTitleUI.text.Length > 0; }, 20), "no result");
+			Assert.Equal(7, peer.BattleResult);
+			Assert.True(GameManager.Instance.IsPlayerWinOnBattle);
+			Assert.Contains("label ResultTitleUI: Victory", Views.Screen());
 		}
 	}
 }

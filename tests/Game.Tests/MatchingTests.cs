@@ -50,10 +50,11 @@ public class MatchingTests
 		}
 	}
 
-	/// <summary>The lobby's random battle button (GameModeUIScreen.OnPushBattleButton).</summary>
+	/// <summary>The menu bar's multiplayer button, then the game mode list's random battle button.</summary>
 	internal static void StartRandomBattle()
 	{
-		GameManager.Instance.StartRandomBattle();
+		Program.Handle("send MenuUI/MultiplayerButton OnClick");
+		Program.Handle("send GameMode_ConsecutiveVictoriesBattle/BattleButton OnClick");
 	}
 }
 
@@ -122,11 +123,18 @@ public sealed class Peer : IDisposable
 		s2c.NotifyBattleAllReady = (remote, context) =>
 		{
 			AllReady = true;
+			c2c.NotifyMaxHP(partner, RmiContext.ReliableSend, 1000, 1000);
 			c2c.NotifyCompleteBattleInfoSending(partner, RmiContext.ReliableSend);
 			return true;
 		};
 		s2c.NotifyBattleStart = (remote, context) => BattleStarted = true;
-		s2c.NotifyBattleResult = (remote, context, code) => { BattleResult = code; return true; };
+		// Its battle over, it tells the damage it dealt (GameManager.GameOver).
+		s2c.NotifyBattleResult = (remote, context, code) =>
+		{
+			BattleResult = code;
+			c2c.NotifyDamageInfo(partner, RmiContext.ReliableSend, 0, 0);
+			return true;
+		};
 
 		c2cStub.KeepHole = (remote, context) => true;
 		c2cStub.NotifyUserNickName = (remote, context, nick) => { EnemyNickname = nick; return true; };
@@ -166,16 +174,11 @@ public sealed class Peer : IDisposable
 		c2s.RequestBattleGameReady(HostID.HostID_Server, RmiContext.ReliableSend);
 	}
 
-	/// <summary>This side shot the partner's aircraft down (AirCraft.DamageEffectProcess).</summary>
-	public void RequestBattleResult()
+	/// <summary>This side leaves the battle (GameManager.RetreatBattle): it tells its partner, then asks for the result.</summary>
+	public void Retreat()
 	{
+		c2c.NotifyRetreatBattle(partner, RmiContext.ReliableSend);
 		c2s.RequestBattleResult(HostID.HostID_Server, RmiContext.ReliableSend);
-	}
-
-	/// <summary>The damage this side dealt, sent when its battle is over (GameManager.GameOver).</summary>
-	public void NotifyDamageInfo(int turretDamage, int missileDamage)
-	{
-		c2c.NotifyDamageInfo(partner, RmiContext.ReliableSend, turretDamage, missileDamage);
 	}
 
 	void SendUserInfos()
