@@ -1,10 +1,9 @@
 using UnityEngine;
 using Xunit;
 
-// Achievements job: the battle's mission, won, reports its achievement through SocialManager to
-// the platform plugin (the Android bridge). The battle scene's prefab is not here: its mission
-// panel is the object the prefab holds, started as the battle scene starts it, and the battle's
-// end is reported as GameOver reports it.
+// Achievements job: the battle's mission, won in an NPC battle played from the lobby through the
+// views, reports its achievement through SocialManager to the platform plugin (the Android bridge),
+// and its reward comes with the game end.
 [Collection("Engine")]
 public class AchievementTests
 {
@@ -13,25 +12,17 @@ public class AchievementTests
 	{
 		using (GameWorld world = new GameWorld())
 		{
-			world.Start();
-			Assert.True(world.RunUntil(NextStart.InLobby), "no lobby");
+			ShopTests.SignIn(world, 1000, 0);
+			// The battle screen's mission chooser set, as its inspector field allows, to mission 14:
+			// win the battle (its achievement ACHIEVEMENT_ID_013).
+			((GameObject)Resources.Load("BattleUI")).GetComponent<BattleUI>().MissionUI.ForceMissionNumber = 14;
+			BattleTests.StartBattle(world);
+			Assert.True(BattleTests.Fight(world), "no result");
 
-			GameObject battleObject = new GameObject("BattleUI");
-			battleObject.SetActive(false);
-			BattleUI battleUI = battleObject.AddComponent<BattleUI>();
-			battleUI.MissionUI = new GameObject("MissionUI").AddComponent<MissionUI>();
-			battleUI.MissionUI.transform.parent = battleObject.transform;
-			battleUI.MissionUI.MissionLabel = new GameObject("MissionLabel").AddComponent<UILabel>();
-			battleUI.MissionUI.SuccessObj = new GameObject("SuccessObj");
-			GameManager.Instance.BattleUI = battleUI;
-
-			// Mission 14: win the battle (its achievement ACHIEVEMENT_ID_013).
-			battleUI.MissionUI.ForceMissionNumber = 14;
-			battleUI.MissionUI.MissionStart(false);
-			GameManager.Instance.OnGameOver(true, true, true);
-
-			Assert.True(battleUI.MissionUI.IsWin());
+			Assert.True(GameManager.Instance.BattleUI.MissionUI.IsWin());
 			Assert.Contains(AndroidJavaObject.Calls, call => call.EndsWith(".mainActivity.SetAchievements(ACHIEVEMENT_ID_013)"));
+			Assert.Equal(100, GameManager.Instance.MissionGoldGain);
+			Assert.Equal(1000 + GameManager.Instance.GoldGain + 100, PlayerInfomation.Instance.Money);
 		}
 	}
 }
