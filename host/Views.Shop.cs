@@ -47,16 +47,7 @@ public static partial class Views
 			Button(offer, "CloseButton", "Hide");
 		});
 		Prefab("OfferPackageContentsItem", typeof(OfferPackageContentsItem));
-		Prefab("RewardUI", typeof(RewardUI), script =>
-		{
-			RewardUI reward = (RewardUI)script;
-			Tap(reward.OneBoxButton1, reward.gameObject, "TabOneBoxImage");
-			Tap(reward.ThreeBoxButton1, reward.gameObject, "TabThreeBoxImage1");
-			Tap(reward.ThreeBoxButton2, reward.gameObject, "TabThreeBoxImage2");
-			Tap(reward.ThreeBoxButton3, reward.gameObject, "TabThreeBoxImage3");
-			Tap(reward.OneBoxConfirmButton, reward.gameObject, "Hide");
-			Tap(reward.ThreeBoxConfirmButton, reward.gameObject, "Hide");
-		});
+		Prefab("RewardUI", typeof(RewardUI), RewardTaps);
 		Prefab("PilotCardAnimationPopUpUI", typeof(PilotCardAnimationPopUpUI), script =>
 		{
 			PilotCardAnimationPopUpUI card = (PilotCardAnimationPopUpUI)script;
@@ -185,5 +176,17 @@ public static partial class Views
 				field.SetValue(entry, Child(root.transform, field.Name).AddComponent(field.FieldType));
 		}
 		return entry;
+	}
+
+	// The reward popup's boxes and confirm buttons (MainUI's, and the battle screen's own).
+	static void RewardTaps(Component script)
+	{
+		RewardUI reward = (RewardUI)script;
+		Tap(reward.OneBoxButton1, reward.gameObject, "TabOneBoxImage");
+		Tap(reward.ThreeBoxButton1, reward.gameObject, "TabThreeBoxImage1");
+		Tap(reward.ThreeBoxButton2, reward.gameObject, "TabThreeBoxImage2");
+		Tap(reward.ThreeBoxButton3, reward.gameObject, "TabThreeBoxImage3");
+		Tap(reward.OneBoxConfirmButton, reward.gameObject, "Hide");
+		Tap(reward.ThreeBoxConfirmButton, reward.gameObject, "Hide");
 	}
 }

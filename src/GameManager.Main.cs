@@ -1450,14 +1450,7 @@ public partial class GameManager : GameEventDelegate
 		{
 			return;
 		}
-		if (BattleType == BattleTypeTAG.MissionStage)
-		{
-			BattleUI.ShowStageBattleResult();
-		}
-		else
-		{
-			StartCoroutine(BattleUI.ShowBattleResult());
-		}
+		StartCoroutine(BattleUI.ShowBattleResult());
 	}
 
 	public void Pause()

@@ -4,9 +4,9 @@ using Xunit;
 
 // Missions job: the stage screen opened by the menu bar's mission button, a map's tab, a stage's
 // row with its entry cost, its enter button, the fighter choice's confirm button and the matching
-// screen's ready button, against the servers stand-in, through the views that the host registers
-// and what the screen shows. The battle's views are not here yet: its end is reported as GameOver
-// reports a single game's.
+// screen's ready button, the stage battle fought through the battle's views to its result, its
+// reward popup and final board, against the servers stand-in, through the views that the host
+// registers and what the screen shows.
 [Collection("Engine")]
 public class MissionTests
 {
@@ -17,8 +17,22 @@ public class MissionTests
 		Assert.True(world.RunUntil(() => Views.Screen().Contains("label StageTitle: Second flight"), 10), "no stage rows");
 	}
 
+	/// <summary>Enters the first stage by its row's enter button, confirms the fighters, readies
+	/// at the matching screen and fights the stage battle to its result.</summary>
+	static void PlayFirstStage(GameWorld world)
+	{
+		Program.Handle("send EnterBtn OnClick");
+		Assert.True(world.RunUntil(() => Views.Screen().Contains("FighterEquipmentListItem(Clone)] label NameLabel: Trainer"), 5), "no fighter choice");
+		Program.Handle("send OKBtn OnClick");
+		Assert.True(world.RunUntil(() => GameObject.Find("MatchingUI/ReadyForBattleButton") != null && GameManager.Instance.MainUI.FighterEquipmentUI == null, 10), "no matching screen");
+		Program.Handle("send MatchingUI/ReadyForBattleButton OnClick");
+		Assert.True(world.RunUntil(() => GameManager.Instance.IsPlayingBattleScene && GameManager.Instance.BattleElapsedTime > 0, 30), "no battle");
+		Assert.True(BattleTests.Fight(world), "no result");
+		Assert.Equal(1, GameManager.Instance.iStageIndex);
+	}
+
 	[Fact]
-	public void EnteringStageTakesItsFuelAndWinningAddsItsReward()
+	public void StageBattleGivesItsFirstRewardThenItsRepeatReward()
 	{
 		using (GameWorld world = new GameWorld())
 		{
@@ -34,24 +48,28 @@ public class MissionTests
 			Assert.Contains("MissionStageListItem(Clone)] label StageTitle: First flight", screen);
 			Assert.Contains("MissionStageListItem(Clone)] label EntryOil: - " + stage.iEntryOil, screen);
 
-			// The first stage's enter button, then the fighter choice with the player's fighter.
-			Program.Handle("send EnterBtn OnClick");
-			Assert.True(world.RunUntil(() => Views.Screen().Contains("FighterEquipmentListItem(Clone)] label NameLabel: Trainer"), 5), "no fighter choice");
-			Program.Handle("send OKBtn OnClick");
-			Assert.True(world.RunUntil(() => GameManager.Instance.lstNPCIndex.Count > 0, 10), "no game start");
-			Assert.True(GameManager.Instance.MainUI.FighterEquipmentUI == null, "the fighter choice is still open");
-
-			// The matching screen's ready button takes the stage's fuel; the battle scene then stops
-			// where its views are missing.
-			Program.Handle("send MatchingUI GameControlUI_ReadyButton");
-			Assert.Equal(fuel - stage.iEntryOil, PlayerInfomation.Instance.Life);
+			// The first clear: the stage's fuel taken, its first reward in a box of the reward popup.
+			PlayFirstStage(world);
 			Assert.Equal(fuel - stage.iEntryOil, ShopTests.Record(world).Fuel);
-
-			GameManager.Instance.OnGameOver(true, true, true);
-			// The answer's stage clears count the first.
-			Assert.True(world.RunUntil(() => GameManager.Instance.iPlayCount == 1 && PlayerInfomation.Instance.Money == 1000 + stage.iFRValue[0], 10), "no result");
+			Assert.True(world.RunUntil(() => GameManager.Instance.BattleUI.DisplyGainResultObject.activeSelf, 10), "no gains shown");
+			Assert.Contains("label GoldLabelUI: " + stage.iFRValue[0], Views.Screen());
 			Assert.Equal(1000 + stage.iFRValue[0], PlayerInfomation.Instance.Money);
 			Assert.Equal(1000 + stage.iFRValue[0], ShopTests.Record(world).Gold);
+			Program.Handle("send ShowFinalResultButton OnClick");
+			Assert.True(world.RunUntil(() => GameObject.Find("ThreeBoxButton1") != null, 10), "no reward popup");
+			Program.Handle("send ThreeBoxButton1 OnClick");
+			Assert.True(world.RunUntil(() => GameObject.Find("ThreeBoxConfirmButton") != null, 5), "no reward shown");
+			Assert.Contains("label ThreeBoxItemnAmountLabel1:   +" + stage.iFRValue[0], Views.Screen());
+			Program.Handle("send ThreeBoxConfirmButton OnClick");
+
+			// The final board's stage button goes back to the stages; the second clear pays the repeat reward.
+			Assert.True(world.RunUntil(() => GameObject.Find("BattleUI/MissionStageButton") != null, 10), "no final board");
+			Program.Handle("send BattleUI/MissionStageButton OnClick");
+			Assert.True(world.RunUntil(() => GameManager.Instance.BattleUI == null && Views.Screen().Contains("label StageTitle: Second flight"), 10), "not back at the stages");
+			PlayFirstStage(world);
+			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Money == 1000 + stage.iFRValue[0] + stage.iRRValue[0], 10), "no repeat reward");
+			Assert.Equal(1000 + stage.iFRValue[0] + stage.iRRValue[0], ShopTests.Record(world).Gold);
+			Assert.Equal(fuel - 2 * stage.iEntryOil, ShopTests.Record(world).Fuel);
 		}
 	}
 
