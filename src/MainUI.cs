@@ -514,7 +514,8 @@ public class MainUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opens the stages of map group iMapGroup (0: the default map).
+	/// Opens the stages of map group iMapGroup (0: the default map, which the map progress's
+	/// answer opens).
 	/// </summary>
 	public void OnSetMissionStageUI(int iMapGroup)
 	{
@@ -528,7 +529,8 @@ public class MainUI : MonoBehaviour
 		{
 			MissionStageUI.gameObject.SetActive(true);
 			MissionStageUI.Show();
-			MissionStageUI.Active(iMapGroup);
+			if (iMapGroup != 0)
+				MissionStageUI.Active(iMapGroup);
 		}
 	}
 

@@ -202,6 +202,8 @@ public class MissionStageUI : MonoBehaviour
 
             float ButtonSize = 1090f / m_dicMapInfo.Count;
             TapRootObject.transform.localPosition = new Vector3(-585f + ButtonSize / 2f, TapRootObject.transform.localPosition.y);
+            foreach (Transform tab in TapRootObject.transform)
+                DestroyObject(tab.gameObject);
             foreach (var data in m_dicMapInfo)
             {
                 bool openstage = data.Value == 1 ? true : false ;
