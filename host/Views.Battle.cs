@@ -47,6 +47,7 @@ public static partial class Views
 			Tap(battle.StageResultConfirmButton, battle.gameObject, "PushConfirmStageButton");
 			Tap(battle.BossBattleConfirmBattle, battle.gameObject, "PushBossBattleConfirmBattle");
 			Tap(battle.BragButton, battle.gameObject, "PushBragButton");
+			Tap(battle.LevelUpPopupUI.BragButton, battle.LevelUpPopupUI.gameObject, "PushBragButton");
 			Tap(battle.AcceptRevengeButton, battle.gameObject, "PushAcceptRevengeButton");
 			Tap(battle.DeniedRevengeButton, battle.gameObject, "PushDeniedRevengeButton");
 		});

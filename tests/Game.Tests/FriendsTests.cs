@@ -89,6 +89,18 @@ public class FriendsTests : IDisposable
 			world.RunUntil(() => false, 0.2);
 			Program.Handle("send SmallSize/SmallOkButton OnClick");
 			Assert.True(world.RunUntil(() => { lock (world.Players.Sync) return world.Players.Find("FB_1000").OtherValue("GiftRecvSwitch") == "0"; }, 5), "the switch did not go off");
+
+			// The tenth straight win (an NPC battle): its final board's brag button, the platform's
+			// answer, the brag's friendship points.
+			Program.Handle("send SmallSize/SmallOkButton OnClick");
+			lock (world.Players.Sync)
+				world.Players.Find("FB_1000").SetOther("PVPConsecutiveVictory", 9);
+			BattleTests.StartBattle(world);
+			Assert.True(BattleTests.Fight(world), "no result");
+			Program.Handle("send ShowFinalResultButton OnClick");
+			Assert.True(world.RunUntil(() => GameManager.Instance.BattleUI.BragButton.activeInHierarchy, 10), "no brag button");
+			Program.Handle("send BattleUI/BragButton OnClick");
+			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Friendship == 5 && Views.Screen().Contains("SmallDesc: " + StringDictionary.GetString("자랑하기성공")), 5), "no brag");
 		}
 	}
 }
