@@ -19,6 +19,7 @@ public static partial class Views
 			// The screen's own popups, which it holds beside MainUI's.
 			battle.ServerCommunicationUI = (CommunicationUI)Part(battle, typeof(CommunicationUI), "ServerCommunicationUI");
 			battle.BattlePopupUI = (PopupUI)Part(battle, typeof(PopupUI), "BattlePopupUI");
+			Tap(battle.BattlePopupUI.SmallOkButton, battle.BattlePopupUI.gameObject, "PushOkButton");
 			battle.RewardPopupUI = (RewardUI)Part(battle, typeof(RewardUI), "RewardPopupUI");
 			RewardTaps(battle.RewardPopupUI);
 			battle.ToastUI = (ToastUI)Part(battle, typeof(ToastUI), "ToastUI");
@@ -47,7 +48,12 @@ public static partial class Views
 			Tap(battle.StageResultConfirmButton, battle.gameObject, "PushConfirmStageButton");
 			Tap(battle.BossBattleConfirmBattle, battle.gameObject, "PushBossBattleConfirmBattle");
 			Tap(battle.BragButton, battle.gameObject, "PushBragButton");
-			Tap(battle.LevelUpPopupUI.BragButton, battle.LevelUpPopupUI.gameObject, "PushBragButton");
+			// The level-up popup: its missile, turret and HP rows, its confirm and brag buttons.
+			LevelUpPopupUI levelUp = battle.LevelUpPopupUI;
+			for (int i = 0; i < 3; i++)
+				levelUp.m_ValueLabel.Add(Fill(levelUp, new LevelUpPopupUI.Capacityvalue()));
+			Button(levelUp, "ConfirmButton", "PushconfirmButton");
+			Tap(levelUp.BragButton, levelUp.gameObject, "PushBragButton");
 			Tap(battle.AcceptRevengeButton, battle.gameObject, "PushAcceptRevengeButton");
 			Tap(battle.DeniedRevengeButton, battle.gameObject, "PushDeniedRevengeButton");
 		});

@@ -90,17 +90,24 @@ public class FriendsTests : IDisposable
 			Program.Handle("send SmallSize/SmallOkButton OnClick");
 			Assert.True(world.RunUntil(() => { lock (world.Players.Sync) return world.Players.Find("FB_1000").OtherValue("GiftRecvSwitch") == "0"; }, 5), "the switch did not go off");
 
-			// The tenth straight win (an NPC battle): its final board's brag button, the platform's
-			// answer, the brag's friendship points.
-			Program.Handle("send SmallSize/SmallOkButton OnClick");
+			// An NPC battle won, the first level up and the tenth straight win: the brag buttons of
+			// the level-up popup and of the final board, the platform's answers, the brags' points.
 			lock (world.Players.Sync)
+			{
 				world.Players.Find("FB_1000").SetOther("PVPConsecutiveVictory", 9);
+				world.Players.Find("FB_1000").Exp = 90;
+			}
 			BattleTests.StartBattle(world);
 			Assert.True(BattleTests.Fight(world), "no result");
 			Program.Handle("send ShowFinalResultButton OnClick");
+			Assert.True(world.RunUntil(() => GameManager.Instance.BattleUI.LevelUpPopupUI.BragButton.activeInHierarchy, 10), "no level up");
+			Program.Handle("send LevelUpPopupUI/BragButton OnClick");
+			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Friendship == 5 && Views.Screen().Contains("SmallDesc: " + StringDictionary.GetString("자랑하기성공")), 5), "no brag");
+			Program.Handle("send BattlePopupUI/SmallOkButton OnClick");
+			Program.Handle("send LevelUpPopupUI/ConfirmButton OnClick");
 			Assert.True(world.RunUntil(() => GameManager.Instance.BattleUI.BragButton.activeInHierarchy, 10), "no brag button");
 			Program.Handle("send BattleUI/BragButton OnClick");
-			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Friendship == 5 && Views.Screen().Contains("SmallDesc: " + StringDictionary.GetString("자랑하기성공")), 5), "no brag");
+			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Friendship == 10, 5), "no second brag");
 		}
 	}
 }
