@@ -37,6 +37,7 @@ public static partial class Views
 			Tap(battle.SpecialMissileButtonUI, battle.gameObject, "LaunchSpecialMissile");
 			Tap(battle.DefaultMissileButtonUI, battle.gameObject, "LaunchDefaultMissile");
 			Tap(battle.DodgeButtonUI, battle.gameObject, "OnDodgeButton");
+			Tap(battle.Item1ButtonUI, battle.gameObject, "UseItem1");
 			Tap(battle.PauseButtonUI, battle.gameObject, "PauseInBattle");
 			Button(battle.BattelResultUI.transform, "ShowFinalResultButton", battle.gameObject, "PushShowFinalResultButon");
 			Tap(battle.FinalOKButton, battle.gameObject, "PushConfirmStageButton");
@@ -121,9 +122,10 @@ public static partial class Views
 		turret.LeftGunFire.IsEnemyGunFire = turret.RightGunFire.IsEnemyGunFire = enemy;
 		if (enemy)
 			return;
-		// The player's view: its camera holds the hit effect.
+		// The player's view: its camera, turned by the aim, holds the hit effect.
 		GameObject camera = Child(turret, "Camera");
 		camera.AddComponent<Camera>();
+		camera.AddComponent<UserAimController>();
 		turret.HitEffect.transform.parent = camera.transform;
 		turret.HitEffect.AddComponent<ParticleSystem>();
 		((LockOnBox)Part(turret.LockOnBox.transform, typeof(LockOnBox), null)).LockOnAim.AddComponent<MeshRenderer>();

@@ -141,6 +141,8 @@ namespace GameServer
 			}
 			else if (type == "Pilot")
 			{
+				if (isNew)
+					entry.Values["EvadeLevel"] = 1;
 				int card = index + PilotCardOffset;
 				if (GameData.Field(data.Item(card), "Type") == "PCard" && !record.Owns(card))
 				{

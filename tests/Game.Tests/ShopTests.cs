@@ -33,7 +33,7 @@ public class ShopTests
 		lock (world.Players.Sync)
 		{
 			server::GameServer.PlayerRecord record = world.Players.Register(uid ?? GameWorld.DeviceUid, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
-			foreach (string field in new[] { "Nickname:Maverick", "TosRead:1", "TutorialFlag:1", "EquipPilot:3000100", "EquipPCard:3500100", "Inven:Item_3000100_1", "Inven:PCard_3500100_0" })
+			foreach (string field in new[] { "Nickname:Maverick", "TosRead:1", "TutorialFlag:1", "EquipPilot:3000100", "EquipPCard:3500100", "Inven:Item_3000100_1", "Inven:EvadeLevel_3000100_1", "Inven:PCard_3500100_0" })
 				record.ApplyField(field.Remove(field.IndexOf(':')), field.Substring(field.IndexOf(':') + 1), record.RegTime);
 			return record;
 		}
