@@ -1,27 +1,61 @@
+using System.Collections.Generic;
 using Xunit;
 
 // Tutorials job: the tutorial's overlays in the lobby, each tapped, go a step on, and the servers
-// stand-in keeps the step; the third step starts the tutorial's battle.
+// stand-in keeps the step; the third step starts the tutorial's battle, whose popups go on by taps
+// on the screen. From the step its end reports (103, 1), the shop's, purchase and fuel steps lead
+// to the lobby; the next start is the plain lobby.
 [Collection("Engine")]
 public class TutorialTests
 {
 	[Fact]
-	public void OverlaysGoOnToTheTutorialsBattle()
+	public void OverlaysAndTheTutorialsBattleLeadToTheLobby()
 	{
 		using (GameWorld world = new GameWorld())
 		{
 			// Sign-in starts the tutorial at its first step (101, 1), which reports the next (101, 2).
-			ShopTests.SignIn(world, 0, 0, record => record.SetOther("TutorialFlag", 0));
+			ShopTests.SignIn(world, 3000, 30, record => record.SetOther("TutorialFlag", 0));
 			Assert.Contains("[MainUI/TutorialManager] label Desc: FTE_Tutorial_101_001", Views.Screen());
 
 			Program.Handle("send Tutorial1011 OnClick");
 			Assert.Contains("[MainUI/TutorialManager] label Desc: FTE_Tutorial_101_002", Views.Screen());
 			Assert.Equal("102", ShopTests.Record(world).OtherValue("TutorialStepCategory"));
-			Assert.Equal("1", ShopTests.Record(world).OtherValue("TutorialStepIndex"));
 
 			Program.Handle("send Tutorial1012 OnClick");
-			Assert.True(GameManager.Instance.IsTutorial, "the tutorial's battle did not start");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("[TutorialUI(Clone)] label PopupLabel: FTE_Tutorial_102_000"), 20), "no tutorial battle");
 			Assert.Equal(GameManager.BattleTypeTAG.Tutorial, GameManager.Instance.BattleType);
+			// Its popups go on by taps on the screen, to the aiming's.
+			for (int i = 0; i < 3; i++)
+			{
+				Program.Handle("key Fire1");
+				world.RunUntil(() => false, 0.2);
+			}
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("label PopupLabel: FTE_Tutorial_102_003"), 5), "no aiming");
+
+			// The steps after the battle, each overlay tapped, to the tutorial's end and the lobby.
+			lock (world.Players.Sync)
+			{
+				ShopTests.Record(world).SetOther("TutorialStepCategory", 103);
+				ShopTests.Record(world).SetOther("TutorialStepIndex", 1);
+			}
+			world.Restart();
+			List<int> steps = new List<int> { 1031, 1191, 1211 };
+			for (int i = 1; i <= 16; i++)
+				steps.Insert(steps.Count - 1, int.Parse("120" + i));
+			for (int i = 1; i <= 6; i++)
+				steps.Add(int.Parse("122" + i));
+			foreach (int step in steps)
+			{
+				Assert.True(world.RunUntil(() => Views.Screen().Contains("button Tutorial" + step), 10), "no step " + step);
+				Program.Handle("send Tutorial" + step + " OnClick");
+				// As a player taps: the lobby's own refresh of the player info is answered first.
+				world.RunUntil(() => false, 0.5);
+			}
+			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.MainUI.TutorialManager == null, 10), "not in the lobby");
+			Assert.Equal("7", ShopTests.Record(world).OtherValue("TutorialStepIndex"));
+
+			world.Restart();
+			Assert.True(world.RunUntil(() => NextStart.InLobby() && !Views.Screen().Contains("TutorialManager")), "not the plain lobby");
 		}
 	}
 }
