@@ -21,6 +21,7 @@ public static partial class Views
 			battle.BattlePopupUI = (PopupUI)Part(battle, typeof(PopupUI), "BattlePopupUI");
 			battle.RewardPopupUI = (RewardUI)Part(battle, typeof(RewardUI), "RewardPopupUI");
 			RewardTaps(battle.RewardPopupUI);
+			LevelUpParts(battle.LevelUpPopupUI);
 			battle.ToastUI = (ToastUI)Part(battle, typeof(ToastUI), "ToastUI");
 			battle.PilotCardAniUI = (PilotCardAnimationPopUpUI)Part(battle, typeof(PilotCardAnimationPopUpUI), "PilotCardAniUI");
 			foreach (BattleUI.VicType type in Enum.GetValues(typeof(BattleUI.VicType)))

@@ -1,7 +1,8 @@
 // The shop job's views: the shop (ShopUI) with its tabs, its info windows and their item slots
 // (ShopItem) and buy buttons; the random boxes' list row, buy popup and result popup; the offer
 // package popup and its banner in the lobby; the purchase popups (PurchaseUI, PurchasePopupUI,
-// PurchaseAskPopup); the reward and pilot card popups that purchases and boxes may show.
+// PurchaseAskPopup); the reward and pilot card popups that purchases and boxes may show; the
+// battle screen's level-up popup.
 using System.Reflection;
 using UnityEngine;
 
@@ -176,6 +177,16 @@ public static partial class Views
 				field.SetValue(entry, Child(root.transform, field.Name).AddComponent(field.FieldType));
 		}
 		return entry;
+	}
+
+	// The battle screen's level-up popup: its stat rows in ValueState's order (missile, turret,
+	// HP) and its buttons.
+	static void LevelUpParts(LevelUpPopupUI popup)
+	{
+		foreach (string name in new[] { "Missile", "Turret", "HP" })
+			popup.m_ValueLabel.Add(Entry<LevelUpPopupUI.Capacityvalue>(popup, name));
+		Button(popup, "ConfirmButton", "PushconfirmButton");
+		Tap(popup.BragButton, popup.gameObject, "PushBragButton");
 	}
 
 	// The reward popup's boxes and confirm buttons (MainUI's, and the battle screen's own).

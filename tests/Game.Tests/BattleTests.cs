@@ -79,6 +79,27 @@ public class BattleTests
 		}
 	}
 
+	[Fact]
+	public void AWinThatLevelsUpShowsTheLevelUpPopupWithItsRewardBeforeTheBoard()
+	{
+		using (GameWorld world = new GameWorld())
+		{
+			// One short of level 1's 100 experience: the win's 60 reach level 2 (its reward 150 gold).
+			ShopTests.SignIn(world, 1000, 0, record => record.Exp = 99);
+			StartBattle(world);
+			Assert.True(Fight(world), "no result");
+			BattleUI battle = GameManager.Instance.BattleUI;
+			Assert.True(world.RunUntil(() => battle.ResultTitleUI.text.Length > 0, 10), "no gains shown");
+			Assert.Equal(2, PlayerInfomation.Instance.Level);
+
+			Program.Handle("send ShowFinalResultButton OnClick");
+			Assert.True(world.RunUntil(() => battle.LevelUpPopupUI.GameObjectActive, 10), "no level-up popup");
+			Assert.Contains("LevelUpPopupUI] label LvUprewardLabel: 150 Gold", Views.Screen());
+			Program.Handle("send LevelUpPopupUI/ConfirmButton OnClick");
+			Assert.True(world.RunUntil(() => battle.FinalBattleResultUI.activeSelf, 10), "no final board");
+		}
+	}
+
 	/// <summary>A second game (the Peer) paired, ready once told the game is; the battle begins.</summary>
 	static Peer StartBattleOfTwo(GameWorld world)
 	{
