@@ -22,6 +22,7 @@ public static partial class Views
 			Tap(battle.BattlePopupUI.SmallOkButton, battle.BattlePopupUI.gameObject, "PushOkButton");
 			battle.RewardPopupUI = (RewardUI)Part(battle, typeof(RewardUI), "RewardPopupUI");
 			RewardTaps(battle.RewardPopupUI);
+			LevelUpParts(battle.LevelUpPopupUI);
 			battle.ToastUI = (ToastUI)Part(battle, typeof(ToastUI), "ToastUI");
 			battle.PilotCardAniUI = (PilotCardAnimationPopUpUI)Part(battle, typeof(PilotCardAnimationPopUpUI), "PilotCardAniUI");
 			foreach (BattleUI.VicType type in Enum.GetValues(typeof(BattleUI.VicType)))
@@ -49,12 +50,6 @@ public static partial class Views
 			Tap(battle.StageResultConfirmButton, battle.gameObject, "PushConfirmStageButton");
 			Tap(battle.BossBattleConfirmBattle, battle.gameObject, "PushBossBattleConfirmBattle");
 			Tap(battle.BragButton, battle.gameObject, "PushBragButton");
-			// The level-up popup: its missile, turret and HP rows, its confirm and brag buttons.
-			LevelUpPopupUI levelUp = battle.LevelUpPopupUI;
-			for (int i = 0; i < 3; i++)
-				levelUp.m_ValueLabel.Add(Fill(levelUp, new LevelUpPopupUI.Capacityvalue()));
-			Button(levelUp, "ConfirmButton", "PushconfirmButton");
-			Tap(levelUp.BragButton, levelUp.gameObject, "PushBragButton");
 			Tap(battle.AcceptRevengeButton, battle.gameObject, "PushAcceptRevengeButton");
 			Tap(battle.DeniedRevengeButton, battle.gameObject, "PushDeniedRevengeButton");
 		});
