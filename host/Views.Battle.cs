@@ -100,6 +100,10 @@ public static partial class Views
 		GameManager game = (GameManager)scene.Get(typeof(GameManager));
 		// The pool of bullets runs in the scene; one sky.
 		game.BulletManager.gameObject.SetActive(true);
+		// The two rigs fly: the dodger turns at random, the chaser follows it.
+		game.DodgerController = game.Dodger.AddComponent<DodgerControl>();
+		game.ChaserController = game.Chaser.AddComponent<ChaserController>();
+		game.ChaserController.Target = game.Dodger;
 		GameManager.EnvironmentSetting sky = new GameManager.EnvironmentSetting();
 		sky.SkyboxMaterialName = "Skybox_Day";
 		sky.SkyboxDiffCubeMapName = "Skybox_Day_Diffuse";

@@ -451,6 +451,8 @@ namespace UnityEngine
 
 		static bool Touch(Collider a, Collider b)
 		{
+			if (a is BoxCollider && b is BoxCollider)
+				return InBox((BoxCollider)a, b) && InBox((BoxCollider)b, a);
 			if (b is BoxCollider)
 				return InBox((BoxCollider)b, a);
 			if (a is BoxCollider)
@@ -458,12 +460,22 @@ namespace UnityEngine
 			return (Centre(a) - Centre(b)).magnitude <= Radius(a) + Radius(b);
 		}
 
-		// A sphere round collider (its centre, its size in the world) meets the box.
+		// A sphere round collider (its centre, its size in the world) meets the box; another box
+		// reaches along the box's axes as far as its turned half size does.
 		static bool InBox(BoxCollider box, Collider collider)
 		{
 			Vector3 scale = box.transform.lossyScale;
 			Vector3 local = box.transform.InverseTransformPoint(Centre(collider)) - box.center;
-			Vector3 r = Radius(collider) * new Vector3(1f / Mathf.Max(Mathf.Abs(scale.x), 1e-4f), 1f / Mathf.Max(Mathf.Abs(scale.y), 1e-4f), 1f / Mathf.Max(Mathf.Abs(scale.z), 1e-4f));
+			Vector3 r = Radius(collider) * Vector3.one;
+			if (collider is BoxCollider)
+			{
+				Vector3 half = Vector3.Scale(((BoxCollider)collider).size * 0.5f, collider.transform.lossyScale);
+				Transform t = collider.transform;
+				Vector3[] axes = { box.transform.right, box.transform.up, box.transform.forward };
+				for (int i = 0; i < 3; i++)
+					r[i] = Mathf.Abs(Vector3.Dot(axes[i], t.right) * half.x) + Mathf.Abs(Vector3.Dot(axes[i], t.up) * half.y) + Mathf.Abs(Vector3.Dot(axes[i], t.forward) * half.z);
+			}
+			r = Vector3.Scale(r, new Vector3(1f / Mathf.Max(Mathf.Abs(scale.x), 1e-4f), 1f / Mathf.Max(Mathf.Abs(scale.y), 1e-4f), 1f / Mathf.Max(Mathf.Abs(scale.z), 1e-4f)));
 			return Mathf.Abs(local.x) <= box.size.x * 0.5f + r.x && Mathf.Abs(local.y) <= box.size.y * 0.5f + r.y && Mathf.Abs(local.z) <= box.size.z * 0.5f + r.z;
 		}
 
