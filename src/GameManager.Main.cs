@@ -1552,7 +1552,6 @@ public partial class GameManager : GameEventDelegate
 			tutorialIndex = InGameTutorialSceneFrame.Instance.InGameEvent.InGameTutorialIndex;
 		}
 
-		bool wasTutorial = IsTutorial;
 		Unpause();
 		EndBattleScene();
 		BattleFlagClear();
@@ -1561,7 +1560,7 @@ public partial class GameManager : GameEventDelegate
 		{
 			StartTutorial(tutorialIndex);
 		}
-		else if (wasTutorial && PlayerInfomation.Instance.TutorialFlag == 0)
+		else if (PlayerInfomation.Instance.TutorialFlag == 0)
 		{
 			MainUI.StartTutorialManager();
 			MainUI.TutorialManager.DoAction();
