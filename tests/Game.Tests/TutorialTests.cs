@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using UnityEngine;
 using Xunit;
 
 // Tutorials job: the tutorial's overlays in the lobby, each tapped, go a step on, and the servers
-// stand-in keeps the step; the third step starts the tutorial's battle, whose popups go on by taps
-// on the screen. From the step its end reports (103, 1), the shop's, purchase and fuel steps lead
-// to the lobby; the next start is the plain lobby.
+// stand-in keeps the step; the third step starts the tutorial's battle, played through to its end,
+// which reports the next step (103, 1); the shop's, purchase and fuel steps lead to the lobby; the
+// next start is the plain lobby.
 [Collection("Engine")]
 public class TutorialTests
 {
@@ -24,21 +25,18 @@ public class TutorialTests
 			Program.Handle("send Tutorial1012 OnClick");
 			Assert.True(world.RunUntil(() => Views.Screen().Contains("[TutorialUI(Clone)] label PopupLabel: FTE_Tutorial_102_000"), 20), "no tutorial battle");
 			Assert.Equal(GameManager.BattleTypeTAG.Tutorial, GameManager.Instance.BattleType);
-			// Its popups go on by taps on the screen, to the aiming's.
-			for (int i = 0; i < 3; i++)
+			// Played through as BattleTests.Fight plays: the popups and the machine gun by taps on the
+			// screen, the item, missile and dodge buttons; its end goes on to the next step (103, 1).
+			int frame = 0;
+			Assert.True(world.RunUntil(() =>
 			{
-				Program.Handle("key Fire1");
-				world.RunUntil(() => false, 0.2);
-			}
-			Assert.True(world.RunUntil(() => Views.Screen().Contains("label PopupLabel: FTE_Tutorial_102_003"), 5), "no aiming");
-
-			// The steps after the battle, each overlay tapped, to the tutorial's end and the lobby.
-			lock (world.Players.Sync)
-			{
-				ShopTests.Record(world).SetOther("TutorialStepCategory", 103);
-				ShopTests.Record(world).SetOther("TutorialStepIndex", 1);
-			}
-			world.Restart();
+				if (++frame % 2 == 0)
+					Program.Handle("key Fire1");
+				foreach (string button in new[] { "Item1ButtonUI", "DefaultMissileButtonUI", "SpecialMissileButtonUI", "DodgeButtonUI" })
+					if (GameObject.Find("BattleUI/" + button) != null)
+						Program.Handle("send BattleUI/" + button + " OnClick");
+				return frame % 30 == 0 && Views.Screen().Contains("button Tutorial1031");
+			}, 240), "the tutorial's battle did not end");
 			List<int> steps = new List<int> { 1031, 1191, 1211 };
 			for (int i = 1; i <= 16; i++)
 				steps.Insert(steps.Count - 1, int.Parse("120" + i));
