@@ -19,6 +19,9 @@ public class FriendsTests : IDisposable
 		Program.Handle("send NoticeUI/ConfirmButton OnClick");
 		Assert.True(world.RunUntil(() => UnityEngine.GameObject.Find("EventNoticeUI") != null, 5), "no event notice");
 		Program.Handle("send EventNoticeUI/ConfirmButton OnClick");
+		// The platform's friend list is read over frames after the sign-in; the panel's ranking
+		// names the friends it has read by then.
+		Assert.True(world.RunUntil(() => SocialManager.Instance.AppFriendInfoDictionary.ContainsKey("1002")), "no platform friends");
 		Program.Handle("send LobbySocialUI/OpenButton OnClick");
 		Assert.True(world.RunUntil(() => Views.Screen().Contains("NickNameLabel: Phoenix"), 5), "no friends' rows");
 		// The rows of the lobby's ranking may still be made again from the panel's.
