@@ -54,7 +54,8 @@ public static partial class Views
 				}
 			}
 		});
-		Prefab("TutorialUI", typeof(TutorialUI));
+		// The popup label's font, whose line spacing Start sets.
+		Prefab("TutorialUI", typeof(TutorialUI), script => ((TutorialUI)script).PopupLabel.font = Child(script, "Font").AddComponent<UIFont>());
 		Prefab("InGameTutorialSceneFrame", typeof(InGameTutorialSceneFrame));
 	}
 

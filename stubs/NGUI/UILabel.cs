@@ -11,7 +11,7 @@ public class UILabel : UIWidget
 		Outline,
 	}
 
-	UIFont mFont;
+	[SerializeField] UIFont mFont;
 	string mText = "";
 	Effect mEffectStyle = Effect.None;
 	Vector2 mEffectDistance = Vector2.one;

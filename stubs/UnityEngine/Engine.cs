@@ -813,7 +813,7 @@ namespace UnityEngine
 				{
 					if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false))
 						continue;
-					if (!engineType && !field.IsPublic)
+					if (!engineType && !field.IsPublic && !field.IsDefined(typeof(SerializeField), false))
 						continue;
 					object value = field.GetValue(source);
 					object copy;

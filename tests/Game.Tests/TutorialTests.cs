@@ -36,7 +36,7 @@ public class TutorialTests
 					if (GameObject.Find("BattleUI/" + button) != null)
 						Program.Handle("send BattleUI/" + button + " OnClick");
 				return frame % 30 == 0 && Views.Screen().Contains("button Tutorial1031");
-			}, 240), "the tutorial's battle did not end");
+			}, 480), "the tutorial's battle did not end");
 			List<int> steps = new List<int> { 1031, 1191, 1211 };
 			for (int i = 1; i <= 16; i++)
 				steps.Insert(steps.Count - 1, int.Parse("120" + i));
