@@ -54,8 +54,7 @@ public static partial class Views
 				}
 			}
 		});
-		// The popup label's font, whose line spacing Start sets.
-		Prefab("TutorialUI", typeof(TutorialUI), script => ((TutorialUI)script).PopupLabel.font = Child(script, "Font").AddComponent<UIFont>());
+		Prefab("TutorialUI", typeof(TutorialUI));
 		Prefab("InGameTutorialSceneFrame", typeof(InGameTutorialSceneFrame));
 	}
 
