@@ -409,21 +409,26 @@ namespace UnityEngine
 		static void RunTriggers()
 		{
 			List<Collider> colliders = new List<Collider>();
+			HashSet<Collider> bodies = new HashSet<Collider>();
 			foreach (GameObject go in s_Objects.ToArray())
 			{
 				if (!go.m_Destroyed && go.activeInHierarchy)
 					foreach (Component c in go.m_Components)
 						if (c is Collider && ((Collider)c).enabled && (c is BoxCollider || c is CapsuleCollider))
+						{
 							colliders.Add((Collider)c);
+							if (go.GetComponent<Rigidbody>() != null)
+								bodies.Add((Collider)c);
+						}
 			}
 			HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 			foreach (Collider body in colliders)
 			{
-				if (body.GetComponent<Rigidbody>() == null)
+				if (!bodies.Contains(body))
 					continue;
 				foreach (Collider other in colliders)
 				{
-					if (other.gameObject == body.gameObject || (other.GetComponent<Rigidbody>() != null && touching.Contains((other, body))) || !Touch(body, other))
+					if (other.gameObject == body.gameObject || (bodies.Contains(other) && touching.Contains((other, body))) || !Touch(body, other))
 						continue;
 					touching.Add((body, other));
 					if (!s_Touching.Contains((body, other)) && !s_Touching.Contains((other, body)))
