@@ -128,7 +128,8 @@ public sealed class SceneBuilder
 		return component;
 	}
 
-	static Transform Child(Component owner, string name)
+	// A blank child object named name under owner.
+	public static Transform Child(Component owner, string name)
 	{
 		GameObject child = new GameObject(name);
 		child.transform.parent = owner.transform;
@@ -136,7 +137,7 @@ public sealed class SceneBuilder
 	}
 
 	// The engine's own components and NGUI's widgets, tweens and panels.
-	static bool IsWidget(Type type)
+	public static bool IsWidget(Type type)
 	{
 		return type.Assembly == typeof(GameObject).Assembly || type.Name.StartsWith("UI") || type.Name.StartsWith("Tween") || type.Name.StartsWith("Spring");
 	}

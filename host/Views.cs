@@ -93,9 +93,7 @@ public static partial class Views
 	// A child object named name, found by the code under owner.
 	public static GameObject Child(Component owner, string name)
 	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = owner.transform;
-		return child;
+		return SceneBuilder.Child(owner, name).gameObject;
 	}
 
 	// A button named name under owner that sends function to owner's object when tapped.
@@ -165,7 +163,7 @@ public static partial class Views
 			return;
 		foreach (Component c in go.GetComponents<MonoBehaviour>())
 		{
-			if (!IsNgui(c.GetType()) && c.GetType().Assembly == typeof(MainUI).Assembly)
+			if (!SceneBuilder.IsWidget(c.GetType()) && c.GetType().Assembly == typeof(MainUI).Assembly)
 			{
 				screen = Path(go);
 				break;
@@ -192,10 +190,5 @@ public static partial class Views
 	{
 		Transform parent = go.transform.parent;
 		return parent == null ? go.name : Path(parent.gameObject) + "/" + go.name;
-	}
-
-	static bool IsNgui(Type type)
-	{
-		return type.Name.StartsWith("UI") || type.Name.StartsWith("Tween") || type.Name.StartsWith("Spring");
 	}
 }
