@@ -41,6 +41,7 @@ public static partial class Views
 			Tap(battle.DefaultMissileButtonUI, battle.gameObject, "LaunchDefaultMissile");
 			Tap(battle.DodgeButtonUI, battle.gameObject, "OnDodgeButton");
 			Tap(battle.Item1ButtonUI, battle.gameObject, "UseItem1");
+			Tap(battle.Item2ButtonUI, battle.gameObject, "UseItem2");
 			Tap(battle.PauseButtonUI, battle.gameObject, "PauseInBattle");
 			Button(battle.BattelResultUI.transform, "ShowFinalResultButton", battle.gameObject, "PushShowFinalResultButon");
 			Tap(battle.FinalOKButton, battle.gameObject, "PushConfirmStageButton");

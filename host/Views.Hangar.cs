@@ -1,6 +1,7 @@
 // The hangar job's views: the fighter and turret hangars of GameScene (their windows, rank tabs,
-// attribute rows, button sets, skin panel and upgrade rows), the list row, the display models and
-// effects of the hangar's stages, the enchant window and the pilot card's animation popup.
+// see-all button, attribute rows, button sets, skin panel and upgrade rows), the list row, the
+// display models and effects of the hangar's stages, the enchant window, the pilot card's
+// animation popup and the matching screen's equip popup.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -45,15 +46,22 @@ public static partial class Views
 		UnityEngine.Object.Destroy(scene.Get(typeof(Hangar)).gameObject);
 		mainUI.HangarFighterUI = HangarScreen(mainUI, "HangarFighterUI", HangarWindow.HangarWindowType.Fighter, "UpgradeHP", "UpgradeMov");
 		mainUI.HangarTurretUI = HangarScreen(mainUI, "HangarTurretUI", HangarWindow.HangarWindowType.Turret, "UpgradeTDM", "UpgradeCDG");
-		// The matching screen's equip popup: a slot for each battle item's and missile's ItemSlot,
-		// each tapped to equip or release its item.
-		EquipItemUI equip = ((MatchingUI)scene.Get(typeof(MatchingUI))).EquipItemUIPopUP;
+		// The matching screen's equip popup, under the panel that shows and hides it: a slot for
+		// each battle item's and missile's ItemSlot, each tapped to equip or release its item; the
+		// buttons that release the items, the missile, and close it. The screen's retreat of a
+		// single battle shows with its button back.
+		MatchingUI matching = (MatchingUI)scene.Get(typeof(MatchingUI));
+		EquipItemUI equip = matching.EquipItemUIPopUP;
+		equip.transform.parent = matching.EquipPopup.transform;
 		for (int slot = 1; slot <= 4; slot++)
 		{
 			if (slot <= 2)
 				equip.m_EquipItem.Add(EquipSlot(scene, equip, "EquipItem" + slot));
 			equip.m_EquipMissile.Add(EquipSlot(scene, equip, "EquipMissile" + slot));
 		}
+		Buttons(equip, "ReleaseItem", "ReleaseMissile");
+		Button(matching.EquipPopup.transform, "EquipPopupHide", matching.gameObject, "EquipPopupHide");
+		Button(matching.GoMainButton.transform, "SingleRetreatButton", matching.gameObject, "SingleRetreatButton");
 		scene.Wire();
 		foreach (ShopItem item in equip.m_EquipItem.Concat(equip.m_EquipMissile))
 		{
@@ -71,9 +79,9 @@ public static partial class Views
 		return item;
 	}
 
-	// A hangar under owner: its window's rank tabs (one per rank), attribute rows, buy and equip
-	// buttons (gold, medal, equipped, equip, sale), skin panel and arrows, and the upgrade window's
-	// two rows sending upgrades.
+	// A hangar under owner: its window's rank tabs (one per rank) and see-all button, attribute
+	// rows, buy and equip buttons (gold, medal, equipped, equip, sale), skin panel and arrows, and
+	// the upgrade window's two rows sending upgrades.
 	static Hangar HangarScreen(Component owner, string name, HangarWindow.HangarWindowType type, params string[] upgrades)
 	{
 		GameObject root = Child(owner, name);
@@ -104,6 +112,7 @@ public static partial class Views
 			window.ButtonSet.Add(set);
 		}
 		Tap(window.UpgradeButton, window.gameObject, "ShowUpgradePanel");
+		Tap(window.AllSeeButton, window.gameObject, "PushAllSee");
 		window.mSkinStateInfoObjectClass = Parts<SkinStateInfo>(window, "SkinState");
 		Button(window.ArrowButtonObject.transform, "LeftArrowButton", window.gameObject, "PushLeftArrowButton");
 		Button(window.ArrowButtonObject.transform, "RightArrowButton", window.gameObject, "PushRightArrowButton");

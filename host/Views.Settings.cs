@@ -1,6 +1,6 @@
-// The settings job's views: the settings screen (SettingUI) with its checkboxes, its language
-// list and its platform panel; the small and big popups (PopupUI) with their OK and cancel
-// buttons; the sounds that the code plays by name, in SoundManager's list.
+// The settings job's views: the settings screen (SettingUI) with its checkboxes, the aim's
+// inversion buttons, its language list and its platform panel; the small and big popups (PopupUI)
+// with their OK and cancel buttons; the sounds that the code plays by name, in SoundManager's list.
 using UnityEngine;
 
 public static partial class Views
@@ -24,6 +24,9 @@ public static partial class Views
 		Receive(setting.EffectSoundCheckUI, setting, "OnEffectSoundCheck");
 		Receive(setting.VibrationCheckUI, setting, "OnVibrationCheck");
 		Receive(setting.ShowMyInfoCheckUI, setting, "OnShowMyInfoCheck");
+		// The aim's inversion, a button each way, sent to the game that keeps it for the battles.
+		foreach (string function in new[] { "SetInvertLeftRight", "UnsetInvertLeftRight", "SetInvertUpDown", "UnsetInvertUpDown" })
+			Button(setting, function, scene.Get(typeof(GameManager)).gameObject, function);
 		foreach (string language in Languages)
 			Button(setting.LanguageObject.transform, language, setting.gameObject, "SelectLanguage");
 		GameObject social = scene.Get(typeof(SocialManager)).gameObject;

@@ -1,8 +1,8 @@
 // The shop job's views: the shop (ShopUI) with its tabs, its info windows and their item slots
 // (ShopItem) and buy buttons; the random boxes' list row, buy popup and result popup; the offer
 // package popup and its banner in the lobby; the purchase popups (PurchaseUI, PurchasePopupUI,
-// PurchaseAskPopup); the reward and pilot card popups that purchases and boxes may show; the
-// battle screen's level-up popup.
+// PurchaseAskPopup) and the purchase bar's level info with its victory message editor; the reward
+// and pilot card popups that purchases and boxes may show; the battle screen's level-up popup.
 using System.Reflection;
 using UnityEngine;
 
@@ -112,7 +112,16 @@ public static partial class Views
 		}
 		Button(packages.PurchasePopupUIPanel.transform, "CloseButton", packages.gameObject, "Hide");
 		Tap(purchase.ShowPurchasePlayerLevelInfoButton, purchase.gameObject, "PushShowPlayerInfoPopupButton");
-		Button(purchase.PurchasePlayerLevelInfoPopup, "CloseButton", "Close");
+		Buttons(purchase, "StartSettingButton");
+		PurchasePlayerLevelInfoPopup info = purchase.PurchasePlayerLevelInfoPopup;
+		Button(info, "CloseButton", "Close");
+		Buttons(info, "Show_InputVictoryMessagePopup");
+		// The victory message's editor: its box, and buttons that send the text and close it.
+		GameObject editor = info.EditVictoryMessagePopup;
+		info.VictoryMessageEditBox.transform.parent = editor.transform;
+		Button(editor.transform, "OnEditVictoryMessage", info.gameObject, "OnEditVictoryMessage");
+		Button(editor.transform, "Hide_EditVictoryMessagePopup", info.gameObject, "Hide_EditVictoryMessagePopup");
+		editor.SetActive(false);
 
 		// The offer package's banner in the lobby opens its popup when tapped.
 		LobbyUI lobby = (LobbyUI)scene.Get(typeof(LobbyUI));

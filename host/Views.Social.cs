@@ -84,6 +84,9 @@ public static partial class Views
 			Toggle(tab, leagueReward, "OnTab").startsChecked = tab == leagueReward.cbAce;
 		}
 		Button(leagueReward, "CancelButton", "PushCancelButton");
+		// The contribution (GP) rewards' tab beside the two, which hides them and shows the war's name.
+		Button(leagueReward, "ShowGP", "ShowGP");
+		leagueReward.WarNameLabel.transform.parent = leagueReward.WarNameObject.transform;
 
 		Button(mainUI.WeeklyRewardUI, "CloseButton", "Hide");
 

@@ -50,6 +50,25 @@ public class MatchingTests
 		}
 	}
 
+	[Fact]
+	public void EquipPopupReleasesTheItemsAndSendsTheListAsItCloses()
+	{
+		using (GameWorld world = new GameWorld())
+		{
+			ShopTests.SignIn(world, 1000, 0);
+			Assert.Equal(4000000, ShopTests.Record(world).EquipOf("Item1"));
+
+			StartRandomBattle();
+			Assert.True(world.RunUntil(() => GameObject.Find("EquipItemUI/ReleaseItem") != null, 20), "no equip popup");
+			Program.Handle("send EquipItemUI/ReleaseItem OnClick");
+			Assert.Equal(-1, PlayerInfomation.Instance.EquipItem1);
+			Program.Handle("send EquipPopup/EquipPopupHide OnClick");
+			// The popup is gone, and the server keeps the emptied slot.
+			Assert.Null(GameObject.Find("EquipItemUI/ReleaseItem"));
+			Assert.True(world.RunUntil(() => ShopTests.Record(world).EquipOf("Item1") == 0, 10), "the equipped list was not sent");
+		}
+	}
+
 	/// <summary>The menu bar's multiplayer button, then the game mode list's random battle button.</summary>
 	internal static void StartRandomBattle()
 	{
