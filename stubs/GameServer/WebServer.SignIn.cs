@@ -229,11 +229,14 @@ namespace GameServer
 			});
 		}
 
-		/// <summary>SendTutorialNum: the tutorial's steps, kept in the player info. The answer is not read.</summary>
+		/// <summary>SendTutorialNum: the tutorial's steps, kept in the player info; the first-time tutorial's end
+		/// (122, 7) sets TutorialFlag, so the next login goes to the lobby. The answer is not read.</summary>
 		void TutorialStep(WebRequest request, WebReply reply)
 		{
 			WithPlayer(request, reply, record =>
 			{
+				if (request.Int("tutn1") == 122 && request.Int("tutn2") == 7)
+					record.SetOther("TutorialFlag", 1);
 				record.SetOther("TutorialStepCategory", request.Int("tutn1"));
 				record.SetOther("TutorialStepIndex", request.Int("tutn2"));
 				record.SetOther("TutorialCampaignStep", request.Int("tucs"));

@@ -5,7 +5,7 @@ using Xunit;
 // Tutorials job: the tutorial's overlays in the lobby, each tapped, go a step on, and the servers
 // stand-in keeps the step; the third step starts the tutorial's battle, played through to its end,
 // which reports the next step (103, 1); the shop's, purchase and fuel steps lead to the lobby; the
-// next start is the plain lobby.
+// next start is the plain lobby with its arrival's notice.
 [Collection("Engine")]
 public class TutorialTests
 {
@@ -52,8 +52,10 @@ public class TutorialTests
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.MainUI.TutorialManager == null, 10), "not in the lobby");
 			Assert.Equal("7", ShopTests.Record(world).OtherValue("TutorialStepIndex"));
 
+			// The next start is the plain lobby, whose arrival shows the login's notice.
 			world.Restart();
-			Assert.True(world.RunUntil(() => NextStart.InLobby() && !Views.Screen().Contains("TutorialManager")), "not the plain lobby");
+			Assert.True(world.RunUntil(() => NextStart.InLobby() && Views.Screen().Contains("NoticeUI] label NoticeTitleLabel: Welcome")), "no notice at the lobby's arrival");
+			Assert.DoesNotContain("TutorialManager", Views.Screen());
 		}
 	}
 }
