@@ -130,16 +130,16 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// ConfirmLastWeekScoreList: last week's ranking was seen ("LastWeekRankConfirm" of the
-		/// player info). The answer's "response" (the time) and "weeklyrankreward" are not kept.
+		/// ConfirmLastWeekScoreList: last week's ranking was seen this week ("LastWeekRankConfirm" of
+		/// the player info, which the login compares with "serverweek"). The answer's "response"
+		/// (the time) and "weeklyrankreward" are not kept.
 		/// </summary>
 		void LastWeekConfirm(WebRequest request, WebReply reply)
 		{
 			WithPlayer(request, reply, record =>
 			{
-				long now = Now();
-				record.SetOther("LastWeekRankConfirm", now.ToString());
-				reply.Add("response", now);
+				record.SetOther("LastWeekRankConfirm", Week());
+				reply.Add("response", Now());
 				reply.Add("weeklyrankreward", 0);
 			});
 		}

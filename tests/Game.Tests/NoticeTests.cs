@@ -5,7 +5,7 @@ using Xunit;
 // Notices job: the login's notice (Data/Notices.txt of the servers stand-in) and the events'
 // notice (Data/Events.txt) show in the lobby; the notice's skip checkbox and confirm button close
 // it and skip it for the day, so the next start of the game the same day does not show it, and a
-// returning player then sees last week's ranking.
+// returning player then sees last week's ranking, once a week.
 [Collection("Engine")]
 public class NoticeTests
 {
@@ -35,7 +35,13 @@ public class NoticeTests
 			Assert.True(world.RunUntil(() => Views.Screen().Contains("WeeklyRewardUI] label MyrankLabel"), 5), "no last week's ranking");
 			Program.Handle("send WeeklyRewardUI/CloseButton OnClick");
 			Assert.True(world.RunUntil(() => GameManager.Instance.MainUI.bMainUIResetProcessComplete, 5), "the lobby's start did not finish");
-			Assert.NotEqual("0", ShopTests.Record(world).OtherValue("LastWeekRankConfirm"));
+
+			// Seen this week: the start after that shows it no more.
+			world.Restart();
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("EventNoticeUI] label NoticeTitleLabel: Daily bonus"), 20), "no event notice at the third start");
+			Program.Handle("send EventNoticeUI/ConfirmButton OnClick");
+			Assert.True(world.RunUntil(() => GameManager.Instance.MainUI.bMainUIResetProcessComplete, 5), "the lobby's start did not finish");
+			Assert.DoesNotContain("WeeklyRewardUI", Views.Screen());
 		}
 	}
 }
