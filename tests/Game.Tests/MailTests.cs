@@ -48,6 +48,8 @@ public class MailTests
 			string screen = Views.Screen();
 			Assert.Contains("MailListViewItem(Clone)] label ItemAmount: x500", screen);
 			Assert.Contains("MailListViewItem(Clone)] label ItemAmount: x2", screen);
+			// The game team's item mail names its sender and the item (string 13031 formats the name).
+			Assert.Contains("MailListViewItem(Clone)] label MainTextLabel: A gift from the game team: Shield", screen);
 
 			// The first row is the gold mail.
 			Program.Handle("send MailListViewItem(Clone)/IndividualReceiveButtonUI OnClick");
