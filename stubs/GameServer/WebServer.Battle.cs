@@ -7,7 +7,8 @@
 // MReward), a loss the setting BattleLoseGold, each the experience of the settings BattleWinExp or
 // BattleLoseExp, with the level going up as the GunMan rows' XpRequired is reached. A win streak
 // that reaches a VICTORY row of the reward table gives that row's first reward. The battle's
-// mission reward that the client tells ("fgd", "fep") is given whatever the battle.
+// mission reward that the client tells ("fgd", "fep") is given whatever the battle. A league
+// battle's score is WebServer.League.cs's.
 // A mission stage ("MS") has its own parts, MissionGameStart and MissionGameEnd, which the missions'
 // file may give; without them the common answer is all it gets.
 using System;
@@ -75,6 +76,7 @@ namespace GameServer
 				string streakRewardType = "0";
 				int streakRewardAmount = 0;
 
+				LeagueGameEnd(request, reply, record, gameType);
 				if (gameType == "MS")
 				{
 					MissionGameEnd(request, reply, record);

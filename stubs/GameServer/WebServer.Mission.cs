@@ -126,7 +126,8 @@ namespace GameServer
 		/// IsPlayable, the check before a battle ("is_stage" 1 and "stage_idx" for a mission stage):
 		/// "isplayable" 1 when the fuel covers the stage's "EntryOil" (any fuel for the other
 		/// battles) and the stage is not waiting; with it the fuel, the legion and the league
-		/// state that OnPlayable copies into the player info.
+		/// state that OnPlayable copies into the player info (the player's ranks, and whether each
+		/// league may be played: LeaguePlayable).
 		/// </summary>
 		void EnterStage(WebRequest request, WebReply reply)
 		{
@@ -151,14 +152,14 @@ namespace GameServer
 				reply.Add("rbattle_joinlegion", 0);
 				reply.Add("rbattle_legionscore1", 0);
 				reply.Add("rbattle_legionscore2", 0);
-				reply.Add("preleague_myrank", 0);
-				reply.Add("preleague_myscore", 0);
+				reply.Add("preleague_myrank", RankOf(Ranked("PreLeagueAccumulateScore"), record));
+				reply.Add("preleague_myscore", OtherInt(record, "PreLeagueAccumulateScore"));
 				reply.Add("regularleague_id", LeagueValue("REGULAR", "UniqueId"));
 				reply.Add("regularleague_myrating", OtherInt(record, "RegularLeagueRating"));
-				reply.Add("regularleague_myrank", 0);
+				reply.Add("regularleague_myrank", RankOf(Ranked("RegularLeagueRating"), record));
 				reply.Add("regularleague_grade", OtherInt(record, "RegularLeagueGrade"));
-				reply.Add("preleague_isplayable", LeagueValue("PRE", "Enable"));
-				reply.Add("regularleague_isplayable", LeagueValue("REGULAR", "Enable"));
+				reply.Add("preleague_isplayable", LeaguePlayable(record, "PRE", "lvlimit_preleague"));
+				reply.Add("regularleague_isplayable", LeaguePlayable(record, "REGULAR", "lvlimit_regularleague"));
 			});
 		}
 
