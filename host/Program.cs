@@ -82,6 +82,11 @@ public static class Scenes
 		{
 			GameModeListItem item = (GameModeListItem)scene.AddChild(modes, typeof(GameModeListItem), gameMode.ToString());
 			item.Mode = gameMode;
+			// A league's help text, which its shut battle button shows.
+			if (gameMode == GameMode.GameMode_RegularLeagueBattle)
+				item.HelpKey = "정규리그설명";
+			else if (gameMode == GameMode.GameMode_TopgunLeagueBattle)
+				item.HelpKey = "탑건리그설명";
 			modes.GameModeList.Add(item);
 		}
 		Views.BuildGameScene(scene);

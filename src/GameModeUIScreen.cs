@@ -18,6 +18,10 @@ public class GameModeUI : GameModeDelegate
 		GameObjectActivity = true;
 		gameObject.SetActive(true);
 
+		// The servers' answer says which leagues the player may play (IsRegularPlayable,
+		// IsTopgunPlayable), which the items' reset reads.
+		ServerManager.Instance.IsPlayable();
+
 		foreach (GameModeListItem item in GameModeList)
 		{
 			if (item)

@@ -71,7 +71,7 @@ public partial class ServerManager : MonoBehaviour
 	// Requests kept by HttpRequestAsync while the async client was busy (answers are handed on
 	// off the main thread, so the queue is a concurrent one).
 	private ConcurrentQueue<Action> HttpRequestAsyncPending = new ConcurrentQueue<Action>();
-	private float m_NextRefreshGameInfoTime = 60.0f;
+	private float m_NextRefreshGameInfoTime = 0.0f;
 
 	public int XmanKeypmoney;
 	public int XmanKeypmedal;
@@ -271,7 +271,8 @@ public partial class ServerManager : MonoBehaviour
 			pending();
 		}
 		// The game's info (service flags, events, leagues; its answer lets the offer package's
-		// request go) is polled in the lobby once a minute, while the async client is idle.
+		// request go) is polled in the lobby at its arrival and then once a minute, while the
+		// async client is idle.
 		if (Time.time >= m_NextRefreshGameInfoTime && HttpRequestAsyncPending.IsEmpty && !WClientAsync.IsBusy && !WClientAsync.IsAnswerDue
 			&& GameManager.Instance.MainUI.LobbyUI && GameManager.Instance.MainUI.LobbyUI.gameObject.activeInHierarchy)
 		{
