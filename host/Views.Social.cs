@@ -1,8 +1,9 @@
 // The friends', rankings' and notices' views: the lobby's friends panel (LobbySocialUI) with its
-// rank rows (RankListViewItem), the invitation list (InvitationUI, FriendListViewItem), the global
-// and league rankings (GlobalRankUI, LeagueRankUI, their GlobalRankViewItem rows), the league popup
-// and rewards (LeaguePopupUI, LeagueRewardUI and its LeagueRewardUI_Ace/_Join/_GP rows), last
-// week's ranking (WeeklyRewardUI, WeeklyRewardListItem) and the notices (NoticeUI, EventNoticeUI).
+// rank rows (RankListViewItem) and the user info popup they open (UserInfoDisply), the invitation
+// list (InvitationUI, FriendListViewItem), the global and league rankings (GlobalRankUI,
+// LeagueRankUI, their GlobalRankViewItem rows), the league popup and rewards (LeaguePopupUI,
+// LeagueRewardUI and its LeagueRewardUI_Ace/_Join/_GP rows), last week's ranking (WeeklyRewardUI,
+// WeeklyRewardListItem) and the notices (NoticeUI, EventNoticeUI).
 using UnityEngine;
 
 public static partial class Views
@@ -55,6 +56,20 @@ public static partial class Views
 		Button(social, "OpenButton", "PushOpenButton");
 		Button(social, "CloseButton", "PushCloseButton").transform.parent = social.SocialPanel.transform;
 		Button(social, "InviteButton", "PushInviteButton").transform.parent = social.SocialPanel.transform;
+
+		// A rank row's tap opens the user info popup: its VS button (with its label and image)
+		// challenges the user; its level, picture, turret and straight wins show in its tooltip's
+		// label, which fades in its Update.
+		UserInfoDisply info = mainUI.LobbyUI.UserInfoDisplyUI;
+		info.VSButtonLabel.transform.parent = info.VSButton.transform;
+		info.VSButtonImage.transform.parent = info.VSButton.transform;
+		Tap(info.VSButton, info.gameObject, "PushVSButton");
+		Tap(info.LevelSprite, info.gameObject, "PushUserInfo_Level");
+		Tap(info.UserProfileImage, info.gameObject, "PushUserInfo_Profile");
+		Tap(info.TurretImage, info.gameObject, "PushUserInfo_Turret");
+		Tap(info.ContinueWin, info.gameObject, "PushUserInfo_Win");
+		info.UserInfoTooltip.gameObject.SetActive(true);
+		info.UserInfoTooltip.m_Label = Label(info.UserInfoTooltip, "m_Label");
 
 		// The invitation list's rows show while they are in its panel's view.
 		InvitationUI invitation = mainUI.InvitationUI;

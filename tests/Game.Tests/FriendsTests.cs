@@ -5,7 +5,8 @@ using Xunit;
 // Friends job: the device signed in to the platform account Rooster (1000) of the servers
 // stand-in's Data/Platform.txt, whose friends Hangman and Phoenix play; the lobby's friends panel
 // lists them, a fuel gift goes from a friend's rank row (its send button, the popup's OK), the
-// platform answers that the message went, and the gift reaches the friend's mailbox.
+// platform answers that the message went, and the gift reaches the friend's mailbox. A friend's
+// row opens the user info popup, whose VS button challenges him (the Peer plays his game).
 [Collection("Engine")]
 public class FriendsTests : IDisposable
 {
@@ -111,6 +112,43 @@ public class FriendsTests : IDisposable
 			Assert.True(world.RunUntil(() => GameManager.Instance.BattleUI.BragButton.activeInHierarchy, 10), "no brag button");
 			Program.Handle("send BattleUI/BragButton OnClick");
 			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Friendship == 10, 5), "no second brag");
+		}
+	}
+
+	[Fact]
+	public void AFriendIsChallengedFromTheUserInfoPopupRefusesThenAccepts()
+	{
+		using (GameWorld world = new GameWorld())
+		using (Peer hangman = new Peer(world, "FB_1001", "Hangman", 1))
+		{
+			OpenFriendsPanel(world);
+			Assert.True(world.RunUntil(() => { hangman.FrameMove(); return hangman.LoggedOn; }, 10), "Hangman not logged on");
+			Action challenge = () =>
+			{
+				hangman.Challenger = null;
+				Program.Handle("send RankListViewItem(Clone) OnClick");
+				Assert.True(world.RunUntil(() => { hangman.FrameMove(); return Views.Screen().Contains("VSButtonLabel: Challenge"); }, 5), "not challengeable");
+				Program.Handle("send UserInfoDisply/VSButton OnClick");
+				Assert.True(world.RunUntil(() => { hangman.FrameMove(); return hangman.Challenger == "FB_1000"; }, 5), "no challenge");
+			};
+
+			// His cancel: the code's refusal, back in the lobby, where the panel opens again.
+			challenge();
+			hangman.AnswerChallenge(false);
+			Assert.True(world.RunUntil(() => { hangman.FrameMove(); return Views.Screen().Contains("SmallDesc: " + string.Format(StringDictionary.GetString(1042), "Hangman")); }, 5), "no refusal");
+			Program.Handle("send SmallSize/SmallOkButton OnClick");
+			Program.Handle("send LobbySocialUI/OpenButton OnClick");
+			Assert.True(world.RunUntil(() => { hangman.FrameMove(); return Views.Screen().Contains("NickNameLabel: Hangman"); }, 5), "no friends' rows");
+
+			// His OK: both in the matching screen, ready, then in the battle.
+			challenge();
+			hangman.AnswerChallenge(true);
+			Assert.True(world.RunUntil(() => { hangman.FrameMove(); return GameManager.Instance.ReadyCountdownStarted; }, 10), "no opponent");
+			Program.Handle("send MatchingUI/ReadyForBattleButton OnClick");
+			Assert.True(world.RunUntil(() => { hangman.FrameMove(); return hangman.PartnerReady; }, 10), "not ready");
+			hangman.ReadyForBattle();
+			Assert.True(world.RunUntil(() => { hangman.FrameMove(); return hangman.BattleStarted && GameManager.Instance.BattleElapsedTime > 0; }, 30), "no battle");
+			Assert.Equal(GameManager.BattleTypeTAG.Appoint, GameManager.Instance.BattleType);
 		}
 	}
 }

@@ -60,8 +60,8 @@ public class MatchingTests
 
 /// <summary>
 /// A second game's network side: connects to the servers stand-in's P2P server, logs on, registers
-/// for a random battle and, once paired, exchanges user and battle information with its partner as
-/// NetworkManager does, recording what it is told.
+/// for a random battle (or answers a challenge) and, once paired, exchanges user and battle
+/// information with its partner as NetworkManager does, recording what it is told.
 /// </summary>
 public sealed class Peer : IDisposable
 {
@@ -87,6 +87,7 @@ public sealed class Peer : IDisposable
 	public bool BattleStarted;
 	public int BattleResult = -1;
 	public bool DamageInfoIn;
+	public string Challenger;
 
 	public Peer(GameWorld world, string userId, string nickname, int level)
 	{
@@ -119,6 +120,7 @@ public sealed class Peer : IDisposable
 		s2c.ResponseMyInfo = (remote, context, code) => LoggedOn = code == 5;
 		s2c.ResponseRandomBattleRegister = (remote, context, code) => { RegisterCode = code; return true; };
 		s2c.ResponseRandomBattleMatching = (remote, context, code, position) => { MatchingCode = code; return true; };
+		s2c.RequestAppointBattle = (remote, context, id, nick) => { Challenger = id; return true; };
 		s2c.NotifyBattlePartnerReady = (remote, context) => PartnerReady = true;
 		s2c.NotifyBattleAllReady = (remote, context) =>
 		{
@@ -172,6 +174,12 @@ public sealed class Peer : IDisposable
 	public void ReadyForBattle()
 	{
 		c2s.RequestBattleGameReady(HostID.HostID_Server, RmiContext.ReliableSend);
+	}
+
+	/// <summary>Answers the challenge as the challenged game's popup does: its OK accepts, its cancel refuses.</summary>
+	public void AnswerChallenge(bool accept)
+	{
+		c2s.ResponseAppointBattle(HostID.HostID_Server, RmiContext.ReliableSend, Challenger, accept);
 	}
 
 	/// <summary>This side leaves the battle (GameManager.RetreatBattle): it tells its partner, then asks for the result.</summary>
