@@ -328,7 +328,7 @@ namespace UnityEngine
 		// The folders (PersistentDataPath, ResourcesRoot) stay as set.
 		public static void Reset()
 		{
-			foreach (GameObject go in s_Objects)
+			foreach (GameObject go in s_Objects.ToArray())
 			{
 				go.m_Destroyed = true;
 				foreach (Component c in go.m_Components)
