@@ -9,6 +9,7 @@
 //                               button's object)
 //   gui TEXT                    a tap on the OnGUI button labelled TEXT
 //   screen                      prints what the visible screens show (Views.Screen)
+//   tilt X Y Z                  the device's tilt: Input.acceleration, in g (at rest: 0 0 -1)
 //   quit                        quits the game
 using System;
 using System.Collections.Concurrent;
@@ -157,10 +158,16 @@ public static class Program
 		case "screen":
 			Console.Write(Views.Screen());
 			return;
+		case "tilt":
+			float[] g = new float[3];
+			if (words.Length < 4 || !float.TryParse(words[1], out g[0]) || !float.TryParse(words[2], out g[1]) || !float.TryParse(words[3], out g[2]))
+				break;
+			Input.acceleration = new Vector3(g[0], g[1], g[2]);
+			return;
 		case "quit":
 			Application.Quit();
 			return;
 		}
-		Debug.Log("host: commands are: key NAME | send OBJECT FUNCTION [ARG] | gui TEXT | screen | quit");
+		Debug.Log("host: commands are: key NAME | send OBJECT FUNCTION [ARG] | gui TEXT | screen | tilt X Y Z | quit");
 	}
 }

@@ -32,6 +32,9 @@ public static partial class Views
 			foreach (FieldInfo field in typeof(BattleUI).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				if (field.FieldType.IsNested && field.FieldType.IsDefined(typeof(SerializableAttribute), false) && field.GetValue(battle) != null)
 					Fill(battle, field.GetValue(battle));
+			// The heat gauge cools in its set, a part of the screen that runs.
+			battle.HeatGaugeBarUI.transform.parent = battle.HeatGaugeSet.transform;
+			battle.HeatGaugeBarUI.gameObject.SetActive(true);
 			// The gauges' bars.
 			foreach (UISlider slider in battle.GetComponentsInChildren<UISlider>(true))
 				if (slider.foreground == null)
@@ -120,8 +123,8 @@ public static partial class Views
 		aircraft.HitEffect.AddComponent<ParticleSystem>();
 	}
 
-	// A turret: its left and right gun fires, each its own; the player's has its camera and its
-	// lock-on box reaching ahead.
+	// A turret: its left and right gun fires, each its own; the player's has its camera and, under
+	// it, its lock-on box reaching ahead.
 	static void Turret(Machinegun turret, bool enemy)
 	{
 		turret.LeftGunFire = (GunFire)Part(turret, typeof(GunFire), "LeftGunFire");
@@ -129,12 +132,13 @@ public static partial class Views
 		turret.LeftGunFire.IsEnemyGunFire = turret.RightGunFire.IsEnemyGunFire = enemy;
 		if (enemy)
 			return;
-		// The player's view: its camera, turned by the aim, holds the hit effect.
+		// The player's view: its camera, turned by the aim, holds the hit effect and the lock-on box.
 		GameObject camera = Child(turret, "Camera");
 		camera.AddComponent<Camera>();
 		camera.AddComponent<UserAimController>();
 		turret.HitEffect.transform.parent = camera.transform;
 		turret.HitEffect.AddComponent<ParticleSystem>();
+		turret.LockOnBox.transform.parent = camera.transform;
 		((LockOnBox)Part(turret.LockOnBox.transform, typeof(LockOnBox), null)).LockOnAim.AddComponent<MeshRenderer>();
 		BoxCollider box = turret.LockOnBox.AddComponent<BoxCollider>();
 		box.center = new Vector3(0f, 0f, 50f);

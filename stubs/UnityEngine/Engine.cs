@@ -359,6 +359,7 @@ namespace UnityEngine
 			PlayerPrefs.Reset();
 			Input.EndFrame();
 			Input.EndFrame();
+			Input.acceleration = Input.AtRest;
 		}
 
 		internal static void Quit()

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's Input: a device at rest (no tilt, no touches, the pointer at
-// the screen's centre), except for keys and buttons that the host presses by name for one frame.
+// Stand-in for the Unity engine's Input: a device at rest (no touches, the pointer at the screen's
+// centre), except for keys and buttons that the host presses by name for one frame and the tilt
+// that the host sets.
 using System;
 using System.Collections.Generic;
 
@@ -69,8 +70,9 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get { return new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f); } }
 
-		// Lying flat, face up: gravity along -Z.
-		public static Vector3 acceleration { get { return new Vector3(0f, 0f, -1f); } }
+		// Lying flat, face up (gravity along -Z), until the host tilts it.
+		internal static readonly Vector3 AtRest = new Vector3(0f, 0f, -1f);
+		public static Vector3 acceleration { get; set; } = AtRest;
 		public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.LandscapeLeft; } }
 	}
 }

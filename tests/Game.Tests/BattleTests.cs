@@ -53,11 +53,20 @@ public class BattleTests
 			Assert.True(GameManager.Instance.IsAlternativeNPCGamemode);
 			AirCraft enemy = GameManager.Instance.EnemyAircraftScript;
 			int enemyMaxHP = enemy.AirCraftMaxHP;
+			// The device tilted, the aim turns the lock-on box off the turret's heading; level again.
+			Transform lockOn = GameManager.Instance.PlayerLockOnBoxScript.transform;
+			Program.Handle("tilt 0.2 0 -1");
+			Assert.True(world.RunUntil(() => Quaternion.Angle(lockOn.rotation, GameManager.Instance.PlayerTurretScript.transform.rotation) > 10, 5), "the aim did not turn");
+			Program.Handle("tilt 0 0 -1");
 
 			Assert.True(Fight(world), "no result");
 			Assert.True(GameManager.Instance.IsPlayerWinOnBattle);
 			Assert.Equal(0, enemy.AirCraftHP);
 			Assert.Equal(enemyMaxHP, enemy.TurretACCDamage + enemy.MissileACCDamage);
+			// The machine gun hit too, at its rate: its volleys overheated it, and after it cooled, again
+			// and again.
+			Assert.True(enemy.TurretACCDamage > 0);
+			Assert.True(GameManager.Instance.BattleUI.HeatGaugeBarUI.OverheatCount > 10);
 
 			// The gains appear after three seconds: what the game end added to the player.
 			BattleUI battle = GameManager.Instance.BattleUI;
