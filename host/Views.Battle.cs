@@ -25,10 +25,19 @@ public static partial class Views
 			LevelUpParts(battle.LevelUpPopupUI);
 			battle.ToastUI = (ToastUI)Part(battle, typeof(ToastUI), "ToastUI");
 			battle.PilotCardAniUI = (PilotCardAnimationPopUpUI)Part(battle, typeof(PilotCardAnimationPopUpUI), "PilotCardAniUI");
+			// The final board's label sets and score boards, one of each kind, each in its own object,
+			// which the board shows for the battle's kind.
+			Transform board = battle.FinalBattleResultUI.transform;
 			foreach (BattleUI.VicType type in Enum.GetValues(typeof(BattleUI.VicType)))
-				battle.FinalBattleResultVicLabelSet.Add(Fill(battle, new BattleUI.VicLabelSet { VicType = type }));
+			{
+				GameObject set = Child(board, "VicLabelSet" + type);
+				battle.FinalBattleResultVicLabelSet.Add(Fill(set.transform, new BattleUI.VicLabelSet { VicType = type, VicLabelSetObject = set }));
+			}
 			foreach (BattleUI.FinalResultType type in Enum.GetValues(typeof(BattleUI.FinalResultType)))
-				battle.FinalResultScoreList.Add(Fill(battle, new BattleUI.FinalResultScore { FinalResultType = type }));
+			{
+				GameObject score = Child(board, "FinalResultScore" + type);
+				battle.FinalResultScoreList.Add(Fill(score.transform, new BattleUI.FinalResultScore { FinalResultType = type, FinalResultScoreObject = score }));
+			}
 			foreach (FieldInfo field in typeof(BattleUI).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				if (field.FieldType.IsNested && field.FieldType.IsDefined(typeof(SerializableAttribute), false) && field.GetValue(battle) != null)
 					Fill(battle, field.GetValue(battle));
@@ -55,6 +64,19 @@ public static partial class Views
 			Tap(battle.BragButton, battle.gameObject, "PushBragButton");
 			Tap(battle.AcceptRevengeButton, battle.gameObject, "PushAcceptRevengeButton");
 			Tap(battle.DeniedRevengeButton, battle.gameObject, "PushDeniedRevengeButton");
+			// The panels that the code shows and hides, each with its parts: the result screen, its gains
+			// (shown a while after) and the winner's message; the stage result; the final board (its
+			// stage button shown on a mission stage's board only); the rematch offer; the end's message.
+			Panel(battle.DisplyGainResultObject, battle.ResultTitleUI, battle.GoldLabelUI, battle.XPLabelUI, battle.MissionResultGetGold, battle.MissionResultGetXp);
+			Panel(battle.EnemyVictoryMessage, battle.EnemyVictoryMessageNickName, battle.EnemyVictoryMessageProfileImage, battle.EnemyVictoryMessageLabel);
+			Panel(battle.BattelResultUI, battle.DisplyGainResultObject.transform, battle.EnemyVictoryMessage.transform, battle.BossBattleConfirmBattle);
+			Panel(battle.StageResultUI, battle.StageResultConfirmButton, battle.AccumulationMissileDamageLabel, battle.AccumulationTurretDamageLabel, battle.StageResultBestScoreLabel,
+				battle.StageResultLevelPointLabel, battle.StageResultPlayerLevelLabel, battle.StageResultPlayerNameLabel, battle.StageResultTotalPointLabel, battle.StageResultStagePointLabel);
+			Panel(battle.FinalBattleResultUI, battle.FinalOKButton, battle.RevengeButton, battle.BragButton.transform, battle.BragButtonLabel, battle.ShopButton, battle.MissionStageButton,
+				battle.FinalResultUserGold, battle.FinalResultLeagueTitle);
+			battle.MissionStageButton.gameObject.SetActive(false);
+			Panel(battle.RevengeProposalBanner, battle.AcceptRevengeButton, battle.DeniedRevengeButton, battle.RevengeProposalLabel, battle.WaitingRevengesprite);
+			Panel(battle.GameEndProcessingObject, battle.GameEndProcessingLabel, battle.GameEndProcessingsprite);
 		});
 		Prefab("BattleFighterItem", typeof(BattleFighterItem));
 		Prefab("DamageLabel", typeof(UILabel));
@@ -95,6 +117,15 @@ public static partial class Views
 		Tap(matching.ReadyForBattleButton, matching.gameObject, "GameControlUI_ReadyButton");
 		Tap(matching.RetreatForBattleButton, matching.gameObject, "RetreatButton");
 		Tap(matching.GoMainButton, matching.gameObject, "CloseSingle");
+		// Each matching mode's parts stand in its display group, which Show and Hide switch.
+		foreach (MatchingMode mode in matching.MatchingInfoList)
+		{
+			Transform group = mode.DisplayMatchingInfoObject.transform;
+			for (int i = mode.transform.childCount - 1; i >= 0; i--)
+				if (mode.transform.GetChild(i) != group)
+					mode.transform.GetChild(i).parent = group;
+			group.gameObject.SetActive(false);
+		}
 		GameManager game = (GameManager)scene.Get(typeof(GameManager));
 		// The pool of bullets runs in the scene; one sky.
 		game.BulletManager.gameObject.SetActive(true);
@@ -143,6 +174,15 @@ public static partial class Views
 		BoxCollider box = turret.LockOnBox.AddComponent<BoxCollider>();
 		box.center = new Vector3(0f, 0f, 50f);
 		box.size = new Vector3(4f, 4f, 100f);
+	}
+
+	// A panel that the code shows and hides, with the parts that stand under it; hidden until the
+	// code shows it, as the scene holds it.
+	static void Panel(GameObject panel, params Component[] parts)
+	{
+		foreach (Component part in parts)
+			part.transform.parent = panel.transform;
+		panel.SetActive(false);
 	}
 
 	// A bullet or missile: a body of the given radius, tagged for its side.

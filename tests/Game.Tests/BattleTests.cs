@@ -53,6 +53,8 @@ public class BattleTests
 			Assert.True(GameManager.Instance.IsAlternativeNPCGamemode);
 			AirCraft enemy = GameManager.Instance.EnemyAircraftScript;
 			int enemyMaxHP = enemy.AirCraftMaxHP;
+			// The fight's screen holds none of the final board's parts.
+			Assert.DoesNotContain("button FinalOKButton", Views.Screen());
 			// The device tilted, the aim turns the lock-on box off the turret's heading; level again.
 			Transform lockOn = GameManager.Instance.PlayerLockOnBoxScript.transform;
 			Program.Handle("tilt 0.2 0 -1");
@@ -82,7 +84,7 @@ public class BattleTests
 			// The final board, then its button back to the lobby.
 			Program.Handle("send ShowFinalResultButton OnClick");
 			Assert.True(world.RunUntil(() => battle.FinalOKButton.gameObject.activeInHierarchy && battle.FinalBattleResultUI.activeSelf, 10), "no final board");
-			Program.Handle("send BattleUI/FinalOKButton OnClick");
+			Program.Handle("send FinalBattleResultUI/FinalOKButton OnClick");
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.BattleUI == null, 10), "not back in the lobby");
 			Assert.False(GameManager.Instance.IsPlayingBattleScene);
 		}

@@ -109,7 +109,7 @@ public class FriendsTests : IDisposable
 			Program.Handle("send BattlePopupUI/SmallOkButton OnClick");
 			Program.Handle("send LevelUpPopupUI/ConfirmButton OnClick");
 			Assert.True(world.RunUntil(() => GameManager.Instance.BattleUI.BragButton.activeInHierarchy, 10), "no brag button");
-			Program.Handle("send BattleUI/BragButton OnClick");
+			Program.Handle("send FinalBattleResultUI/BragButton OnClick");
 			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Friendship == 10, 5), "no second brag");
 		}
 	}

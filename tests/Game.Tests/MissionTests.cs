@@ -63,8 +63,8 @@ public class MissionTests
 			Program.Handle("send ThreeBoxConfirmButton OnClick");
 
 			// The final board's stage button goes back to the stages; the second clear pays the repeat reward.
-			Assert.True(world.RunUntil(() => GameObject.Find("BattleUI/MissionStageButton") != null, 10), "no final board");
-			Program.Handle("send BattleUI/MissionStageButton OnClick");
+			Assert.True(world.RunUntil(() => GameObject.Find("FinalBattleResultUI/MissionStageButton") != null, 10), "no final board");
+			Program.Handle("send FinalBattleResultUI/MissionStageButton OnClick");
 			Assert.True(world.RunUntil(() => GameManager.Instance.BattleUI == null && Views.Screen().Contains("label StageTitle: Second flight"), 10), "not back at the stages");
 			PlayFirstStage(world);
 			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Money == 1000 + stage.iFRValue[0] + stage.iRRValue[0], 10), "no repeat reward");
