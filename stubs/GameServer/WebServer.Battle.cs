@@ -117,6 +117,15 @@ namespace GameServer
 					}
 				}
 
+				// The items the battle used ("fui", their indexes joined by commas) are used up.
+				foreach (string used in request.Get("fui").Split(','))
+				{
+					int index, amount;
+					InvenItem entry;
+					if (int.TryParse(used, out index) && record.Inven.TryGetValue(index, out entry) && entry.Values.TryGetValue("Item", out amount) && amount > 0)
+						entry.Values["Item"] = amount - 1;
+				}
+
 				// The battle's mission reward, as the client tells it ("fgd" gold, "fep" experience).
 				record.Gold += request.Int("fgd");
 				GainExp(record, request.Int("fep"));
