@@ -20,6 +20,7 @@ public static partial class Views
 			battle.ServerCommunicationUI = (CommunicationUI)Part(battle, typeof(CommunicationUI), "ServerCommunicationUI");
 			battle.BattlePopupUI = (PopupUI)Part(battle, typeof(PopupUI), "BattlePopupUI");
 			Tap(battle.BattlePopupUI.SmallOkButton, battle.BattlePopupUI.gameObject, "PushOkButton");
+			Tap(battle.BattlePopupUI.SmallCancelButton, battle.BattlePopupUI.gameObject, "PushcancelButton");
 			battle.RewardPopupUI = (RewardUI)Part(battle, typeof(RewardUI), "RewardPopupUI");
 			RewardTaps(battle.RewardPopupUI);
 			LevelUpParts(battle.LevelUpPopupUI);
@@ -66,16 +67,32 @@ public static partial class Views
 			Tap(battle.AcceptRevengeButton, battle.gameObject, "PushAcceptRevengeButton");
 			Tap(battle.DeniedRevengeButton, battle.gameObject, "PushDeniedRevengeButton");
 			// The panels that the code shows and hides, each with its parts: the result screen, its gains
-			// (shown a while after) and the winner's message; the stage result; the final board (its
-			// stage button shown on a mission stage's board only); the rematch offer; the end's message.
+			// (shown a while after), the winner's message and an appointed battle's result; the stage
+			// result; the final board (its stage button shown on a mission stage's board only, its
+			// revival button in the label set of a streak that may be revived) and its continue's
+			// revival popup; the defeat's and the league rank's popups before the board, the boss's
+			// popup in its place; the rematch offer; the end's message.
 			Panel(battle.DisplyGainResultObject, battle.ResultTitleUI, battle.GoldLabelUI, battle.XPLabelUI, battle.MissionResultGetGold, battle.MissionResultGetXp);
 			Panel(battle.EnemyVictoryMessage, battle.EnemyVictoryMessageNickName, battle.EnemyVictoryMessageProfileImage, battle.EnemyVictoryMessageLabel);
-			Panel(battle.BattelResultUI, battle.DisplyGainResultObject.transform, battle.EnemyVictoryMessage.transform, battle.BossBattleConfirmBattle);
+			BattleUI.AppointBattleResultClass appoint = battle.AppointBattleResult;
+			Panel(appoint.AppointBattleObject, appoint.AppointBattleNameLabel, appoint.AppointBattleTextLabel, appoint.AppointBattleFriendshipLabel);
+			Buttons(appoint.AppointBattleObject.transform, battle.gameObject, "PushAppointBattleConfirmButton");
+			Panel(battle.BattelResultUI, battle.DisplyGainResultObject.transform, battle.EnemyVictoryMessage.transform, battle.BossBattleConfirmBattle, appoint.AppointBattleObject.transform);
 			Panel(battle.StageResultUI, battle.StageResultConfirmButton, battle.AccumulationMissileDamageLabel, battle.AccumulationTurretDamageLabel, battle.StageResultBestScoreLabel,
 				battle.StageResultLevelPointLabel, battle.StageResultPlayerLevelLabel, battle.StageResultPlayerNameLabel, battle.StageResultTotalPointLabel, battle.StageResultStagePointLabel);
 			Panel(battle.FinalBattleResultUI, battle.FinalOKButton, battle.RevengeButton, battle.BragButton.transform, battle.BragButtonLabel, battle.ShopButton, battle.MissionStageButton,
 				battle.FinalResultUserGold, battle.FinalResultLeagueTitle);
 			battle.MissionStageButton.gameObject.SetActive(false);
+			Buttons(battle.FinalBattleResultUI.transform, battle.gameObject, "PushContinueBattle");
+			Button(battle.FinalBattleResultVicLabelSet[(int)BattleUI.VicType.NotifyRevivalAble].VicLabelSetObject.transform, "RebirthVicCount", battle.gameObject, "RebirthVicCount");
+			Buttons(battle.BattleRebirthPopup, "PushGoldButton", "PushMedalButton", "PushCancelButton");
+			Panel(battle.DefeatPopUpObject, battle.f_DefeatPopUpTitle, battle.f_DefeatPopUpLabel, battle.i_DefeatPopUpTitle, battle.i_DefeatPopUpLabel, battle.w_DefeatPopUpTitle, battle.w_DefeatPopUpLabel);
+			Buttons(battle.DefeatPopUpObject.transform, battle.gameObject, "PushLinkHangarAircraftUI", "PushLinkHangarTurretUI", "PushHowtoStrongCancelButton");
+			BattleUI.LeagueRankChgPopup rank = battle.RankChgPopup;
+			Panel(rank.PopupObject, rank.ProfileTexture, rank.Score, rank.Nickname, rank.Rank, rank.Ment, rank.Title, rank.Background);
+			Buttons(rank.PopupObject.transform, battle.gameObject, "PushConfirmLeagueRankChange");
+			Panel(battle.BossPopUpUI, battle.BossTextureImage, battle.BossChracterImageTexture, battle.BossNameLabel, battle.BossDecriptionLabel, battle.BossPopupGoldLabel);
+			Buttons(battle.BossPopUpUI.transform, battle.gameObject, "PushVSBossButton", "PushBossRetreatButton");
 			Panel(battle.RevengeProposalBanner, battle.AcceptRevengeButton, battle.DeniedRevengeButton, battle.RevengeProposalLabel, battle.WaitingRevengesprite);
 			Panel(battle.GameEndProcessingObject, battle.GameEndProcessingLabel, battle.GameEndProcessingsprite);
 		});

@@ -129,8 +129,14 @@ public static partial class Views
 	// MailButton).
 	public static void Buttons(Component screen, params string[] functions)
 	{
+		Buttons(screen, screen.gameObject, functions);
+	}
+
+	// The same, the buttons under owner sending their handlers to target.
+	public static void Buttons(Component owner, GameObject target, params string[] functions)
+	{
 		foreach (string function in functions)
-			Button(screen, function.StartsWith("Push") ? function.Substring(4) : function, function);
+			Button(owner, function.StartsWith("Push") ? function.Substring(4) : function, target, function);
 	}
 
 	// A checkbox named name under owner that sends function to owner's object as it changes.

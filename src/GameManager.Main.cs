@@ -1155,11 +1155,16 @@ public partial class GameManager : GameEventDelegate
 	}
 
 	/// <summary>
-	/// From the battle result: fight the boss again when one appears, else go back to the
-	/// matching of the same battle type.
+	/// From the battle result: a random battle's win streak that meets a boss shows the boss's
+	/// popup (BattleUI.ShowBossPopUp), whose buttons fight it or leave; else back to the matching
+	/// of the same battle type.
 	/// </summary>
 	public void CheckBossBattle(bool isStart)
 	{
+		if (BattleType == BattleTypeTAG.Random && BattleUI != null && BattleUI.ShowBossPopUp())
+		{
+			return;
+		}
 		EndBattleScene();
 		BattleFlagClear();
 

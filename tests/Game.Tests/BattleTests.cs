@@ -6,7 +6,8 @@ using Xunit;
 // Battle job: from the lobby's buttons through the matching screen's ready button into the battle
 // screen and the aircraft, turret, bullets and missiles that the host's views hold. The player
 // fires by taps on the screen and the missile button, the opponent as the game has it; the battle
-// ends with an aircraft shot down, and its result screen shows what the game end gave.
+// ends with an aircraft shot down, and its result screen shows what the game end gave. The pause
+// button's popup goes on or leaves; a win streak's board goes on to its boss.
 [Collection("Engine")]
 public class BattleTests
 {
@@ -16,8 +17,14 @@ public class BattleTests
 	/// </summary>
 	internal static void StartBattle(GameWorld world, Action each = null)
 	{
-		each = each ?? (() => { });
 		MatchingTests.StartRandomBattle();
+		ReadyForBattle(world, each);
+	}
+
+	/// <summary>At the matching screen: the opponent shown, its ready button; the battle begins.</summary>
+	static void ReadyForBattle(GameWorld world, Action each = null)
+	{
+		each = each ?? (() => { });
 		// The opponent shown, the matching screen counts down.
 		Assert.True(world.RunUntil(() => { each(); return GameManager.Instance.ReadyCountdownStarted; }, 30), "no opponent");
 		Program.Handle("send MatchingUI/ReadyForBattleButton OnClick");
@@ -108,6 +115,56 @@ public class BattleTests
 			Assert.Contains("LevelUpPopupUI] label LvUprewardLabel: 150 Gold", Views.Screen());
 			Program.Handle("send LevelUpPopupUI/ConfirmButton OnClick");
 			Assert.True(world.RunUntil(() => battle.FinalBattleResultUI.activeSelf, 10), "no final board");
+		}
+	}
+
+	[Fact]
+	public void ThePauseButtonsPopupGoesOnWithTheBattleOrLeavesItLostForTheLobby()
+	{
+		using (GameWorld world = new GameWorld())
+		{
+			ShopTests.SignIn(world, 1000, 0);
+			StartBattle(world);
+			// The popup's cancel goes on with the battle; its OK leaves it, lost, for the lobby.
+			Program.Handle("send BattleUI/PauseButtonUI OnClick");
+			Assert.True(world.RunUntil(() => GameObject.Find("BattlePopupUI/SmallCancelButton") != null, 5), "no pause popup");
+			Program.Handle("send BattlePopupUI/SmallCancelButton OnClick");
+			float elapsed = GameManager.Instance.BattleElapsedTime;
+			Assert.True(world.RunUntil(() => GameManager.Instance.BattleElapsedTime > elapsed + 1, 5), "the battle did not go on");
+			Assert.False(GameManager.Instance.BattleUI.BattlePopupUI.gameObject.activeSelf);
+			Program.Handle("send BattleUI/PauseButtonUI OnClick");
+			Assert.True(world.RunUntil(() => GameObject.Find("BattlePopupUI/SmallOkButton") != null, 5), "no pause popup");
+			Program.Handle("send BattlePopupUI/SmallOkButton OnClick");
+			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.BattleUI == null, 10), "not back in the lobby");
+			Assert.Equal("1", ShopTests.Record(world).OtherValue("TotalDefeatCount"));
+		}
+	}
+
+	[Fact]
+	public void AFourthStraightWinsBoardGoesOnToTheBossPopupWhoseButtonFightsTheBoss()
+	{
+		using (GameWorld world = new GameWorld())
+		{
+			// The servers stand-in's matching rules have the boss at four straight wins.
+			ShopTests.SignIn(world, 1000, 0, record => record.SetOther("PVPConsecutiveVictory", 3));
+			StartBattle(world);
+			Assert.True(Fight(world), "no result");
+			BattleUI battle = GameManager.Instance.BattleUI;
+			Assert.True(world.RunUntil(() => battle.ResultTitleUI.text.Length > 0, 10), "no gains shown");
+			Program.Handle("send ShowFinalResultButton OnClick");
+			Assert.True(world.RunUntil(() => battle.FinalBattleResultUI.activeSelf, 10), "no final board");
+			Program.Handle("send FinalBattleResultUI/ContinueBattle OnClick");
+			Assert.Contains("label BossNameLabel: Falcon", Views.Screen());
+
+			Program.Handle("send BossPopUpUI/VSBossButton OnClick");
+			ReadyForBattle(world);
+			Assert.True(GameManager.Instance.IsBossNPCBattle);
+			Assert.Equal("Falcon", GameManager.Instance.EnemyUserNickName);
+			Assert.True(Fight(world), "no result");
+			// Won or lost, its end is the player's second battle on the servers.
+			battle = GameManager.Instance.BattleUI;
+			Assert.True(world.RunUntil(() => battle.ResultTitleUI.text.Length > 0, 10), "no gains shown");
+			Assert.Equal("2", ShopTests.Record(world).OtherValue("TotalPlayCount"));
 		}
 	}
 

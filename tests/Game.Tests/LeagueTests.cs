@@ -6,7 +6,8 @@ using Xunit;
 // League battles job: the multiplayer menu's league buttons, each open as the servers stand-in's
 // stage-entry check answers (the level limits of its service flags), and a league battle from its
 // button through the league's matching (the NPC in the rival's place) to its result, whose league
-// ranking popup shows the league's score and the player's new rank.
+// ranking popup shows the league's score and the player's new rank, and whose board goes on to the
+// league's next matching.
 [Collection("Engine")]
 public class LeagueTests
 {
@@ -40,6 +41,13 @@ public class LeagueTests
 			string screen = Views.Screen();
 			Assert.Contains("label Score: " + string.Format("{0:n0}", rating) + " points", screen);
 			Assert.Contains("label Rank: Up to rank 1", screen);
+
+			// The popup's button, then the board's continue: the league's next matching.
+			Program.Handle("send ConfirmLeagueRankChange OnClick");
+			Assert.True(world.RunUntil(() => battle.FinalBattleResultUI.activeSelf, 10), "no final board");
+			Program.Handle("send FinalBattleResultUI/ContinueBattle OnClick");
+			Assert.True(world.RunUntil(() => GameManager.Instance.ReadyCountdownStarted, 30), "no next league battle");
+			Assert.Equal(GameManager.BattleTypeTAG.RegularLeague, GameManager.Instance.BattleType);
 		}
 	}
 }
