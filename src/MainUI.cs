@@ -55,6 +55,9 @@ public class MainUI : MonoBehaviour
 	public string CurrentActiveUI = string.Empty;
 
 	public bool bShowPopup = false;
+	// The login's notices and events' notice were shown: the after-login work may run again (a pilot
+	// card or a revival refreshes the lobby), the notices show once a login.
+	bool bLoginNoticesShown;
 	public bool bMainUIResetProcessComplete = false;
 	public bool StartLastWeekRankingPopup = false;
 
@@ -329,6 +332,7 @@ public class MainUI : MonoBehaviour
 			TutorialManager = null;
 		}
 		bShowPopup = false;
+		bLoginNoticesShown = false;
 		bMainUIResetProcessComplete = false;
 		StartLastWeekRankingPopup = false;
 		Attendence = 0;
@@ -346,8 +350,10 @@ public class MainUI : MonoBehaviour
 
 	IEnumerator ResetProcess()
 	{
+		bool notices = !bLoginNoticesShown;
+		bLoginNoticesShown = true;
 		// The notices of the login info; NoticeUI clears its own copy when its last page closes.
-		if (NoticeUI && DataTable.Instance.m_NoticeData.Count > 0)
+		if (notices && NoticeUI && DataTable.Instance.m_NoticeData.Count > 0)
 		{
 			NoticeUI.m_NoticeData = new Dictionary<int, NoticeData>(DataTable.Instance.m_NoticeData);
 			NoticeUI.Show();
@@ -358,7 +364,7 @@ public class MainUI : MonoBehaviour
 		}
 
 		// The events' notice, from its prefab; it destroys itself after its last page.
-		if (DataTable.Instance.m_Event.Count > 0)
+		if (notices && DataTable.Instance.m_Event.Count > 0)
 		{
 			EventNoticeUI eventNoticeUI = CreateUI<EventNoticeUI>("EventNoticeUI");
 			if (eventNoticeUI)
