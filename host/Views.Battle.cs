@@ -84,7 +84,7 @@ public static partial class Views
 				battle.FinalResultUserGold, battle.FinalResultLeagueTitle);
 			battle.MissionStageButton.gameObject.SetActive(false);
 			Buttons(battle.FinalBattleResultUI.transform, battle.gameObject, "PushContinueBattle");
-			Button(battle.FinalBattleResultVicLabelSet[(int)BattleUI.VicType.NotifyRevivalAble].VicLabelSetObject.transform, "RebirthVicCount", battle.gameObject, "RebirthVicCount");
+			Buttons(battle.FinalBattleResultVicLabelSet[(int)BattleUI.VicType.NotifyRevivalAble].VicLabelSetObject.transform, battle.gameObject, "RebirthVicCount");
 			Buttons(battle.BattleRebirthPopup, "PushGoldButton", "PushMedalButton", "PushCancelButton");
 			Panel(battle.DefeatPopUpObject, battle.f_DefeatPopUpTitle, battle.f_DefeatPopUpLabel, battle.i_DefeatPopUpTitle, battle.i_DefeatPopUpLabel, battle.w_DefeatPopUpTitle, battle.w_DefeatPopUpLabel);
 			Buttons(battle.DefeatPopUpObject.transform, battle.gameObject, "PushLinkHangarAircraftUI", "PushLinkHangarTurretUI", "PushHowtoStrongCancelButton");

@@ -60,8 +60,8 @@ public static partial class Views
 			equip.m_EquipMissile.Add(EquipSlot(scene, equip, "EquipMissile" + slot));
 		}
 		Buttons(equip, "ReleaseItem", "ReleaseMissile");
-		Button(matching.EquipPopup.transform, "EquipPopupHide", matching.gameObject, "EquipPopupHide");
-		Button(matching.GoMainButton.transform, "SingleRetreatButton", matching.gameObject, "SingleRetreatButton");
+		Buttons(matching.EquipPopup.transform, matching.gameObject, "EquipPopupHide");
+		Buttons(matching.GoMainButton.transform, matching.gameObject, "SingleRetreatButton");
 		scene.Wire();
 		foreach (ShopItem item in equip.m_EquipItem.Concat(equip.m_EquipMissile))
 		{

@@ -25,8 +25,7 @@ public static partial class Views
 		Receive(setting.VibrationCheckUI, setting, "OnVibrationCheck");
 		Receive(setting.ShowMyInfoCheckUI, setting, "OnShowMyInfoCheck");
 		// The aim's inversion, a button each way, sent to the game that keeps it for the battles.
-		foreach (string function in new[] { "SetInvertLeftRight", "UnsetInvertLeftRight", "SetInvertUpDown", "UnsetInvertUpDown" })
-			Button(setting, function, scene.Get(typeof(GameManager)).gameObject, function);
+		Buttons(setting, scene.Get(typeof(GameManager)).gameObject, "SetInvertLeftRight", "UnsetInvertLeftRight", "SetInvertUpDown", "UnsetInvertUpDown");
 		foreach (string language in Languages)
 			Button(setting.LanguageObject.transform, language, setting.gameObject, "SelectLanguage");
 		GameObject social = scene.Get(typeof(SocialManager)).gameObject;

@@ -119,8 +119,7 @@ public static partial class Views
 		// The victory message's editor: its box, and buttons that send the text and close it.
 		GameObject editor = info.EditVictoryMessagePopup;
 		info.VictoryMessageEditBox.transform.parent = editor.transform;
-		Button(editor.transform, "OnEditVictoryMessage", info.gameObject, "OnEditVictoryMessage");
-		Button(editor.transform, "Hide_EditVictoryMessagePopup", info.gameObject, "Hide_EditVictoryMessagePopup");
+		Buttons(editor.transform, info.gameObject, "OnEditVictoryMessage", "Hide_EditVictoryMessagePopup");
 		editor.SetActive(false);
 
 		// The offer package's banner in the lobby opens its popup when tapped.

@@ -97,6 +97,12 @@ namespace GameServer
 			return int.TryParse(Setting(key), out value) ? value : 0;
 		}
 
+		/// <summary>The number of a service flag (ServiceFlags.txt).</summary>
+		public int ServiceFlagInt(string name)
+		{
+			return int.Parse(ServiceFlags.Find(flag => flag.Key == name).Value);
+		}
+
 		public static GameData Load(string dir)
 		{
 			GameData data = new GameData();
@@ -224,16 +230,21 @@ namespace GameServer
 		{
 			foreach (string record in text.Split(new[] { '*' }, StringSplitOptions.RemoveEmptyEntries))
 			{
-				Dictionary<string, string> fields = new Dictionary<string, string>();
-				string body = record.Substring(record.IndexOf('@') + 1);
-				foreach (string field in body.Split('|'))
-				{
-					int colon = field.IndexOf(':');
-					if (colon > 0)
-						fields[field.Substring(0, colon)] = field.Substring(colon + 1);
-				}
-				yield return fields;
+				yield return Fields(record.Substring(record.IndexOf('@') + 1), '|');
 			}
+		}
+
+		/// <summary>"Name:Value" fields joined by separator, by name.</summary>
+		public static Dictionary<string, string> Fields(string text, char separator)
+		{
+			Dictionary<string, string> fields = new Dictionary<string, string>();
+			foreach (string field in text.Split(separator))
+			{
+				int colon = field.IndexOf(':');
+				if (colon > 0)
+					fields[field.Substring(0, colon)] = field.Substring(colon + 1);
+			}
+			return fields;
 		}
 
 		/// <summary>A settings file's lines, without blank lines and "//" comments.</summary>

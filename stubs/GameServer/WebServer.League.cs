@@ -2,8 +2,6 @@
 // ("REGULAR", battle type "RL"). Whether the player may play one is the stage-entry check's answer
 // (WebServer.Mission.cs); a league battle's game end gives its score. The player's league score
 // and rating are kept in the player's record: "PreLeagueAccumulateScore" and "RegularLeagueRating".
-using System;
-
 namespace GameServer
 {
 	public partial class WebServer
@@ -14,8 +12,7 @@ namespace GameServer
 		/// </summary>
 		int LeaguePlayable(PlayerRecord record, string type, string levelFlag)
 		{
-			int level = int.Parse(data.ServiceFlags.Find(flag => flag.Key == levelFlag).Value);
-			return LeagueValue(type, "Enable") > 0 && record.Level >= level ? 1 : 0;
+			return LeagueValue(type, "Enable") > 0 && record.Level >= data.ServiceFlagInt(levelFlag) ? 1 : 0;
 		}
 
 		/// <summary>
@@ -30,12 +27,7 @@ namespace GameServer
 			bool topgun = gameType == "TG";
 			if (!topgun && gameType != "RL")
 				return;
-			int rankScore = 0;
-			foreach (string points in data.Setting("LeagueRankScore").Split(','))
-			{
-				if (points.StartsWith(request.Get("frank") + ":", StringComparison.Ordinal))
-					rankScore = int.Parse(points.Substring(points.IndexOf(':') + 1));
-			}
+			int rankScore = GameData.FieldInt(GameData.Fields(data.Setting("LeagueRankScore"), ','), request.Get("frank"));
 			int levelScore = record.Level * data.SettingInt("LeagueLevelScore");
 			string field = topgun ? "PreLeagueAccumulateScore" : "RegularLeagueRating";
 			int total = OtherInt(record, field) + rankScore + levelScore;

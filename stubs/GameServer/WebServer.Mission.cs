@@ -168,13 +168,7 @@ namespace GameServer
 		{
 			foreach (string line in data.Leagues)
 			{
-				Dictionary<string, string> fields = new Dictionary<string, string>();
-				foreach (string field in line.Split(','))
-				{
-					int colon = field.IndexOf(':');
-					if (colon > 0)
-						fields[field.Substring(0, colon)] = field.Substring(colon + 1);
-				}
+				Dictionary<string, string> fields = GameData.Fields(line, ',');
 				if (GameData.Field(fields, "LeagueType") == type)
 					return GameData.FieldInt(fields, name);
 			}

@@ -166,7 +166,7 @@ namespace GameServer
 
 		int MaxFuel()
 		{
-			return int.Parse(data.ServiceFlags.Find(flag => flag.Key == "maxfuel").Value);
+			return data.ServiceFlagInt("maxfuel");
 		}
 
 		/// <summary>

@@ -22,7 +22,7 @@ public class BattleTests
 	}
 
 	/// <summary>At the matching screen: the opponent shown, its ready button; the battle begins.</summary>
-	static void ReadyForBattle(GameWorld world, Action each = null)
+	internal static void ReadyForBattle(GameWorld world, Action each = null)
 	{
 		each = each ?? (() => { });
 		// The opponent shown, the matching screen counts down.

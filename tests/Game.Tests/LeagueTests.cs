@@ -23,10 +23,8 @@ public class LeagueTests
 			Assert.False(GameManager.Instance.MainUI.MatchingUI.gameObject.activeSelf);
 
 			Program.Handle("send GameMode_RegularLeagueBattle/BattleButton OnClick");
-			Assert.True(world.RunUntil(() => GameManager.Instance.ReadyCountdownStarted, 30), "no opponent");
+			BattleTests.ReadyForBattle(world);
 			Assert.Equal(GameManager.BattleTypeTAG.RegularLeague, GameManager.Instance.BattleType);
-			Program.Handle("send MatchingUI/ReadyForBattleButton OnClick");
-			Assert.True(world.RunUntil(() => GameManager.Instance.IsPlayingBattleScene && GameManager.Instance.BattleElapsedTime > 0, 30), "no battle");
 			Assert.True(BattleTests.Fight(world), "no result");
 			BattleUI battle = GameManager.Instance.BattleUI;
 			Assert.True(world.RunUntil(() => battle.ResultTitleUI.text.Length > 0, 10), "no gains shown");
