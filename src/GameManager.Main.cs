@@ -407,16 +407,16 @@ public partial class GameManager : GameEventDelegate
 	public string CurrentEnemyUserID = string.Empty;
 	public int CurrentEnemyUserState = 0;
 	public int CurrentEnemyLevel = 1;
-	public int CurrentEnemyAircraftID = 0;
-	public int CurrentEnemyAircraftLevel = 0;
-	public int CurrentEnemyMachinegunID = 0;
-	public int CurrentEnemyTurretLevel = 0;
-	public int CurrentEnemyMissileID = 5000000;
+	public int CurrentEnemyAircraftID { get { return EnemyAircraftID; } set { EnemyAircraftID = value; } }
+	public int CurrentEnemyAircraftLevel { get { return EnemyAircraftLevel; } set { EnemyAircraftLevel = value; } }
+	public int CurrentEnemyMachinegunID { get { return EnemyMachinegunID; } set { EnemyMachinegunID = value; } }
+	public int CurrentEnemyTurretLevel { get { return EnemyTurretLevel; } set { EnemyTurretLevel = value; } }
+	public int CurrentEnemyMissileID { get { return EnemyMissileID; } set { EnemyMissileID = value; } }
 	public int CurrentEnemyMaxHP = 0;
 	public int CurrentEnemyOriginalMaxHP = 0;
 	public int CurrentEnemyMovement = 0;
 	public int CurrentEnemyPilotage = 0;
-	public float CurrentEnemyTurretDamage = 0.0f;
+	public float CurrentEnemyTurretDamage { get { return EnemyTurretDamage; } set { EnemyTurretDamage = value; } }
 
 	// Counters of the current battle
 	public int PlayerFireCount = 0;

@@ -70,7 +70,8 @@ public class MenuUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The home button, also the back button's step 19: back to the lobby.
+	/// The home button, also the back button's step 19: back to the lobby; from a matching screen
+	/// as its own retreat leaves it.
 	/// </summary>
 	public void CallPushMain()
 	{
@@ -78,7 +79,11 @@ public class MenuUI : MonoBehaviour
 		{
 			GameModeUI.Hide();
 		}
-		if (m_strCurrentUI != "LobbyUI")
+		if (m_strCurrentUI == "MatchingUI")
+		{
+			GameManager.Instance.MainUI.MatchingUI.RetreatButton();
+		}
+		else if (m_strCurrentUI != "LobbyUI")
 		{
 			GameManager.Instance.MainUI.StartLobbyUI();
 		}

@@ -32,6 +32,11 @@ public class MatchingTests
 			Assert.Equal("Maverick", peer.EnemyNickname);
 			Assert.Equal(PlayerInfomation.Instance.Level, peer.EnemyLevel);
 			Assert.False(NetworkManager.Instance.IsAlternativeNPCBattle);
+			// The matching screen shows the upgrades the peer's fighter and turret have.
+			Assert.True(world.RunUntil(() => { peer.FrameMove(); return GameManager.Instance.ReadyCountdownStarted; }, 10), "no matching screen");
+			string screen = Views.Screen();
+			Assert.Contains("label DisplayFighterLevelLabel: 3", screen);
+			Assert.Contains("label DisplayTurretLevelLabel: 2", screen);
 		}
 	}
 
@@ -47,6 +52,14 @@ public class MatchingTests
 			Assert.True(world.RunUntil(() => NetworkManager.Instance.IsAlternativeNPCBattle, 20), "no NPC battle");
 			Assert.True(world.RunUntil(() => GameManager.Instance.IsAlternativeNPCGamemode && GameManager.Instance.IsGameStart, 5));
 			Assert.Equal("ALTERNATIVE_NPC", GameManager.Instance.CurrentEnemyUserID);
+
+			// The menu bar's home button leaves the matching screen as its retreat does: the next
+			// matching gets its NPC again.
+			Assert.True(world.RunUntil(() => GameManager.Instance.ReadyCountdownStarted, 10), "no matching screen");
+			Program.Handle("send MenuUI/MainButton OnClick");
+			Assert.True(world.RunUntil(() => !GameManager.Instance.IsGameStart, 5), "the battle's flags stay");
+			StartRandomBattle();
+			Assert.True(world.RunUntil(() => GameManager.Instance.IsAlternativeNPCGamemode && GameManager.Instance.IsGameStart, 25), "no NPC the second time");
 		}
 	}
 
@@ -213,6 +226,9 @@ public sealed class Peer : IDisposable
 		c2c.NotifyUserID(partner, RmiContext.ReliableSend, userId);
 		c2c.NotifyUserNickName(partner, RmiContext.ReliableSend, nickname);
 		c2c.NotifyCurrentLevel(partner, RmiContext.ReliableSend, level);
+		// Its fighter and turret, each with the sum of its two upgrade levels (a fresh one's is 2).
+		c2c.NotifySelectAircraftSkin(partner, RmiContext.ReliableSend, 1000000, 5, 0);
+		c2c.NotifySelectMachinegun(partner, RmiContext.ReliableSend, 2000000, 4, 2);
 		c2c.NotifyCompleteUserInfoSending(partner, RmiContext.ReliableSend);
 	}
 
