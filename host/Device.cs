@@ -10,6 +10,7 @@
 //   fbInit() / fbLogin()                     ->  fbSessionCheckResult("open") / fbOpenSessionResult("open")
 //   requestMe_U() / requestFriends_U()       ->  ResultMe(the account) / ResultFriendsInfo(its friends)
 //   RequestSendMessage(MSG, ID)              ->  ResultSendMessage(ID), the message went
+//   RequestChallengeMessage(MSG, ID)         ->  ResultChallengeMessage(ID), the message went
 //   RequestBragMessage(MSG)                  ->  ResultBragMessage("success")
 //   requestInviteFriends(MSG, ID)            ->  ResultInviteFriends("success")
 // ID is the setting GAME_DEVICE_ID, else SystemInfo.deviceUniqueIdentifier (the same for every run
@@ -43,8 +44,8 @@ public static class Device
 				Send("SocialManager", "fbOpenSessionResult", "open");
 			else if (method == "requestMe_U" || method == "requestFriends_U")
 				Send("SocialManager", method == "requestMe_U" ? "ResultMe" : "ResultFriendsInfo", PlatformList(method == "requestMe_U" ? "me" : "friends"));
-			else if (method == "RequestSendMessage")
-				Send("SocialManager", "ResultSendMessage", args[args.Length - 1]);
+			else if (method == "RequestSendMessage" || method == "RequestChallengeMessage")
+				Send("SocialManager", method == "RequestSendMessage" ? "ResultSendMessage" : "ResultChallengeMessage", args[args.Length - 1]);
 			else if (method == "RequestBragMessage")
 				Send("SocialManager", "ResultBragMessage", "success");
 			else if (method == "requestInviteFriends")

@@ -142,7 +142,10 @@ public class RankListViewItem : ListViewItem
 		LobbyUI lobbyUI = GameManager.Instance.MainUI.LobbyUI;
 		if (lobbyUI && lobbyUI.UserInfoDisplyUI)
 		{
-			lobbyUI.UserInfoDisplyUI.SetUserInfoDisplay(UserInfo.UserUniqueID, string.Empty, UserInfo.Level, UserInfo.UserNickName, UserInfo.FighterIndex, UserInfo.SkinIndex, UserInfo.TurretIndex, UserInfo.UserProfileImageTexture);
+			// The taunt goes to the friend's platform id (SocialManager.RequestChallengeMessage).
+			FriendData friend;
+			string friendId = DataTable.Instance.m_FriendsData.TryGetValue(UserInfo.UserUniqueID, out friend) ? friend.UserFaceBookID : string.Empty;
+			lobbyUI.UserInfoDisplyUI.SetUserInfoDisplay(UserInfo.UserUniqueID, friendId, UserInfo.Level, UserInfo.UserNickName, UserInfo.FighterIndex, UserInfo.SkinIndex, UserInfo.TurretIndex, UserInfo.UserProfileImageTexture);
 			lobbyUI.UserInfoDisplyUI.Show();
 		}
 	}

@@ -571,8 +571,17 @@ namespace GameServer
 				return true;
 			}
 			session.AppointTarget = DstUserID;
-			proxy.RequestAppointBattle(target.Host, RmiContext.ReliableSend, session.UserId, session.Nickname);
-			Log.Line("p2p", "-> " + Name(target) + " RequestAppointBattle(" + session.UserId + ", " + session.Nickname + ")");
+			// The challenger's name is the one its record keeps: its logon may have come before
+			// the nickname was chosen.
+			string nickname = session.Nickname;
+			lock (players.Sync)
+			{
+				PlayerRecord record = players.Find(session.UserId);
+				if (record != null && record.Nickname.Length > 0)
+					nickname = record.Nickname;
+			}
+			proxy.RequestAppointBattle(target.Host, RmiContext.ReliableSend, session.UserId, nickname);
+			Log.Line("p2p", "-> " + Name(target) + " RequestAppointBattle(" + session.UserId + ", " + nickname + ")");
 			return true;
 		}
 

@@ -116,6 +116,23 @@ public class FriendsTests : IDisposable
 	}
 
 	[Fact]
+	public void AFriendWhoseGameIsOffIsTauntedOnceIn30Minutes()
+	{
+		using (GameWorld world = new GameWorld())
+		{
+			OpenFriendsPanel(world);
+			Program.Handle("send RankListViewItem(Clone) OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("VSButtonLabel: " + StringDictionary.GetString("taunt")), 5), "no taunt button");
+			// The platform's message goes to Hangman: the code's popup says so.
+			Program.Handle("send UserInfoDisply/VSButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("SmallDesc: " + StringDictionary.GetString("도전메세지전송성공")), 5), "no taunt sent");
+			Program.Handle("send SmallSize/SmallOkButton OnClick");
+			Program.Handle("send UserInfoDisply/VSButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("SmallDesc: " + StringDictionary.GetString(13176)), 5), "a second taunt within 30 minutes");
+		}
+	}
+
+	[Fact]
 	public void AFriendIsChallengedFromTheUserInfoPopupRefusesThenAccepts()
 	{
 		using (GameWorld world = new GameWorld())
