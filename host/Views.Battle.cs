@@ -19,8 +19,7 @@ public static partial class Views
 			// The screen's own popups, which it holds beside MainUI's.
 			battle.ServerCommunicationUI = (CommunicationUI)Part(battle, typeof(CommunicationUI), "ServerCommunicationUI");
 			battle.BattlePopupUI = (PopupUI)Part(battle, typeof(PopupUI), "BattlePopupUI");
-			Tap(battle.BattlePopupUI.SmallOkButton, battle.BattlePopupUI.gameObject, "PushOkButton");
-			Tap(battle.BattlePopupUI.SmallCancelButton, battle.BattlePopupUI.gameObject, "PushcancelButton");
+			PopupParts(battle.BattlePopupUI);
 			battle.RewardPopupUI = (RewardUI)Part(battle, typeof(RewardUI), "RewardPopupUI");
 			RewardTaps(battle.RewardPopupUI);
 			LevelUpParts(battle.LevelUpPopupUI);

@@ -32,15 +32,7 @@ public static partial class Views
 		Button(setting.PlatformObject_AOS.transform, "AchievementsButton", social, "ShowAchievements");
 		Button(setting.PlatformObject_AOS.transform, "LeaderboardButton", social, "ShowLeaderboard");
 
-		// Each frame holds its own text and buttons.
-		PopupUI popup = (PopupUI)scene.Get(typeof(PopupUI));
-		Frame(popup.SmallSize, popup.SmallDesc, popup.SmallExtraDesc, popup.SmallOkButton, popup.SmallCancelButton);
-		Frame(popup.BigSize, popup.BigDesc, popup.BigExtraDesc, popup.BigOkButton, popup.BigCancelButton);
-		Frame(popup.CharPopup, popup.CharLabel);
-		Tap(popup.SmallOkButton, popup.gameObject, "PushOkButton");
-		Tap(popup.SmallCancelButton, popup.gameObject, "PushcancelButton");
-		Tap(popup.BigOkButton, popup.gameObject, "PushOkButton");
-		Tap(popup.BigCancelButton, popup.gameObject, "PushcancelButton");
+		PopupParts((PopupUI)scene.Get(typeof(PopupUI)));
 
 		SoundManager sound = (SoundManager)scene.Get(typeof(SoundManager));
 		foreach (string name in Music)
@@ -54,6 +46,19 @@ public static partial class Views
 	{
 		checkbox.eventReceiver = owner.gameObject;
 		checkbox.functionName = function;
+	}
+
+	// A popup's frames, each holding its own text and buttons, and the buttons' taps (MainUI's
+	// popup, and the battle screen's own).
+	static void PopupParts(PopupUI popup)
+	{
+		Frame(popup.SmallSize, popup.SmallDesc, popup.SmallExtraDesc, popup.SmallOkButton, popup.SmallCancelButton);
+		Frame(popup.BigSize, popup.BigDesc, popup.BigExtraDesc, popup.BigOkButton, popup.BigCancelButton);
+		Frame(popup.CharPopup, popup.CharLabel);
+		Tap(popup.SmallOkButton, popup.gameObject, "PushOkButton");
+		Tap(popup.SmallCancelButton, popup.gameObject, "PushcancelButton");
+		Tap(popup.BigOkButton, popup.gameObject, "PushOkButton");
+		Tap(popup.BigCancelButton, popup.gameObject, "PushcancelButton");
 	}
 
 	static void Frame(GameObject frame, params Component[] parts)

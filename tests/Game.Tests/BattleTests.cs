@@ -127,14 +127,15 @@ public class BattleTests
 			StartBattle(world);
 			// The popup's cancel goes on with the battle; its OK leaves it, lost, for the lobby.
 			Program.Handle("send BattleUI/PauseButtonUI OnClick");
-			Assert.True(world.RunUntil(() => GameObject.Find("BattlePopupUI/SmallCancelButton") != null, 5), "no pause popup");
-			Program.Handle("send BattlePopupUI/SmallCancelButton OnClick");
+			Assert.True(world.RunUntil(() => GameObject.Find("BattlePopupUI/SmallSize/SmallCancelButton") != null, 5), "no pause popup");
+			Assert.DoesNotContain("BigOkButton", Views.Screen());
+			Program.Handle("send BattlePopupUI/SmallSize/SmallCancelButton OnClick");
 			float elapsed = GameManager.Instance.BattleElapsedTime;
 			Assert.True(world.RunUntil(() => GameManager.Instance.BattleElapsedTime > elapsed + 1, 5), "the battle did not go on");
 			Assert.False(GameManager.Instance.BattleUI.BattlePopupUI.gameObject.activeSelf);
 			Program.Handle("send BattleUI/PauseButtonUI OnClick");
-			Assert.True(world.RunUntil(() => GameObject.Find("BattlePopupUI/SmallOkButton") != null, 5), "no pause popup");
-			Program.Handle("send BattlePopupUI/SmallOkButton OnClick");
+			Assert.True(world.RunUntil(() => GameObject.Find("BattlePopupUI/SmallSize/SmallOkButton") != null, 5), "no pause popup");
+			Program.Handle("send BattlePopupUI/SmallSize/SmallOkButton OnClick");
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.BattleUI == null, 10), "not back in the lobby");
 			Assert.Equal("1", ShopTests.Record(world).OtherValue("TotalDefeatCount"));
 		}

@@ -107,7 +107,7 @@ public class FriendsTests : IDisposable
 			Assert.True(world.RunUntil(() => GameManager.Instance.BattleUI.LevelUpPopupUI.BragButton.activeInHierarchy, 10), "no level up");
 			Program.Handle("send LevelUpPopupUI/BragButton OnClick");
 			Assert.True(world.RunUntil(() => PlayerInfomation.Instance.Friendship == 5 && Views.Screen().Contains("SmallDesc: " + StringDictionary.GetString("자랑하기성공")), 5), "no brag");
-			Program.Handle("send BattlePopupUI/SmallOkButton OnClick");
+			Program.Handle("send BattlePopupUI/SmallSize/SmallOkButton OnClick");
 			Program.Handle("send LevelUpPopupUI/ConfirmButton OnClick");
 			Assert.True(world.RunUntil(() => GameManager.Instance.BattleUI.BragButton.activeInHierarchy, 10), "no brag button");
 			Program.Handle("send FinalBattleResultUI/BragButton OnClick");
