@@ -44,8 +44,10 @@ public static class Device
 				Send("SocialManager", "fbOpenSessionResult", "open");
 			else if (method == "requestMe_U" || method == "requestFriends_U")
 				Send("SocialManager", method == "requestMe_U" ? "ResultMe" : "ResultFriendsInfo", PlatformList(method == "requestMe_U" ? "me" : "friends"));
-			else if (method == "RequestSendMessage" || method == "RequestChallengeMessage")
-				Send("SocialManager", method == "RequestSendMessage" ? "ResultSendMessage" : "ResultChallengeMessage", args[args.Length - 1]);
+			else if (method == "RequestSendMessage")
+				Send("SocialManager", "ResultSendMessage", args[args.Length - 1]);
+			else if (method == "RequestChallengeMessage")
+				Send("SocialManager", "ResultChallengeMessage", args[args.Length - 1]);
 			else if (method == "RequestBragMessage")
 				Send("SocialManager", "ResultBragMessage", "success");
 			else if (method == "requestInviteFriends")

@@ -126,10 +126,15 @@ public class RankListViewItem : ListViewItem
 			return;
 		}
 		PopupUI.mRankItem = this;
-		// The platform's message goes to the friend's Facebook id (SocialManager.RequestSendMessage).
+		GameManager.Instance.MainUI.StartSmallopupUI("SendFuel", string.Format(StringDictionary.GetString("님에게연료를선물하시겠습니까"), UserInfo.UserNickName), true, FriendPlatformId(), UserInfo.UserNickName, string.Empty);
+	}
+
+	// The friend's Facebook id, where the platform's messages go (SocialManager.RequestSendMessage,
+	// RequestChallengeMessage); a user who is no friend keeps the game's id.
+	string FriendPlatformId()
+	{
 		FriendData friend;
-		string friendId = DataTable.Instance.m_FriendsData.TryGetValue(UserInfo.UserUniqueID, out friend) ? friend.UserFaceBookID : UserInfo.UserUniqueID;
-		GameManager.Instance.MainUI.StartSmallopupUI("SendFuel", string.Format(StringDictionary.GetString("님에게연료를선물하시겠습니까"), UserInfo.UserNickName), true, friendId, UserInfo.UserNickName, string.Empty);
+		return DataTable.Instance.m_FriendsData.TryGetValue(UserInfo.UserUniqueID, out friend) ? friend.UserFaceBookID : UserInfo.UserUniqueID;
 	}
 
 	public override void OnClick()
@@ -142,10 +147,8 @@ public class RankListViewItem : ListViewItem
 		LobbyUI lobbyUI = GameManager.Instance.MainUI.LobbyUI;
 		if (lobbyUI && lobbyUI.UserInfoDisplyUI)
 		{
-			// The taunt goes to the friend's platform id (SocialManager.RequestChallengeMessage).
-			FriendData friend;
-			string friendId = DataTable.Instance.m_FriendsData.TryGetValue(UserInfo.UserUniqueID, out friend) ? friend.UserFaceBookID : string.Empty;
-			lobbyUI.UserInfoDisplyUI.SetUserInfoDisplay(UserInfo.UserUniqueID, friendId, UserInfo.Level, UserInfo.UserNickName, UserInfo.FighterIndex, UserInfo.SkinIndex, UserInfo.TurretIndex, UserInfo.UserProfileImageTexture);
+			// Its taunt goes to the friend's platform id (only a friend's VS button sends one).
+			lobbyUI.UserInfoDisplyUI.SetUserInfoDisplay(UserInfo.UserUniqueID, FriendPlatformId(), UserInfo.Level, UserInfo.UserNickName, UserInfo.FighterIndex, UserInfo.SkinIndex, UserInfo.TurretIndex, UserInfo.UserProfileImageTexture);
 			lobbyUI.UserInfoDisplyUI.Show();
 		}
 	}
