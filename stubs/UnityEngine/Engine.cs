@@ -1,12 +1,14 @@
 // The engine stand-in's runtime, driven by the host (not an engine type): the scenes the host
 // registers, the objects alive in the scene, and one frame of the engine's loop: Start, FixedUpdate
-// and the triggers of colliders that meet, Update,
-// Invoke timers, coroutines, LateUpdate, OnGUI, end-of-frame coroutines, the destroys of the frame,
-// a pending level load, then time moves on by the fixed step. A script callback that throws is
-// logged and the frame goes on. Messages are found by name through reflection, private ones
+// and the triggers of colliders that meet, Update, Invoke timers, coroutines, what other threads
+// posted to the frame thread's SynchronizationContext (a web reply's handler, as the engine's
+// context runs it between frames), LateUpdate, OnGUI, end-of-frame coroutines, the destroys of the
+// frame, a pending level load, then time moves on by the fixed step. A script callback that throws
+// is logged and the frame goes on. Messages are found by name through reflection, private ones
 // included, with or without the engine's argument.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -94,6 +96,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
 		static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
 		static readonly List<PendingDestroy> s_Destroys = new List<PendingDestroy>();
+		static readonly FrameContext s_Context = new FrameContext();
 		static readonly Dictionary<(Type, string), MethodInfo[]> s_Methods = new Dictionary<(Type, string), MethodInfo[]>();
 
 		sealed class InvokeEntry
@@ -102,6 +105,17 @@ namespace UnityEngine
 			public string Method;
 			public double Time;
 			public float Repeat;
+		}
+
+		// The frame thread's SynchronizationContext: a post waits for the thread's next frame.
+		sealed class FrameContext : SynchronizationContext
+		{
+			internal readonly ConcurrentQueue<(SendOrPostCallback, object)> Posts = new ConcurrentQueue<(SendOrPostCallback, object)>();
+
+			public override void Post(SendOrPostCallback d, object state)
+			{
+				Posts.Enqueue((d, state));
+			}
 		}
 
 		sealed class PendingDestroy
@@ -245,6 +259,8 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
+			if (SynchronizationContext.Current != s_Context)
+				SynchronizationContext.SetSynchronizationContext(s_Context);
 			s_InFrame = true;
 			try
 			{
@@ -267,6 +283,7 @@ namespace UnityEngine
 
 				RunInvokes();
 				StepCoroutines(false);
+				RunPosts();
 
 				foreach (MonoBehaviour mb in s_Behaviours.ToArray())
 				{
@@ -340,6 +357,7 @@ namespace UnityEngine
 			s_Coroutines.Clear();
 			s_Invokes.Clear();
 			s_Destroys.Clear();
+			s_Context.Posts.Clear();
 			s_Scenes.Clear();
 			s_Resources.Clear();
 			s_LoadedScene = "";
@@ -1246,6 +1264,21 @@ namespace UnityEngine
 		internal static bool IsInvoking(MonoBehaviour owner, string methodName)
 		{
 			return s_Invokes.Exists(e => e.Owner == (object)owner && (methodName == null || e.Method == methodName));
+		}
+
+		static void RunPosts()
+		{
+			for (int n = s_Context.Posts.Count; n > 0 && s_Context.Posts.TryDequeue(out (SendOrPostCallback, object) post); n--)
+			{
+				try
+				{
+					post.Item1(post.Item2);
+				}
+				catch (Exception e)
+				{
+					LogException(e);
+				}
+			}
 		}
 
 		static void RunInvokes()
