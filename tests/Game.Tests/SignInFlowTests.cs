@@ -17,9 +17,9 @@ public class SignInFlowTests
 
 			// An empty name: the screen's own check refuses it; a slang one: the server's answer.
 			Program.Handle("send OkButton OnClick");
-			Assert.Contains("label InfoLabel: 닉네임은2자에서12자까지입니다", Views.Screen());
+			Assert.Contains("label InfoLabel: Nicknames must be 2 to 12 characters long.", Views.Screen());
 			Nickname(world, "badword");
-			Assert.True(world.RunUntil(() => Views.Screen().Contains("label InfoLabel: 사용할수없는닉네임입니다"), 5), "slang not refused");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("label InfoLabel: This nickname can't be used."), 5), "slang not refused");
 			Nickname(world, "Goose");
 
 			Assert.True(world.RunUntil(() => Views.Screen().Contains("[TermsOfService(Clone)] button AgreeButton"), 10), "no terms");
