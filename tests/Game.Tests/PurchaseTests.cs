@@ -2,7 +2,8 @@ using UnityEngine;
 using Xunit;
 
 // Purchase job: a medal pack bought for money from the purchase popup that the menu bar's medal
-// button opens, confirmed by the popup's OK button, through the billing stand-in; it ends unpaid.
+// button opens, confirmed by the popup's OK button, through the billing stand-in; it ends unpaid. The
+// gold popup, by the menu bar's gold button, shows its English title and its row's gold.
 [Collection("Engine")]
 public class PurchaseTests
 {
@@ -26,6 +27,22 @@ public class PurchaseTests
 			Assert.Equal(30, PlayerInfomation.Instance.Medal);
 			Assert.False(PlayerInfomation.Instance.Inven.ContainsKey(4500000));
 			Assert.Equal(30, ShopTests.Record(world).Medal);
+		}
+	}
+
+	[Fact]
+	public void GoldPopupShowsItsTitleAndTheRowsGold()
+	{
+		using (GameWorld world = new GameWorld())
+		{
+			ShopTests.SignIn(world, 0, 30);
+
+			Program.Handle("send MenuUI/GoldButton OnClick");
+			Assert.True(world.RunUntil(() => GameObject.Find("PurchaseItem1") != null, 5), "no purchase popup");
+			string screen = Views.Screen();
+			Assert.Contains("label strPopupTItle: Buy gold", screen);
+			// Gold x5000: shown by its AOSDisplayType G, the gold its GReward gives.
+			Assert.Contains("PurchaseItem1] label ItemnAmountLabel: 5,000", screen);
 		}
 	}
 }
