@@ -571,18 +571,23 @@ namespace GameServer
 				return true;
 			}
 			session.AppointTarget = DstUserID;
-			// The challenger's name is the one its record keeps: its logon may have come before
-			// the nickname was chosen.
-			string nickname = session.Nickname;
+			string nickname = NicknameOf(session);
+			proxy.RequestAppointBattle(target.Host, RmiContext.ReliableSend, session.UserId, nickname);
+			Log.Line("p2p", "-> " + Name(target) + " RequestAppointBattle(" + session.UserId + ", " + nickname + ")");
+			return true;
+		}
+
+		// A session's name is the one its record keeps: its logon may have come before the nickname
+		// was chosen.
+		string NicknameOf(Session session)
+		{
 			lock (players.Sync)
 			{
 				PlayerRecord record = players.Find(session.UserId);
 				if (record != null && record.Nickname.Length > 0)
-					nickname = record.Nickname;
+					return record.Nickname;
 			}
-			proxy.RequestAppointBattle(target.Host, RmiContext.ReliableSend, session.UserId, nickname);
-			Log.Line("p2p", "-> " + Name(target) + " RequestAppointBattle(" + session.UserId + ", " + nickname + ")");
-			return true;
+			return session.Nickname;
 		}
 
 		/// <summary>
@@ -669,7 +674,7 @@ namespace GameServer
 		{
 			Session session = SessionOf(remote);
 			Log.Line("p2p", "<- " + Name(session) + " RequestTypeGlobalMessage(" + nType + ", " + nValue + ")");
-			proxy.NotifyTypeGlobalMessage(server.GetClientHostIDs(), RmiContext.ReliableSend, session.Nickname, nType, nValue);
+			proxy.NotifyTypeGlobalMessage(server.GetClientHostIDs(), RmiContext.ReliableSend, NicknameOf(session), nType, nValue);
 			return true;
 		}
 
@@ -681,7 +686,7 @@ namespace GameServer
 		{
 			Session session = SessionOf(remote);
 			Log.Line("p2p", "<- " + Name(session) + " RequestTypeGlobalMessage_New(" + nType + ", " + nValue + ", " + nViewType + ")");
-			proxy.NotifyTypeGlobalMessage_New(server.GetClientHostIDs(), RmiContext.ReliableSend, session.Nickname, nType, nValue, nViewType);
+			proxy.NotifyTypeGlobalMessage_New(server.GetClientHostIDs(), RmiContext.ReliableSend, NicknameOf(session), nType, nValue, nViewType);
 			return true;
 		}
 
