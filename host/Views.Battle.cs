@@ -31,7 +31,14 @@ public static partial class Views
 			foreach (BattleUI.VicType type in Enum.GetValues(typeof(BattleUI.VicType)))
 			{
 				GameObject set = Child(board, "VicLabelSet" + type);
-				battle.FinalBattleResultVicLabelSet.Add(Fill(set.transform, new BattleUI.VicLabelSet { VicType = type, VicLabelSetObject = set }));
+				BattleUI.VicLabelSet labels = Fill(set.transform, new BattleUI.VicLabelSet { VicType = type, VicLabelSetObject = set });
+				// Only the set shown when a streak may be revived tells of the revival.
+				if (type != BattleUI.VicType.NotifyRevivalAble)
+				{
+					UnityEngine.Object.DestroyImmediate(labels.RevivalAbleLabel.gameObject);
+					labels.RevivalAbleLabel = null;
+				}
+				battle.FinalBattleResultVicLabelSet.Add(labels);
 			}
 			foreach (BattleUI.FinalResultType type in Enum.GetValues(typeof(BattleUI.FinalResultType)))
 			{
