@@ -6,7 +6,8 @@
 // a win the gold and medals of the player's level (the item table's GunMan rows, GReward and
 // MReward), a loss the setting BattleLoseGold, each the experience of the settings BattleWinExp or
 // BattleLoseExp, with the level going up as the GunMan rows' XpRequired is reached. A win streak
-// that reaches a VICTORY row of the reward table gives that row's first reward. The battle's
+// that reaches a VICTORY row of the reward table gives that row's first reward and its boss reward
+// item (BossRewardItemValue of it), which the final board's popup names. The battle's
 // mission reward that the client tells ("fgd", "fep") is given whatever the battle. A league
 // battle's score is WebServer.League.cs's.
 // A mission stage ("MS") has its own parts, MissionGameStart and MissionGameEnd, which the missions'
@@ -104,6 +105,7 @@ namespace GameServer
 							streakRewardType = GameData.Field(streakRow, "VicRewardItem1");
 							streakRewardAmount = GameData.FieldInt(streakRow, "VicRewardAmount1");
 							GiveReward(record, streakRewardType, streakRewardAmount);
+							GiveReward(record, GameData.Field(streakRow, "BossRewardItem"), GameData.FieldInt(streakRow, "BossRewardItemValue"));
 						}
 					}
 					else
