@@ -59,6 +59,7 @@ public static partial class Views
 		Tap(popup.SmallCancelButton, popup.gameObject, "PushcancelButton");
 		Tap(popup.BigOkButton, popup.gameObject, "PushOkButton");
 		Tap(popup.BigCancelButton, popup.gameObject, "PushcancelButton");
+		Tap(popup.CharPopup, popup.gameObject, "PushOkButton");
 	}
 
 	static void Frame(GameObject frame, params Component[] parts)
