@@ -33,6 +33,7 @@ public class LeagueTests
 			// The league's score (the battle's rank and the level's points) is the player's rating,
 			// which takes the player from the last rank to the first.
 			Program.Handle("send ShowFinalResultButton OnClick");
+			BattleTests.TakeStreakReward(world);
 			Assert.True(world.RunUntil(() => battle.RankChgPopup.IsActivity(), 10), "no league ranking");
 			int rating = int.Parse(ShopTests.Record(world).OtherValue("RegularLeagueRating"));
 			Assert.True(rating > 30);
