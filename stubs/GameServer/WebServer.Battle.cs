@@ -7,7 +7,8 @@
 // MReward), a loss the setting BattleLoseGold, each the experience of the settings BattleWinExp or
 // BattleLoseExp, with the level going up as the GunMan rows' XpRequired is reached. A win streak
 // that reaches a VICTORY row of the reward table gives that row's first reward and its boss reward
-// item (BossRewardItemValue of it), which the final board's popup names. The battle's
+// item (BossRewardItemValue of it), which the final board's popup names. A level reached puts the
+// new level's reward in the mailbox, which the level-up's popups tell of. The battle's
 // mission reward that the client tells ("fgd", "fep") is given whatever the battle. A league
 // battle's score is WebServer.League.cs's.
 // A mission stage ("MS") has its own parts, MissionGameStart and MissionGameEnd, which the missions'
@@ -76,6 +77,7 @@ namespace GameServer
 				bool win = request.Get("fvd") == "1";
 				string streakRewardType = "0";
 				int streakRewardAmount = 0;
+				int levelBefore = record.Level;
 
 				LeagueGameEnd(request, reply, record, gameType);
 				if (gameType == "MS")
@@ -132,6 +134,18 @@ namespace GameServer
 				record.Gold += request.Int("fgd");
 				GainExp(record, request.Int("fep"));
 
+				// A level reached: the new level's reward, as the level-up popup shows it (its GunMan row's
+				// GReward in gold, else its MReward in medals), waits in the mailbox.
+				string levelRewardType = string.Empty;
+				int levelRewardAmount = 0;
+				if (record.Level > levelBefore)
+				{
+					Dictionary<string, string> reached = GunmanOf(record.Level);
+					levelRewardType = GameData.FieldInt(reached, "GReward") != 0 ? "G" : "M";
+					levelRewardAmount = GameData.FieldInt(reached, levelRewardType + "Reward");
+					AddMail(record, "GM", levelRewardType == "G" ? "Gold" : "Medal", levelRewardAmount);
+				}
+
 				reply.Add("pinf", record.PlayerInfo());
 				AddFuelTimes(reply, record);
 				reply.Add("cvt", NextDayStart());
@@ -151,9 +165,9 @@ namespace GameServer
 				reply.Add("rbattle_point", 0);
 				reply.Add("rbattle_legionscore1", 0);
 				reply.Add("rbattle_legionscore2", 0);
-				reply.Add("lvuppostboxreward", 0);
-				reply.Add("lvupRewardType", string.Empty);
-				reply.Add("lvupRewardAmount", string.Empty);
+				reply.Add("lvuppostboxreward", levelRewardType.Length > 0 ? 1 : 0);
+				reply.Add("lvupRewardType", levelRewardType);
+				reply.Add("lvupRewardAmount", levelRewardType.Length > 0 ? levelRewardAmount.ToString() : string.Empty);
 				reply.Add("fspt", 0);
 				reply.Add("pcardgetdata", string.Empty);
 			});

@@ -31,6 +31,15 @@ public class BattleTests
 		Assert.True(world.RunUntil(() => { each(); return GameManager.Instance.IsPlayingBattleScene && GameManager.Instance.BattleElapsedTime > 0; }, 30), "no battle");
 	}
 
+	/// <summary>After the result's button, a win streak's reward popup: a box, then its confirm.</summary>
+	internal static void TakeStreakReward(GameWorld world)
+	{
+		Assert.True(world.RunUntil(() => GameObject.Find("ThreeBoxButton1") != null, 10), "no reward popup");
+		Program.Handle("send ThreeBoxButton1 OnClick");
+		Assert.True(world.RunUntil(() => GameObject.Find("ThreeBoxConfirmButton") != null, 5), "no reward shown");
+		Program.Handle("send ThreeBoxConfirmButton OnClick");
+	}
+
 	/// <summary>
 	/// Fights on until the battle's result is shown: a tap on the screen every other frame (the
 	/// machine gun's trigger) and the missile button (it takes the tap once the lock-on is charged).
@@ -88,8 +97,9 @@ public class BattleTests
 			Assert.Contains("label XPLabelUI: " + string.Format("{0:n0}", GameManager.Instance.ExpGain), screen);
 			Assert.Equal("1", ShopTests.Record(world).OtherValue("TotalVictoryCount"));
 
-			// The final board, then its button back to the lobby.
+			// The first win's reward, the final board, then its button back to the lobby.
 			Program.Handle("send ShowFinalResultButton OnClick");
+			TakeStreakReward(world);
 			Assert.True(world.RunUntil(() => battle.FinalOKButton.gameObject.activeInHierarchy && battle.FinalBattleResultUI.activeSelf, 10), "no final board");
 			Program.Handle("send FinalBattleResultUI/FinalOKButton OnClick");
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.BattleUI == null, 10), "not back in the lobby");
@@ -111,8 +121,14 @@ public class BattleTests
 			Assert.Equal(2, PlayerInfomation.Instance.Level);
 
 			Program.Handle("send ShowFinalResultButton OnClick");
+			TakeStreakReward(world);
 			Assert.True(world.RunUntil(() => battle.LevelUpPopupUI.GameObjectActive, 10), "no level-up popup");
-			Assert.Contains("LevelUpPopupUI] label LvUprewardLabel: 150 Gold", Views.Screen());
+			string screen = Views.Screen();
+			Assert.Contains("LevelUpPopupUI] label LvUprewardLabel: 150 Gold", screen);
+			// The reward waits in the mailbox, as the battle screen's popup tells; a tap closes it.
+			Assert.Contains("label CharLabel: " + StringDictionary.GetString(100900), screen);
+			Assert.Contains(ShopTests.Record(world).Mails, mail => mail.Type == "Gold" && mail.Amount == 150);
+			Program.Handle("send CharPopup OnClick");
 			Program.Handle("send LevelUpPopupUI/ConfirmButton OnClick");
 			Assert.True(world.RunUntil(() => battle.FinalBattleResultUI.activeSelf, 10), "no final board");
 		}
@@ -137,7 +153,8 @@ public class BattleTests
 			Assert.True(world.RunUntil(() => GameObject.Find("BattlePopupUI/SmallSize/SmallOkButton") != null, 5), "no pause popup");
 			Program.Handle("send BattlePopupUI/SmallSize/SmallOkButton OnClick");
 			Assert.True(world.RunUntil(() => NextStart.InLobby() && GameManager.Instance.BattleUI == null, 10), "not back in the lobby");
-			Assert.Equal("1", ShopTests.Record(world).OtherValue("TotalDefeatCount"));
+			// The game end, sent as the battle is left, reaches the servers.
+			Assert.True(world.RunUntil(() => ShopTests.Record(world).OtherValue("TotalDefeatCount") == "1", 5), "no lost game end");
 		}
 	}
 
@@ -153,6 +170,7 @@ public class BattleTests
 			BattleUI battle = GameManager.Instance.BattleUI;
 			Assert.True(world.RunUntil(() => battle.ResultTitleUI.text.Length > 0, 10), "no gains shown");
 			Program.Handle("send ShowFinalResultButton OnClick");
+			TakeStreakReward(world);
 			Assert.True(world.RunUntil(() => battle.FinalBattleResultUI.activeSelf, 10), "no final board");
 			Program.Handle("send FinalBattleResultUI/ContinueBattle OnClick");
 			Assert.Contains("label BossNameLabel: Falcon", Views.Screen());
