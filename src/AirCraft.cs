@@ -1674,9 +1674,9 @@ public class AirCraft : MonoBehaviour
 			{
 				float distance = (this.transform.position - hitPosition).magnitude;
 				// Grenade falloff from the aircraft centre: distance 0 gives 1.0 and 2.5 gives
-				// 0.5. Beyond 2.5 it stays at 0.5. This recomputation contains no berserk factor.
+				// 0.5. Beyond 2.5 it stays at 0.5. This recomputation keeps the berserk factor.
 				float radius = Mathf.Max(0.5f, 1.0f - distance / 5.0f);
-				value = (int)(TurretDamageRatioByEnchant * DamageRatioByTurretShield * radius * damageRatio * BulletDamage);
+				value = (int)(TurretDamageRatioByEnchant * DamageRatioByTurretShield * radius * damageRatio * BulletDamage * (IsBerserkDamageMode ? BerserkDamageRatio : 1.0f));
 			}
 		}
 
