@@ -445,11 +445,22 @@ public class AssetBundleManager : MonoBehaviour {
 					try
 					{
 						WWW www = WWW.LoadFromCacheOrDownload(assetBundleInfo.AssetBundleURL, assetBundleInfo.AssetBundleVersion);
-						assetBundleInfo.AssetBundleData = www.assetBundle;
+						while(www.isDone == false)
+						{
+							System.Threading.Thread.Sleep(1);
+						}
+						if(www.error != null)
+						{
+							LogManager.ShowLog("LoadFromCacheOrDownload Error : " + www.error);
+						}
+						else
+						{
+							assetBundleInfo.AssetBundleData = www.assetBundle;
+						}
 					}
-					catch
+					catch(Exception e)
 					{
-						LogManager.ShowLog("LoadFromCacheOrDownload Error");
+						LogManager.ShowLog("LoadFromCacheOrDownload Error : " + e.Message);
 					}
 					if(EnableAssetBundleMessage == true)
 					{
