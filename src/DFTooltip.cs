@@ -76,8 +76,10 @@ public class DFTooltip : MonoBehaviour {
 
     public void Hide()
     {
-        // Stops the timers; the alpha stays at its current value.
+        // Stops the timers and makes the tooltip fully transparent; before Start, Start hides it.
         m_remainShow = 0;
         m_remainFadeout = 0;
+        if (m_Widgets != null)
+            SetAlpha(0);
     }
 }//DFTooltip
