@@ -129,6 +129,8 @@ public class EnchantWindowUI : MonoBehaviour
         }
         else if( SkinIndex != 0 )
         {
+			CalcHangarPerspectivecameraRect();
+
             CItemFighter tItemFighter = new CItemFighter();
 			FighterSkinData tFighterSkinData = new FighterSkinData();
 			if (DataTable.Instance.m_AllSkinData.ContainsKey(SkinIndex))
