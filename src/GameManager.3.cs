@@ -26,12 +26,11 @@ public partial class GameManager : GameEventDelegate {
 
         CGunman CgmPlayerGunman = DataTable.Instance.m_mapGunman[PlayerInfomation.Instance.Level];
 
-        // All four equipped items must be present in Inven, because the indexer throws on a
-        // missing key. Only the missile is guarded by ContainsKey, and that happens in
-        // SendMissileInfo.
+        // The aircraft, turret and pilot must be present in Inven, because the indexer throws on a
+        // missing key. The missile is guarded by ContainsKey, here and in SendMissileInfo.
         Invenitem invenAircraft = PlayerInfomation.Instance.Inven[PlayerInfomation.Instance.EquipAircraft];
         Invenitem invenMachinegun = PlayerInfomation.Instance.Inven[PlayerInfomation.Instance.EquipTurret];
-        Invenitem invenMissile = PlayerInfomation.Instance.Inven[PlayerInfomation.Instance.EquipItem4];
+        Invenitem invenMissile = PlayerInfomation.Instance.Inven.ContainsKey(PlayerInfomation.Instance.EquipItem4) ? PlayerInfomation.Instance.Inven[PlayerInfomation.Instance.EquipItem4] : null;
         Invenitem invenPilot = PlayerInfomation.Instance.Inven[PlayerInfomation.Instance.EquipPilot];
 
         // On a checksum failure, the battle is reported as a failed result, but stat sending still
@@ -118,7 +117,7 @@ public partial class GameManager : GameEventDelegate {
 
         // The missiles carried are limited both by the aircraft's slots and by the number owned.
         // Example: 4 slots with 2 owned gives 2.
-        int missileSlot = (int)Mathf.Min(cifPlayerAircraft.MissileSlot, invenMissile.Amount);
+        int missileSlot = (int)Mathf.Min(cifPlayerAircraft.MissileSlot, invenMissile != null ? invenMissile.Amount : 0);
 
         PlayerMovement = (float)cifPlayerAircraft.Movement + (float)cifPlayerAircraft.MLvupAdd * invenAircraft.MOVLevel;
         if (Instance.PlayerEquipSkinLevelData != null && PlayerEquipSkinLevelData.MovementPt > 0)
