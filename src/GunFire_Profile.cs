@@ -215,6 +215,10 @@ public class GunFire_profile : MonoBehaviour
 				{
 					EmptyShellEffect.SetActive(true);
 				}
+				if (GunFireSound)
+				{
+					GunFireSound.SetActive(true);
+				}
 				
 				if( GunAnimator )
 				{
