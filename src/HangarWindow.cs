@@ -1261,7 +1261,7 @@ public class HangarWindow : MonoBehaviour
             }
             else
             {
-                foreach (CItemFighter element in AllFighterList)
+                foreach (CItemFighter element in AllFighterList.Where(f => f.TargetPlatform != "ios"))
                 {
                     bool AvailableAdd = false;
                     if (element.DisplayType == "0")
@@ -1322,7 +1322,7 @@ public class HangarWindow : MonoBehaviour
             }
             else
             {
-                foreach (CItemTurret element in AllTurretList)
+                foreach (CItemTurret element in AllTurretList.Where(t => t.TargetPlatform != "ios"))
                 {
                     bool AvailableAdd = false;
                     if (element.DisplayType == "0")
@@ -1749,7 +1749,7 @@ public class HangarWindow : MonoBehaviour
     {
         // Pressing "see all" again while it is active is ignored, which avoids restarting the list
         // build.
-        if (SeeAll)
+        if (SeeAll || bSetRankListProcess)
         {
             return;
         }
