@@ -484,6 +484,7 @@ public class LeagueRewardUI : MonoBehaviour
 			{
 				// Old rows are removed before the new tab builds, so switching tabs never stacks
 				// two lists.
+				StopAllCoroutines();
 				ClearLeagueRewardList();
 
 				switch(r.gameObject.name)
