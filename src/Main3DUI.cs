@@ -234,6 +234,7 @@ public class Main3DUI : MonoBehaviour {
 	{
 		if( RandomBoxObject != null )
 		{
+			bIsPlay = false;
 			Destroy( RandomBoxObject );
 			RandomBoxObject = null;
 		}
@@ -291,15 +292,15 @@ public class Main3DUI : MonoBehaviour {
 			PilotCardObjectList = new List<GameObject>();
 		}
 		
-		for( int i = 0; i < aniResourceList.Count; i++ )
+		for( int n = 0, i = 0; n < aniResourceList.Count; n++, i = PilotCardObjectList.Count )
 		{
-			UnityEngine.Object obj	= Resources.Load( aniResourceList[i] );
+			UnityEngine.Object obj	= Resources.Load( aniResourceList[n] );
 			
 			if( obj )
 			{
 				PilotCardObjectList.Add( (GameObject)Instantiate( obj ) );
-				// Indexing by i relies on every earlier resource having loaded. If one returns
-				// null, later indices no longer match the list.
+				// i equals the number of cards added before this one, so it indexes the card
+				// just added even if an earlier resource returned null.
 				PilotCardObjectList[i].transform.parent				= PilotCardDisplayStage.transform;
 				PilotCardObjectList[i].transform.localPosition 		= Vector3.zero;
 				PilotCardObjectList[i].transform.localRotation 		= Quaternion.identity;
