@@ -18,6 +18,7 @@ public class MethodLogManager : MonoBehaviour
     List<string> m_lstLogData = new List<string>();
 
     string m_strPath;
+    readonly object m_FileLock = new object();
     //Enter Method
     void Start()
     {
@@ -79,10 +80,13 @@ public class MethodLogManager : MonoBehaviour
     {
         // Opens in append mode and closes after every line, so each entry reaches disk before the
         // next dispatch.
+        lock (m_FileLock)
+        {
         StreamWriter writer = new StreamWriter(m_strPath, true);
         writer.WriteLine(strLog);
         writer.Flush();
         writer.Close();
+        }
     }
 
     private void WirteFileAllLog(string strFileName)
@@ -110,7 +114,8 @@ public class MethodLogManager : MonoBehaviour
         // thread.
         UnityThreadHelper.TaskDistributor.Dispatch(() =>
         {
-            MailMessage mail = new MailMessage();
+            using (MailMessage mail = new MailMessage())
+            {
             mail.From = new MailAddress("devteam@studio.example", "DogFight");
             mail.To.Add("devteam@studio.example");
             mail.Subject = strSubject;
@@ -126,6 +131,7 @@ public class MethodLogManager : MonoBehaviour
             smtpClient.Credentials = new NetworkCredential("YOUR_SMTP_USER", "YOUR_SMTP_PASSWORD");
 
             smtpClient.Send(mail);
+            }
         });
         }
     }
