@@ -64,8 +64,8 @@ public class MissileController : MonoBehaviour
             LeftRightAngleOffset = MaxLeftRightAngleOffset;
         // Only 6 percent of each offset is applied per frame, and it adds to the current rotation,
         // so a held offset keeps turning the missile.
-        Quaternion frontOffset = Quaternion.Slerp(Quaternion.identity, Quaternion.AngleAxis(UpDownAngleOffset, gameObject.transform.right), 0.06f);
-        Quaternion sideOffset = Quaternion.Slerp(Quaternion.identity, Quaternion.AngleAxis(LeftRightAngleOffset, gameObject.transform.up), 0.06f);
+        Quaternion frontOffset = Quaternion.Slerp(Quaternion.identity, Quaternion.AngleAxis(UpDownAngleOffset, Vector3.right), 0.06f);
+        Quaternion sideOffset = Quaternion.Slerp(Quaternion.identity, Quaternion.AngleAxis(LeftRightAngleOffset, Vector3.up), 0.06f);
 
         gameObject.transform.localRotation *= frontOffset * sideOffset;
     }
