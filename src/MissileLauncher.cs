@@ -374,7 +374,7 @@ public LockOnBox LockOnBox;
         else
         {
 
-            if ( GameManager.Instance.BattleUI.EnemyMissileSpriteUI)
+            if (GameManager.Instance.BattleUI != null && GameManager.Instance.BattleUI.EnemyMissileSpriteUI)
             {
                 // Special enemy shots show the current enemy missile's sprite and others show the
                 // default id; the sprite stays unchanged if the id is not in the table.
