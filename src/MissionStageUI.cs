@@ -177,6 +177,10 @@ public class MissionStageUI : MonoBehaviour
                 {
                     m_dicMapInfo.Add(key, value);
                 }
+                else
+                {
+                    m_dicMapInfo[key] = value;
+                }
 
             }
         }
