@@ -723,6 +723,7 @@ public class NetworkManager : MonoBehaviour
 
             IsNeedKeepHole = true;
             OnKeepHoleMissingTime_ = 0;
+            ElapsedTimeFromLastOnKeepHole = 0;
         }
     }
 
@@ -828,6 +829,10 @@ public class NetworkManager : MonoBehaviour
 
             DisconnectServer();
             OnLeaveServerCount++;
+        }
+        else
+        {
+            DisconnectServer();
         }
     }
 
