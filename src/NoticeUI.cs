@@ -207,6 +207,7 @@ public class NoticeUI : MonoBehaviour {
 
 				// The flag must be set before the coroutine starts, or its loop ends immediately.
 				DownloadingTextureProcess = true;
+				CurrentFocuingIndex = ContentsCount;
 				StartCoroutine (CheckDownloadingTextureProcess());
 				GameManager.Instance.LoadUITextureFromURL( m_NoticeData[ContentsCount].Contents.Get(), MainNoticeTexture, false, true);
 				CurrentFocuingIndex = ContentsCount;
