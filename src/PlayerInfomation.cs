@@ -288,8 +288,8 @@ public class PlayerInfomation : MonoBehaviour {
 		// to Inven sees the empty inventory.
 		Inven.Clear();
 
-		arEquipAircraft.Initialize();
-		arEquipSkin.Initialize();
+		System.Array.Clear(arEquipAircraft, 0, arEquipAircraft.Length);
+		System.Array.Clear(arEquipSkin, 0, arEquipSkin.Length);
 	}
 	
 	
