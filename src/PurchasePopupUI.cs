@@ -95,8 +95,8 @@ public class PurchasePopupUI : MonoBehaviour
             });
 
 
-        // Reads exactly five medal packages, so the sorted list must hold at least five entries.
-        for (int i = 0; i < 5; i++)
+        // Reads up to five medal packages; slots without a package stay null.
+        for (int i = 0; i < 5 && i < medalInnerShopList.Count; i++)
         {
             CItemBase mItemBase = new CItemBase();
             mItemBase = medalInnerShopList[i];
