@@ -97,11 +97,11 @@ public class RandomBoxBuyPopup : MonoBehaviour {
 		// The ten-box option is reset to one box every time the dialog opens.
 		TenPurchaseCheckBox.isChecked = false;
 		ClearRandomItemList();
-		StartCoroutine(SetRandomItemList());
 
 		GameObjectActivity_ = true;
 		gameObject.SetActive(true);
 		BackButtonManager.Register(BackButtonManager.TYPE.RandomBoxBuyPopup, this);
+		StartCoroutine(SetRandomItemList());
 	}
 	
 	/// <summary>
