@@ -891,11 +891,15 @@ public partial class ServerManager : MonoBehaviour
                     int readsize = 0;
                     byte[] data = new byte[1048576];
 
-                    // A single Read of at most 1048576 bytes is taken. Inflated data beyond what
-                    // that one call returns is not included in the result.
-                    readsize = stream.Read(data, 0, data.Length);
+                    // Reads of at most 1048576 bytes are repeated until the stream ends, and the
+                    // inflated bytes are decoded together.
+                    using (MemoryStream ms = new MemoryStream())
+                    {
+                        while ((readsize = stream.Read(data, 0, data.Length)) > 0)
+                            ms.Write(data, 0, readsize);
 
-                    strResult += System.Text.Encoding.UTF8.GetString(data, 0, readsize);
+                        strResult += System.Text.Encoding.UTF8.GetString(ms.ToArray());
+                    }
                 }
             }
         }
