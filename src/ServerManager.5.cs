@@ -341,6 +341,8 @@ public partial class ServerManager : MonoBehaviour
             {
                 GameManager.Instance.GameMessage += "stringData is Empty";
                 PlayerInfo.Reset();
+                LoginStart  =   false;
+                HideCommunicationUI(false);
 
                 return;
             }
@@ -398,6 +400,8 @@ public partial class ServerManager : MonoBehaviour
             {
                 GameManager.Instance.GameMessage += "GetInfo::SceneDataTable IsNullOREmpty : Line 2720\n";
                 PlayerInfo.Reset();
+                LoginStart  =   false;
+                HideCommunicationUI(false);
 
                 return;
             }
@@ -475,6 +479,8 @@ public partial class ServerManager : MonoBehaviour
             {
                 GameManager.Instance.GameMessage += "GetInfo::GearCost IsNullOREmpty : Line 2826\n";
                 PlayerInfo.Reset();
+                LoginStart  =   false;
+                HideCommunicationUI(false);
 
                 return;
             }
@@ -558,6 +564,8 @@ public partial class ServerManager : MonoBehaviour
             {
                 GameManager.Instance.GameMessage += "GetInfo::GlobalMessage IsNullOREmpty : Line 3171\n";
                 PlayerInfo.Reset();
+                LoginStart  =   false;
+                HideCommunicationUI(false);
 
                 return;
             }
@@ -681,6 +689,8 @@ public partial class ServerManager : MonoBehaviour
             {
                 GameManager.Instance.GameMessage += "GetInfo::Reward IsNullOREmpty : Line 2923\n";
                 PlayerInfo.Reset();
+                LoginStart  =   false;
+                HideCommunicationUI(false);
 
                 return;
             }
@@ -893,6 +903,8 @@ public partial class ServerManager : MonoBehaviour
             if (string.IsNullOrEmpty(strTempNpc))  // 문자열 받아오기 실패
             {
                 PlayerInfo.Reset();
+                LoginStart  =   false;
+                HideCommunicationUI(false);
 
                 return;
             }
@@ -990,6 +1002,8 @@ public partial class ServerManager : MonoBehaviour
             {
                 GameManager.Instance.GameMessage += "GetInfo::ItemDataTable IsNullOREmpty : Line 3058\n";
                 PlayerInfo.Reset();
+                LoginStart  =   false;
+                HideCommunicationUI(false);
 
                 return;
             }
@@ -1780,6 +1794,8 @@ public partial class ServerManager : MonoBehaviour
             {
                 GameManager.Instance.GameMessage += "GetInfo::SkinData IsNullOREmpty";
                 PlayerInfo.Reset();
+                LoginStart  =   false;
+                HideCommunicationUI(false);
 
                 return;
             }
@@ -1907,6 +1923,8 @@ public partial class ServerManager : MonoBehaviour
             {
                 GameManager.Instance.GameMessage += "GetInfo::StageData IsNullOREmpty";
                 PlayerInfo.Reset();
+                LoginStart  =   false;
+                HideCommunicationUI(false);
 
                 return;
             }
@@ -2031,6 +2049,8 @@ public partial class ServerManager : MonoBehaviour
             {
                 GameManager.Instance.GameMessage += "GetInfo::PilotCardData IsNullOREmpty";
                 PlayerInfo.Reset();
+                LoginStart  =   false;
+                HideCommunicationUI(false);
                 return;
             }
             else
@@ -2158,8 +2178,8 @@ public partial class ServerManager : MonoBehaviour
         SocialManager.Instance.IsLoginState = true;
         GameManager.Instance.OnLoginAsKakaoGuestAccount();
         
-        // The login flag is cleared and the communication UI hidden only on the full success path.
-        // The deleted-account branch does the same before its return.
+        // The login flag is cleared and the communication UI hidden on the full success path.
+        // The deleted-account branch and each failed table load do the same before their return.
         LoginStart  =   false;
         HideCommunicationUI(false);
     }
