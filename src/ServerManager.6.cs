@@ -272,9 +272,7 @@ public partial class ServerManager : MonoBehaviour {
 		PlayerInfo.AccumulateBulletHit = GetResultInt("AccumulateBulletHit", ref arPlayerInfo, ":");
 		PlayerInfo.AccumulateMissileHit = GetResultInt("AccumulateMissileHit", ref arPlayerInfo, ":");
 		PlayerInfo.AccumulateDamage = GetResultInt("AccumulateDamage", ref arPlayerInfo, ":");
-		// The key string has a trailing space, so it only matches a server key spelled with that
-		// same space.
-		PlayerInfo.AccumulateEvasion = GetResultInt("AccumulateEvasion ", ref arPlayerInfo, ":");
+		PlayerInfo.AccumulateEvasion = GetResultInt("AccumulateEvasion", ref arPlayerInfo, ":");
 		
 
 		GameManager.Instance.GameMessage += "SetPlayerInfo End\n";
@@ -839,9 +837,8 @@ public partial class ServerManager : MonoBehaviour {
 
         }
 
-        // RemainFriendship is added to the current value rather than assigned, so the reply is
-        // treated as a change in friendship. The remaining gold, medal and inventory values are
-        // parsed but not applied here.
-        PlayerInfo.Friendship += RemainFriendship;
+        // RemainFriendship is assigned as the new total friendship. The remaining gold, medal and
+        // inventory values are parsed but not applied here.
+        PlayerInfo.Friendship = RemainFriendship;
 	}
 }

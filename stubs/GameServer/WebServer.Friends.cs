@@ -149,8 +149,8 @@ namespace GameServer
 		/// <summary>
 		/// GetFriendShipReward: the friendship points buy the reward of Server.txt
 		/// (FriendshipRewardType "G"/"M" or an item index, FriendshipRewardAmount, at
-		/// FriendshipRewardCost points). OnGetFriendShipReward adds "RemainFriendship" to its
-		/// points, so the answer carries the change (minus the cost).
+		/// FriendshipRewardCost points). OnGetFriendShipReward takes "RemainFriendship" as its
+		/// points, so the answer carries the points left.
 		/// </summary>
 		void FriendshipReward(WebRequest request, WebReply reply)
 		{
@@ -161,12 +161,12 @@ namespace GameServer
 				if (points < cost)
 				{
 					reply.Add("ItemType", "none");
-					reply.Add("RemainFriendship", 0);
+					reply.Add("RemainFriendship", points);
 					return;
 				}
 				record.SetOther("Friendship", points - cost);
 				GiveReward(record, "FriendshipReward", reply);
-				reply.Add("RemainFriendship", -cost);
+				reply.Add("RemainFriendship", points - cost);
 				reply.Add("RemainGold", record.Gold);
 				reply.Add("RemainMedal", record.Medal);
 				reply.Add("Inven", record.InvenList());
