@@ -365,7 +365,7 @@ public partial class ServerManager : MonoBehaviour
         {
             string targetUserID = "KAKAO_" + arTempList[0];
             long elapsedTime = 0;
-            long.TryParse(arTempList[1], out elapsedTime);
+            if (arTempList.Length > 1) long.TryParse(arTempList[1], out elapsedTime);
             GameManager.Instance.MainUI.InvitationUI.UpdateInvationByServerManager(targetUserID, Color.gray, elapsedTime);
 
         }
