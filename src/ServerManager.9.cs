@@ -470,7 +470,7 @@ public partial class ServerManager : MonoBehaviour
 		AddRequest("uid", DeviceUniqueId, _requestStringList);
 		AddRequest("spc", PlayerInfo.SPCode, _requestStringList);
 		AddRequest("cat", PlayerInfo.AccessToken, _requestStringList);
-		AddRequest("stage_idx ", iStageIndex, _requestStringList);
+		AddRequest("stage_idx", iStageIndex, _requestStringList);
 		
 		HttpRequestAsync((int)PACKET_RCV_OP_CODE.RCV_OPCODE_QUEST_SKIPPAY, NetworkManager.Instance.WebServerURL, ConvertPostRequestString(_requestStringList),false,false,99);		
 	}

@@ -232,7 +232,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// ResetStageWaitingTimeByMedal ("stage_idx ", with its space): a hidden stage's waiting
+		/// ResetStageWaitingTimeByMedal ("stage_idx"): a hidden stage's waiting
 		/// time ends for one medal per "MedalReduceTime" seconds left (as OpenPurchaseAskPopup
 		/// counts them). "is_reset" 1 and "medal_left" when the medals cover it, else "is_reset" 0.
 		/// </summary>
@@ -240,9 +240,7 @@ namespace GameServer
 		{
 			WithPlayer(request, reply, record =>
 			{
-				int index = request.Int("stage_idx ");
-				if (index == 0)
-					index = request.Int("stage_idx");
+				int index = request.Int("stage_idx");
 				Dictionary<string, string> stage = Stage(index);
 				long wait = stage == null ? HiddenStageClosed : HiddenStageWait(record, stage);
 				int perMedal = Math.Max(1, GameData.FieldInt(stage, "MedalReduceTime"));
