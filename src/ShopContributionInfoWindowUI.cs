@@ -444,7 +444,7 @@ public class ShopContributionInfoWindowUI : MonoBehaviour
 		}
 		else
 		{
-			BundleCheckBox.gameObject.SetActive(value: true);
+			BundleCheckBox.gameObject.SetActive(DataTable.Instance.m_mapItemInnerShop.ContainsKey(CurrForcusItemIndex));
 			ButtonSetObject.gameObject.SetActive(value: true);
 		}
 		int bundleItemnAmount = BundleItemnAmount;
