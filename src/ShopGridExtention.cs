@@ -113,12 +113,12 @@ public class ShopGridExtention : MonoBehaviour
 				{
 					continue;
 				}
-				if (DataTable.Instance.m_mapItemInnerShop.ContainsKey(value3.Index))
+				if (DataTable.Instance.m_mapItemOutterShop.ContainsKey(value3.Index))
 				{
 					ShopItem component4 = _Item.gameObject.GetComponent<ShopItem>();
 					component4.Index = value3.Index;
-					component4.Item_Sprite.spriteName = DataTable.Instance.m_mapItemInnerShop[value3.Index].Sresource;
-					component4.Item_Description = string.Format(StringDictionary.GetString(DataTable.Instance.m_mapItemInnerShop[value3.Index].Description));
+					component4.Item_Sprite.spriteName = DataTable.Instance.m_mapItemOutterShop[value3.Index].Sresource;
+					component4.Item_Description = string.Format(StringDictionary.GetString(DataTable.Instance.m_mapItemOutterShop[value3.Index].Description));
 					component4.Quantity = amount4;
 					component4.QuantityLabel.text = amount4.ToString();
 					LogManager.ShowLog(component4.Index + "_" + value3.Index + "_ADD");
