@@ -141,6 +141,10 @@ public class ShopItem : MonoBehaviour
         {
             Quantity = PlayerInfomation.Instance.Inven[shopItem.Index].Amount;
         }
+        else
+        {
+            Quantity = 0;
+        }
 
         if (QuantityLabel)
         {
@@ -285,7 +289,11 @@ public class ShopItem : MonoBehaviour
                 lock_table = DataTable.Instance.m_mapRewardContribution[RewardValue];
             }
 
-            if (PlayerInfomation.Instance.RBattleSeasonPoint >= lock_table.MinContributionValue)
+            if (lock_table == null)
+            {
+                SetLock();
+            }
+            else if (PlayerInfomation.Instance.RBattleSeasonPoint >= lock_table.MinContributionValue)
             {
                 SetUnLock();
             }
