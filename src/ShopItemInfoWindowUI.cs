@@ -321,9 +321,10 @@ public class ShopItemInfoWindowUI : MonoBehaviour {
         
         SetCurrentCurrItemIndex(itemindex);
 
-        // Each call starts another refresh coroutine. They only stop on Hide or when GameActivity
+        // Each call restarts the refresh coroutine. It only stops on Hide or when GameActivity
         // is false.
-        StartCoroutine(SetDisplayWindowEnumerator());
+        StopCoroutine("SetDisplayWindowEnumerator");
+        StartCoroutine("SetDisplayWindowEnumerator");
     }
 
     public void SetCurrentCurrItemIndex(int itemindex)
