@@ -37,6 +37,7 @@ public abstract class SocialPackageManager : MonoBehaviour
 
 	public void OnPostEventUpdate(string strMsg)
 	{
-		OnPostEvent (strMsg);
+		if (OnPostEvent != null)
+			OnPostEvent (strMsg);
 	}
 } // class SocialPackageManager
