@@ -9,6 +9,9 @@ public class UIResolutionController : MonoBehaviour {
     public float BaseWidth = 1280; // 기본 해상도를 결정하자.
     public float BaseHeight = 720;
 
+    // Ratio the camera clip planes are currently divided by.
+    private float appliedClipRatio = 1.0f;
+
 	// Use this for initialization
 	void Start () {
 		// Ratio of the width the screen would need at 1280x720 proportions to its real width;
@@ -38,6 +41,8 @@ public class UIResolutionController : MonoBehaviour {
                 PopupOrthogonalCamera.far = PopupOrthogonalCamera.far / aspectratio;
             }
 
+            appliedClipRatio = aspectratio;
+
             // Uniform shrink keeps the whole base-width layout visible on narrower screens; wider
             // screens keep scale 1.
             SetScale(new Vector3((1.0f / aspectratio), (1.0f / aspectratio), (1.0f / aspectratio)));
@@ -49,8 +54,8 @@ public class UIResolutionController : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Repeats the Start logic; each call divides the camera clip planes again, so repeated calls
-    /// keep shrinking them.
+    /// Repeats the Start logic; the camera clip planes are rescaled relative to the ratio already
+    /// applied, so repeated calls do not keep shrinking them.
     /// </summary>
     public void SetInitScale()
     {
@@ -58,22 +63,25 @@ public class UIResolutionController : MonoBehaviour {
 
         if (aspectratio > 1.0f)
         {
+            float clipRatio = aspectratio / appliedClipRatio;
+            appliedClipRatio = aspectratio;
+
             if (BackBoardOrthogonalCamera)
             {
-                BackBoardOrthogonalCamera.near = BackBoardOrthogonalCamera.near / aspectratio;
-                BackBoardOrthogonalCamera.far = BackBoardOrthogonalCamera.far / aspectratio;
+                BackBoardOrthogonalCamera.near = BackBoardOrthogonalCamera.near / clipRatio;
+                BackBoardOrthogonalCamera.far = BackBoardOrthogonalCamera.far / clipRatio;
             }
 
             if (OrthogonalCamera)
             {
-                OrthogonalCamera.near = OrthogonalCamera.near / aspectratio;
-                OrthogonalCamera.far = OrthogonalCamera.far / aspectratio;
+                OrthogonalCamera.near = OrthogonalCamera.near / clipRatio;
+                OrthogonalCamera.far = OrthogonalCamera.far / clipRatio;
             }
 
             if (PopupOrthogonalCamera)
             {
-                PopupOrthogonalCamera.near = PopupOrthogonalCamera.near / aspectratio;
-                PopupOrthogonalCamera.far = PopupOrthogonalCamera.far / aspectratio;
+                PopupOrthogonalCamera.near = PopupOrthogonalCamera.near / clipRatio;
+                PopupOrthogonalCamera.far = PopupOrthogonalCamera.far / clipRatio;
             }
 
             SetScale(new Vector3((1.0f / aspectratio), (1.0f / aspectratio), (1.0f / aspectratio)));
