@@ -219,11 +219,12 @@ public class WeeklyRewardUI : MonoBehaviour {
         bool IsfirstItem = true;
         int myrank = 1;
         
-        // Count-1 excludes the rank-0 entry; each even step builds one row holding two consecutive
-        // ranks, and the rank after the highest in the table gets the participation reward.
-        for (int i = 0; i < DataTable.Instance.m_mapRewardWeekly.Count - 1;i ++ )
+        // One step past the ranked entries lets the participation row be reached; each even step
+        // builds one row holding two consecutive ranks, and the rank after the highest in the table
+        // gets the participation reward.
+        for (int i = 0; i < DataTable.Instance.m_mapRewardWeekly.Count;i ++ )
         {
-            if (DataTable.Instance.m_mapRewardWeekly.ContainsKey(myrank))
+            if (DataTable.Instance.m_mapRewardWeekly.ContainsKey(myrank) || myrank == DataTable.Instance.m_mapRewardWeekly.Count)
             {
                 if ((i % 2) == 0)
                 {
