@@ -44,12 +44,9 @@ public class WmActionUtil
 	public static void putAction(ActionType type, Action<WmError> action)
 	{
 		// The key is the delegate hash code, so callers must look it up with the same hash string.
-		// A second delegate with an equal hash is silently ignored, and the type argument is not
+		// A second delegate with an equal hash replaces the earlier one, and the type argument is not
 		// used.
-		if(!actionContainer.ContainsKey(action.GetHashCode().ToString()))
-		{
-			actionContainer.Add(action.GetHashCode().ToString(), action);
-		}
+		actionContainer[action.GetHashCode().ToString()] = action;
 	}
 	
 	public static void putAction(ActionType type, Action<WmGateInfo> action)
