@@ -113,9 +113,8 @@ public class WmError
             JSONObject errorObject = jsonObject.GetObject("error");
             if (errorObject.ContainsKey("detail"))
             {
-                // The detail is read from the top-level object, not from the error object whose
-                // key was checked.
-                JSONObject detailObject = jsonObject.GetObject("detail");
+                // The detail is read from the error object whose key was checked.
+                JSONObject detailObject = errorObject.GetObject("detail");
                 WmRestrictionInfo info = new WmRestrictionInfo(detailObject);
                 
                 if (errorObject.ContainsKey("desc"))
