@@ -192,10 +192,10 @@ public class WmGateInfo : WmGateObject
         // Throws NullReferenceException if the client section was absent.
         var market = getClient().getMarket();
         string url;
-        // Matches when the market value is a substring of "tstore", ignoring case. So "TStore" and
-        // "store" both pick the T store URL, and so does an empty string. Every other value,
-        // including "appstore", falls back to the Google store URL.
-        if(WmCommonTypes.WmMarketCode.TSTORE.ToLower().Contains(market.ToLower()) == true )
+        // Matches when the market value contains "tstore", ignoring case. So "TStore" picks the
+        // T store URL. Every other value, including "store", "appstore" and an empty string,
+        // falls back to the Google store URL.
+        if(market.ToLower().Contains(WmCommonTypes.WmMarketCode.TSTORE.ToLower()) == true )
         {
             url = getGameDomain().getTStoreURL();
         }else{
@@ -210,7 +210,7 @@ public class WmGateInfo : WmGateObject
         string url;
         // Uses the same substring test as getMarketUrl so the store link and review link always
         // point at the same store. The cast throws if the stored value is not a string.
-        if(WmCommonTypes.WmMarketCode.TSTORE.ToLower().Contains(market.ToLower()) == true )
+        if(market.ToLower().Contains(WmCommonTypes.WmMarketCode.TSTORE.ToLower()) == true )
         {
             url = (string)getGameDomain().getObject(WmGateGameDomain.WM_GATE_GAMEDOMAIN_TSTORE_REVIEW_URL);
         }else{
