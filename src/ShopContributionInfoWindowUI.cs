@@ -238,12 +238,13 @@ public class ShopContributionInfoWindowUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each call starts another list-refresh coroutine. Hide stops all of them.
+	/// Each call restarts the list-refresh coroutine. Hide stops it.
 	/// </summary>
 	public void SetWindow(int ItemIndex)
 	{
 		SetCurrentCurrItemIndex(ItemIndex);
-		StartCoroutine(SetDisplayWindowEnumerator());
+		StopCoroutine("SetDisplayWindowEnumerator");
+		StartCoroutine("SetDisplayWindowEnumerator");
 	}
 
 	/// <summary>

@@ -227,13 +227,14 @@ public class ShopMissileInfoWindowUI : MonoBehaviour
 
 	/// <summary>
 	/// Refreshes the focused missile's panel, then starts the per-frame refresh of the slot list.
-	/// Each call starts another coroutine, and Hide stops all of them.
+	/// Each call restarts the coroutine, and Hide stops it.
 	/// </summary>
 	public void SetWindow(int ItemIndex)
 	{
 		LogManager.ShowLog("ShopMissileWindow :: SetWindow (" + ItemIndex + ")");
 		SetCurrentCurrItemIndex(ItemIndex);
-		StartCoroutine(SetDisplayWindowEnumerator());
+		StopCoroutine("SetDisplayWindowEnumerator");
+		StartCoroutine("SetDisplayWindowEnumerator");
 	}
 
 	public void SetCurrentCurrItemIndex(int itemindex)
