@@ -133,6 +133,31 @@ public class FriendsTests : IDisposable
 	}
 
 	[Fact]
+	public void ATooltipClosedWithItsPopupIsGoneAtTheNextOpening()
+	{
+		using (GameWorld world = new GameWorld())
+		{
+			OpenFriendsPanel(world);
+			UserInfoDisply info = GameManager.Instance.MainUI.LobbyUI.UserInfoDisplyUI;
+			Program.Handle("send RankListViewItem(Clone) OnClick");
+			Assert.True(world.RunUntil(() => info.gameObject.activeInHierarchy, 5), "no user info");
+			Program.Handle("send UserInfoDisply/LevelSprite OnClick");
+			Assert.Equal(1f, info.UserInfoTooltip.m_Label.color.a);
+
+			// The lobby shown again, by the shop and the home button, closes the popup while its
+			// tooltip shows; the popup opened again shows no tooltip.
+			Program.Handle("send LobbyUI/ShopButton OnClick");
+			Program.Handle("send MenuUI/MainButton OnClick");
+			Assert.True(world.RunUntil(() => !info.gameObject.activeInHierarchy, 5), "the popup stayed");
+			Program.Handle("send LobbySocialUI/OpenButton OnClick");
+			Assert.True(world.RunUntil(() => Views.Screen().Contains("NickNameLabel: Hangman"), 5), "no friends' rows");
+			Program.Handle("send RankListViewItem(Clone) OnClick");
+			Assert.True(world.RunUntil(() => info.gameObject.activeInHierarchy, 5), "no user info again");
+			Assert.Equal(0f, info.UserInfoTooltip.m_Label.color.a);
+		}
+	}
+
+	[Fact]
 	public void AFriendIsChallengedFromTheUserInfoPopupRefusesThenAccepts()
 	{
 		using (GameWorld world = new GameWorld())

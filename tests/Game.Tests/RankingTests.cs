@@ -34,6 +34,13 @@ public class RankingTests
 			Assert.True(world.RunUntil(() => Views.Screen().Contains("LeagueRewardUI_Ace(Clone)] label TitleLabel: 2~10"), 5), "no rank rewards");
 			Program.Handle("send Tab_Join OnClick");
 			Assert.True(world.RunUntil(() => Views.Screen().Contains("LeagueRewardUI_Join(Clone)]"), 5), "no participation rewards");
+
+			// Tabs switched before the first tab's list is built: the list holds the second tab's rows alone.
+			Program.Handle("send Tab_Ace OnClick");
+			Program.Handle("send Tab_Join OnClick");
+			world.RunUntil(() => false, 0.5);
+			Assert.DoesNotContain("LeagueRewardUI_Ace(Clone)]", Views.Screen());
+			Assert.Contains("LeagueRewardUI_Join(Clone)]", Views.Screen());
 		}
 	}
 }
