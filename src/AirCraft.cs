@@ -1777,9 +1777,9 @@ public class AirCraft : MonoBehaviour
 
 			// Grenade damage over time per tick uses this hit's final ratio, including critical
 			// and random spread, but not the enchant, shield or berserk factors.
-			int value2 = (int)(damageRatio * kBullet.GrenadeDotDamage);
+			int dotDamage = (int)(damageRatio * kBullet.GrenadeDotDamage);
 
-			AddGrenadeDot(value2, kBullet.GrenadeDotDuration);
+			AddGrenadeDot(dotDamage, kBullet.GrenadeDotDuration);
 
 			MaterialApplier.GlobalAircraftDotDamageMode = true;
 		

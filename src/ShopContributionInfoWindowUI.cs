@@ -618,9 +618,9 @@ public class ShopContributionInfoWindowUI : MonoBehaviour
 					{
 						break;
 					}
-					Invenitem invenitem2 = new Invenitem();
-					invenitem2 = PlayerInfomation.Instance.Inven[value.Index];
-					if (invenitem2.HPLevel == (int)value.HpMaxLV && invenitem2.MOVLevel == (int)value.MMaxLV)
+					Invenitem invenitem = new Invenitem();
+					invenitem = PlayerInfomation.Instance.Inven[value.Index];
+					if (invenitem.HPLevel == (int)value.HpMaxLV && invenitem.MOVLevel == (int)value.MMaxLV)
 					{
 						canBuy = true;
 						break;
@@ -633,9 +633,9 @@ public class ShopContributionInfoWindowUI : MonoBehaviour
 					{
 						break;
 					}
-					Invenitem invenitem3 = new Invenitem();
-					invenitem3 = PlayerInfomation.Instance.Inven[value.Index];
-					if (invenitem3.HPLevel == (int)value.HpMaxLV && invenitem3.MOVLevel == (int)value.MMaxLV)
+					Invenitem invenitem = new Invenitem();
+					invenitem = PlayerInfomation.Instance.Inven[value.Index];
+					if (invenitem.HPLevel == (int)value.HpMaxLV && invenitem.MOVLevel == (int)value.MMaxLV)
 					{
 						canBuy = true;
 						break;
@@ -648,9 +648,9 @@ public class ShopContributionInfoWindowUI : MonoBehaviour
 					{
 						break;
 					}
-					Invenitem invenitem4 = new Invenitem();
-					invenitem4 = PlayerInfomation.Instance.Inven[value.Index];
-					if (invenitem4.HPLevel == (int)value.HpMaxLV && invenitem4.MOVLevel == (int)value.MMaxLV)
+					Invenitem invenitem = new Invenitem();
+					invenitem = PlayerInfomation.Instance.Inven[value.Index];
+					if (invenitem.HPLevel == (int)value.HpMaxLV && invenitem.MOVLevel == (int)value.MMaxLV)
 					{
 						canBuy = true;
 						break;
@@ -663,9 +663,9 @@ public class ShopContributionInfoWindowUI : MonoBehaviour
 					{
 						break;
 					}
-					Invenitem invenitem5 = new Invenitem();
-					invenitem5 = PlayerInfomation.Instance.Inven[value.Index];
-					if (invenitem5.HPLevel == (int)value.HpMaxLV && invenitem5.MOVLevel == (int)value.MMaxLV)
+					Invenitem invenitem = new Invenitem();
+					invenitem = PlayerInfomation.Instance.Inven[value.Index];
+					if (invenitem.HPLevel == (int)value.HpMaxLV && invenitem.MOVLevel == (int)value.MMaxLV)
 					{
 						canBuy = true;
 						break;

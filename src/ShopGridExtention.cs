@@ -35,24 +35,24 @@ public class ShopGridExtention : MonoBehaviour
 			foreach (CItemMissile value in DataTable.Instance.m_mapItemMissile.Values)
 			{
 				cItemBase = value;
-				int index2 = cItemBase.Index;
-				int amount2 = 0;
-				if (PlayerInfomation.Instance.Inven.ContainsKey(index2))
+				int index = cItemBase.Index;
+				int amount = 0;
+				if (PlayerInfomation.Instance.Inven.ContainsKey(index))
 				{
-					Invenitem invenitem2 = PlayerInfomation.Instance.Inven[index2];
-					amount2 = invenitem2.Amount;
+					Invenitem invenitem = PlayerInfomation.Instance.Inven[index];
+					amount = invenitem.Amount;
 				}
 				if (DataTable.Instance.m_mapItemMissile.ContainsKey(value.Index))
 				{
 					// The same template object is configured and then cloned by AddChild, so each
 					// child keeps the values set just before its own clone.
-					ShopItem component2 = _Item.gameObject.GetComponent<ShopItem>();
-					component2.Index = value.Index;
-					component2.Item_Sprite.spriteName = DataTable.Instance.m_mapItemMissile[value.Index].Sresource;
-					component2.Item_Description = string.Format(StringDictionary.GetString(DataTable.Instance.m_mapItemMissile[value.Index].Description));
-					component2.Quantity = amount2;
-					component2.QuantityLabel.text = amount2.ToString();
-					LogManager.ShowLog(component2.Index + "_" + component2.Index + "_ADD");
+					ShopItem component = _Item.gameObject.GetComponent<ShopItem>();
+					component.Index = value.Index;
+					component.Item_Sprite.spriteName = DataTable.Instance.m_mapItemMissile[value.Index].Sresource;
+					component.Item_Description = string.Format(StringDictionary.GetString(DataTable.Instance.m_mapItemMissile[value.Index].Description));
+					component.Quantity = amount;
+					component.QuantityLabel.text = amount.ToString();
+					LogManager.ShowLog(component.Index + "_" + component.Index + "_ADD");
 					NGUITools.AddChild(base.gameObject, _Item);
 				}
 				else
@@ -65,32 +65,32 @@ public class ShopGridExtention : MonoBehaviour
 		case "Consumption":
 		{
 			TapState = State;
-			foreach (CItemInnerShop value2 in DataTable.Instance.m_mapItemInnerShop.Values)
+			foreach (CItemInnerShop innerShopItem in DataTable.Instance.m_mapItemInnerShop.Values)
 			{
-				cItemBase = value2;
-				int index3 = cItemBase.Index;
-				int amount3 = 0;
-				if (PlayerInfomation.Instance.Inven.ContainsKey(index3))
+				cItemBase = innerShopItem;
+				int index = cItemBase.Index;
+				int amount = 0;
+				if (PlayerInfomation.Instance.Inven.ContainsKey(index))
 				{
-					Invenitem invenitem3 = PlayerInfomation.Instance.Inven[index3];
-					amount3 = invenitem3.Amount;
+					Invenitem invenitem = PlayerInfomation.Instance.Inven[index];
+					amount = invenitem.Amount;
 				}
 				// Only indices whose value divided by 100000 equals 40 belong to this tab; for
 				// example, 4000123 / 100000 = 40.
-				int num3 = cItemBase.Index / 100000;
-				if (!num3.Equals(40))
+				int category = cItemBase.Index / 100000;
+				if (!category.Equals(40))
 				{
 					continue;
 				}
-				if (DataTable.Instance.m_mapItemInnerShop.ContainsKey(value2.Index))
+				if (DataTable.Instance.m_mapItemInnerShop.ContainsKey(innerShopItem.Index))
 				{
-					ShopItem component3 = _Item.gameObject.GetComponent<ShopItem>();
-					component3.Index = value2.Index;
-					component3.Item_Sprite.spriteName = DataTable.Instance.m_mapItemInnerShop[value2.Index].Sresource;
-					component3.Item_Description = string.Format(StringDictionary.GetString(DataTable.Instance.m_mapItemInnerShop[value2.Index].Description));
-					component3.Quantity = amount3;
-					component3.QuantityLabel.text = amount3.ToString();
-					LogManager.ShowLog(component3.Index + "_" + value2.Index + "_ADD");
+					ShopItem component = _Item.gameObject.GetComponent<ShopItem>();
+					component.Index = innerShopItem.Index;
+					component.Item_Sprite.spriteName = DataTable.Instance.m_mapItemInnerShop[innerShopItem.Index].Sresource;
+					component.Item_Description = string.Format(StringDictionary.GetString(DataTable.Instance.m_mapItemInnerShop[innerShopItem.Index].Description));
+					component.Quantity = amount;
+					component.QuantityLabel.text = amount.ToString();
+					LogManager.ShowLog(component.Index + "_" + innerShopItem.Index + "_ADD");
 					NGUITools.AddChild(base.gameObject, _Item);
 				}
 				else
@@ -98,30 +98,30 @@ public class ShopGridExtention : MonoBehaviour
 					LogManager.ShowLogError("Can't Find Item");
 				}
 			}
-			foreach (CItemOutterShop value3 in DataTable.Instance.m_mapItemOutterShop.Values)
+			foreach (CItemOutterShop outerShopItem in DataTable.Instance.m_mapItemOutterShop.Values)
 			{
-				cItemBase = value3;
-				int index4 = cItemBase.Index;
-				int amount4 = 0;
-				if (PlayerInfomation.Instance.Inven.ContainsKey(index4))
+				cItemBase = outerShopItem;
+				int index = cItemBase.Index;
+				int amount = 0;
+				if (PlayerInfomation.Instance.Inven.ContainsKey(index))
 				{
-					Invenitem invenitem4 = PlayerInfomation.Instance.Inven[index4];
-					amount4 = invenitem4.Amount;
+					Invenitem invenitem = PlayerInfomation.Instance.Inven[index];
+					amount = invenitem.Amount;
 				}
-				int num4 = cItemBase.Index / 100000;
-				if (!num4.Equals(40))
+				int category = cItemBase.Index / 100000;
+				if (!category.Equals(40))
 				{
 					continue;
 				}
-				if (DataTable.Instance.m_mapItemOutterShop.ContainsKey(value3.Index))
+				if (DataTable.Instance.m_mapItemOutterShop.ContainsKey(outerShopItem.Index))
 				{
-					ShopItem component4 = _Item.gameObject.GetComponent<ShopItem>();
-					component4.Index = value3.Index;
-					component4.Item_Sprite.spriteName = DataTable.Instance.m_mapItemOutterShop[value3.Index].Sresource;
-					component4.Item_Description = string.Format(StringDictionary.GetString(DataTable.Instance.m_mapItemOutterShop[value3.Index].Description));
-					component4.Quantity = amount4;
-					component4.QuantityLabel.text = amount4.ToString();
-					LogManager.ShowLog(component4.Index + "_" + value3.Index + "_ADD");
+					ShopItem component = _Item.gameObject.GetComponent<ShopItem>();
+					component.Index = outerShopItem.Index;
+					component.Item_Sprite.spriteName = DataTable.Instance.m_mapItemOutterShop[outerShopItem.Index].Sresource;
+					component.Item_Description = string.Format(StringDictionary.GetString(DataTable.Instance.m_mapItemOutterShop[outerShopItem.Index].Description));
+					component.Quantity = amount;
+					component.QuantityLabel.text = amount.ToString();
+					LogManager.ShowLog(component.Index + "_" + outerShopItem.Index + "_ADD");
 					NGUITools.AddChild(base.gameObject, _Item);
 				}
 				else
