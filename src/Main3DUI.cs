@@ -292,15 +292,15 @@ public class Main3DUI : MonoBehaviour {
 			PilotCardObjectList = new List<GameObject>();
 		}
 		
-		for( int n = 0, i = 0; n < aniResourceList.Count; n++, i = PilotCardObjectList.Count )
+		for( int n = 0; n < aniResourceList.Count; n++ )
 		{
 			UnityEngine.Object obj	= Resources.Load( aniResourceList[n] );
 			
 			if( obj )
 			{
+				// i indexes the card added here even if an earlier resource returned null.
+				int i = PilotCardObjectList.Count;
 				PilotCardObjectList.Add( (GameObject)Instantiate( obj ) );
-				// i equals the number of cards added before this one, so it indexes the card
-				// just added even if an earlier resource returned null.
 				PilotCardObjectList[i].transform.parent				= PilotCardDisplayStage.transform;
 				PilotCardObjectList[i].transform.localPosition 		= Vector3.zero;
 				PilotCardObjectList[i].transform.localRotation 		= Quaternion.identity;
