@@ -210,7 +210,6 @@ public class NoticeUI : MonoBehaviour {
 				CurrentFocuingIndex = ContentsCount;
 				StartCoroutine (CheckDownloadingTextureProcess());
 				GameManager.Instance.LoadUITextureFromURL( m_NoticeData[ContentsCount].Contents.Get(), MainNoticeTexture, false, true);
-				CurrentFocuingIndex = ContentsCount;
             }
             else
             {
