@@ -34,24 +34,22 @@ public class BossUI : MonoBehaviour
 		{
 			string sString = StringDictionary.GetString(ConversationStringIndex);
 			string sSeparator = "{0}";
-			// The separator is split into its single characters '{', '0' and '}', and each one
-			// splits the text separately.
-			char[] sChar = sSeparator.ToCharArray();
+			// The nickname goes in at each "{0}" of the line.
 			string[] stringList;
-			stringList = sString.Split(sChar);
+			stringList = sString.Split(new string[] { sSeparator }, System.StringSplitOptions.None);
 			int ListLenth = stringList.Length;
 			string DisplayString = null;
 			int cnt = 1;
-			// A line with none of these characters is shown unchanged.
+			// A line without "{0}" is shown unchanged.
 			if (ListLenth > cnt)
 			{
 				foreach (string item in stringList)
 				{
 					cnt++;
-					if (ListLenth == cnt)
+					if (cnt == 2)
 						DisplayString = item;
 					else				
-						DisplayString = PlayerInfomation.Instance.Nickname + item;
+						DisplayString += PlayerInfomation.Instance.Nickname + item;
 				}
 			}
 			else
