@@ -73,10 +73,12 @@ public class RandomBoxResultUI : MonoBehaviour {
 		ClearRandomList();
 		this.OpenRandomBoxInfo = rbInfo;
 
-		SetRandomResult();
-
+		// Active before SetRandomResult, which starts the list's coroutine.
 		GameObjectActivity_ = true;
 		this.gameObject.SetActive(true);
+
+		SetRandomResult();
+
 		StartCoroutine(PlayRandomBoxProduct());
 	}
 
