@@ -30,7 +30,7 @@ public partial class ServerManager : MonoBehaviour {
         string strResult = String.Empty;
 
         // A gzip reply is never decoded as text. Its bytes go to TempTable.cache and strResult
-        // becomes the marker "Create", which then gets split and checked like any other reply.
+        // becomes the marker "Create", which holds no errcode for the error check below.
         if (IsgZip)
         {
             if (CreateZipFile(arrResult))
@@ -83,8 +83,8 @@ public partial class ServerManager : MonoBehaviour {
         ConvertResultString(strResult, ref arTemp, null);
 
         // Maintenance or a non-200 errcode ends handling before dispatch, but the communication UI
-        // is still hidden.
-        if (DefaultErrorProcess(ref arTemp, opc) == false)
+        // is still hidden. A saved gzip reply is not checked.
+        if (!IsgZip && DefaultErrorProcess(ref arTemp, opc) == false)
         {
             HideCommunicationUI(false);
             return;
