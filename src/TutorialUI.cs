@@ -1837,7 +1837,7 @@ public class TutorialUI : MonoBehaviour
         switch(RewardStageSequence)
         {
         case 0:
-            ShowPopupWindow(string.Format(StringDictionary.GetString("FTE_Tutorial_102_043"), RewardGoldForTutorial)); // 보상 지급 안내
+            ShowPopupWindow(string.Format(StringDictionary.GetString("FTE_Tutorial_102_044"), RewardGoldForTutorial)); // 보상 지급 안내
             ++RewardStageSequence;
             break;
 

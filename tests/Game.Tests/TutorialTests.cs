@@ -4,8 +4,9 @@ using Xunit;
 
 // Tutorials job: the tutorial's overlays in the lobby, each showing its step's line and tapped,
 // go a step on, and the servers stand-in keeps the step; the third step starts the tutorial's
-// battle, played through to its end, which reports the next step (103, 1); the shop's, purchase
-// and fuel steps lead to the lobby; the next start is the plain lobby with its arrival's notice.
+// battle, played through its reward's line to its end, which reports the next step (103, 1); the
+// shop's, purchase and fuel steps lead to the lobby; the next start is the plain lobby with its
+// arrival's notice.
 [Collection("Engine")]
 public class TutorialTests
 {
@@ -28,8 +29,11 @@ public class TutorialTests
 			// Played through as BattleTests.Fight plays: the popups and the machine gun by taps on the
 			// screen, the item, missile and dodge buttons; its end goes on to the next step (103, 1).
 			int frame = 0;
+			bool rewardShown = false;
 			Assert.True(world.RunUntil(() =>
 			{
+				BattleUI battle = GameManager.Instance.BattleUI;
+				rewardShown |= battle != null && battle.TutorialUI != null && battle.TutorialUI.PopupLabel.text == "Training complete! You earned 2000 gold.";
 				if (++frame % 2 == 0)
 					Program.Handle("key Fire1");
 				foreach (string button in new[] { "Item1ButtonUI", "DefaultMissileButtonUI", "SpecialMissileButtonUI", "DodgeButtonUI" })
@@ -37,6 +41,7 @@ public class TutorialTests
 						Program.Handle("send BattleUI/" + button + " OnClick");
 				return frame % 30 == 0 && Views.Screen().Contains("button Tutorial1031");
 			}, 480), "the tutorial's battle did not end");
+			Assert.True(rewardShown, "no reward line");
 			List<int> steps = new List<int> { 1031, 1191, 1211 };
 			for (int i = 1; i <= 16; i++)
 				steps.Insert(steps.Count - 1, int.Parse("120" + i));
